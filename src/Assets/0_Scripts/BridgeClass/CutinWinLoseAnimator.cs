@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class CutinWinLoseAnimator : MonoBehaviour {
+
+	public void PlaySE()
+	{
+		SoundManager.Instance.createGameEnd();
+		SoundManager.Instance.playBgmResult();
+	}
+}

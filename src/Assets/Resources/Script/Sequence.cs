@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class Sequence : MonoBehaviour
+{
+	void Start()
+	{
+
+	}
+		
+	// フレーム更新
+	void Update ()
+	{
+		
+	}
+}

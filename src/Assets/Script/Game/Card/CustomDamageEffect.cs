@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class CustomDamageEffect : MonoBehaviour {
+	void Start () {
+	}
+
+	void Update () {
+	}
+}

@@ -1,0 +1,83 @@
+using System.Xml;
+using System;
+
+public class CardChantTrigger : CustomCardTrigger
+{
+    //	パラメータ
+    public enum eUpperDown
+    {
+        kEQAUL,			//	閾値と同値
+        kUP,            //  閾値以上
+        kDOWN           //  閾値以下
+    }
+
+    private float m_fThreshold = 0f;
+    private eUpperDown m_eUpperDown = eUpperDown.kEQAUL;
+
+    public CardChantTrigger()
+    {
+    }
+
+    public override CustomCardTrigger VirtualClone()
+    {
+        return new CardChantTrigger(){
+			m_fThreshold = this.m_fThreshold,
+			m_eUpperDown = this.m_eUpperDown		
+		};
+    }
+
+    public override CustomCardTrigger.TriggerResult isTrigger(GirlObject girlObject)
+    {
+        CustomCardTrigger.TriggerResult ret = new CustomCardTrigger.TriggerResult();
+
+        if (girlObject.getStackCardParam() != null)
+        {
+            switch (m_eUpperDown)
+            {
+                case eUpperDown.kEQAUL:
+                    ret.m_bTrigger = (girlObject.getStackCardParam().getUseCostTime() == m_fThreshold);
+                    break;
+                case eUpperDown.kUP:
+                    ret.m_bTrigger = (girlObject.getStackCardParam().getUseCostTime() >= m_fThreshold);
+                    break;
+                case eUpperDown.kDOWN:
+                    ret.m_bTrigger = (girlObject.getStackCardParam().getUseCostTime() <= m_fThreshold);
+                    break;
+                default:
+                    break;
+            }
+        }
+
+        return ret;
+    }
+
+    public override void load(XmlNodeList node)
+    {
+        foreach (XmlNode nd in node)
+        {
+            switch (nd.Name)
+            {
+                case "Threshold":
+                    m_fThreshold = (float)Convert.ToDouble(nd.InnerText);
+                    break;
+                case "UpperDown":
+                    switch (nd.InnerText)
+                    {
+                        case "Up":
+                            m_eUpperDown = CardChantTrigger.eUpperDown.kUP;
+                            break;
+                        case "Down":
+                            m_eUpperDown = CardChantTrigger.eUpperDown.kDOWN;
+                            break;
+                        case "Eqaul":
+                            m_eUpperDown = CardChantTrigger.eUpperDown.kEQAUL;
+                            break;
+                        default:
+                            break;
+                    }
+                    break;
+            }
+        }
+    }
+
+}

@@ -1,0 +1,12 @@
+public class CardEffectDanger : CustomCardEffect
+{
+	public override bool isTrigger(GirlObject girlObject)
+	{
+		return true;
+	}
+
+	public override void OnExecute(GirlObject girlObject)
+	{
+		base.OnExecute(girlObject);
+	}
+}

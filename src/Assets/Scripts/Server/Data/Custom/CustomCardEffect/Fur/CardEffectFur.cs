@@ -1,0 +1,14 @@
+// 毛皮
+public class CardEffectFur : CustomCardEffect
+{
+	public override bool isTrigger(GirlObject girlObject)
+	{
+		return true;
+	}
+
+	public override void OnExecute(GirlObject girlObject)
+	{
+		base.OnExecute(girlObject);
+		girlObject.getGirlParam().setFur(true);
+	}
+}

@@ -1,0 +1,13 @@
+public class CardEffectOutlook : CustomCardEffect
+{
+	public override bool isTrigger(GirlObject girlObject)
+	{
+		return true;
+	}
+
+	public override void OnExecute(GirlObject girlObject)
+	{
+		base.OnExecute(girlObject);
+		girlObject.getGirlParam().setOutlook(true);
+	}
+}

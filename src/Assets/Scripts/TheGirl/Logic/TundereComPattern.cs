@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// ツンデレ型のAI
+/// </summary>
+public class TundereComPattern : CustomComPattern
+{
+	public TundereComPattern()
+	{
+		
+	}
+
+	public override ComPatternSwitch.ComExec execute(DeckSystem deckSystem)
+	{
+		ComPatternSwitch.ComExec execal = new ComPatternSwitch.ComExec();
+
+		return execal;
+	}
+}

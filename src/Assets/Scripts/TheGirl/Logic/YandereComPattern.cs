@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// ヤンデレ型のAI
+/// </summary>
+public class YandereComPattern : CustomComPattern
+{
+	public YandereComPattern()
+	{
+		
+	}
+
+
+	public override ComPatternSwitch.ComExec execute(DeckSystem deckSystem)
+	{
+		ComPatternSwitch.ComExec execal = new ComPatternSwitch.ComExec();
+
+		return execal;
+	}
+}

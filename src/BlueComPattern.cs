@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class BlueComPattern : CustomComPattern
+{
+	public BlueComPattern()
+	{
+		_thresholdB = 200;
+		_ComPattern = ComAI.eComPattern.Blue;
+	}
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class CardEffectStone : CustomCardEffect
+{
+    //ストンと落ち着き
+
+    public CardEffectStone()
+    {
+    }
+
+    public override bool isTrigger(GirlObject girlObject)
+    {
+        return (true);
+    }
+
+    public override void OnExecute(GirlObject girlObject)
+    {
+        base.OnExecute(girlObject);
+        girlObject.getGirlParam().setStone(true);
+    }
+}

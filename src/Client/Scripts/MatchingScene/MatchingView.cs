@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class MatchingView : MonoBehaviour {
+
+	public UnityEngine.UI.Text m_Text;
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	public void successMatch(){
+			m_Text.text = "マッチングが完了しました。";
+	}
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+namespace MatchingWait
+{
+	public class SuspendAtRunning : MonoBehaviour
+	{
+		public GameObject target;
+		void Start()
+		{
+			target.SetActive(false);
+		}
+	}
+
+}
