@@ -373,7 +373,7 @@ public class CardViewBridge : MonoBehaviour
             throw new UnityException("Resource Not found.");
         }
 
-        var go = Instantiate(prefab);
+        var go = GameObject.Instantiate(prefab);
         var mediator = go.GetComponent<CardViewBridge>();
 
         if (setup)

@@ -1,7 +1,7 @@
 public class ServerAddress
 {
-	private static string server = "https://socialsv.example/WeltAlbum/";
-	private static bool DevelopServer = false;
+	private static string server { get { return System.Environment.GetEnvironmentVariable("WELT_SERVER_URL") ?? "https://socialsv.example/WeltAlbum/"; } }
+	private static bool DevelopServer { get { return System.Environment.GetEnvironmentVariable("WELT_DEVELOP_SERVER") == "1"; } }
 	
 	public static string IsAvailableUniqueCode
 	{

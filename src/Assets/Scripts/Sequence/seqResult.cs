@@ -76,7 +76,7 @@ public class seqResult : cSequence {
 
         SingletonMonoBehaviour<SocialSv>.Instance.SetResultLogData(SaveDataSystem.getUniqueCode(), nGirlType, nMainColorR, nMainColorG, nMainColorB);
 		
-		if(SequenceSystem.SeqBattleType == SequenceSystem.eSeqBattleType.kSEQ_SOLO_BATTLE)
+		if(SequenceSystem.SeqBattleType == SequenceSystem.eSeqBattleType.kSEQ_NORMAL_BATTLE)
 		{
 			_TotalScore = SocialSv.UserData.Rank;
 			_MonthlyScore = SocialSv.UserData.MonthlyRank;
@@ -93,7 +93,7 @@ public class seqResult : cSequence {
 		// 対戦で獲得するスコアを計算
 		if(SingletonMonoBehaviour<SystemSetting>.Instance.bWin)
 		{
-            if (SequenceSystem.SeqBattleType == SequenceSystem.eSeqBattleType.kSEQ_SOLO_BATTLE)
+            if (SequenceSystem.SeqBattleType == SequenceSystem.eSeqBattleType.kSEQ_NORMAL_BATTLE)
 			{
 				if(SingletonMonoBehaviour<SystemSetting>.Instance.bComDrive == false)
 				{
@@ -112,7 +112,7 @@ public class seqResult : cSequence {
 		}
 		else
 		{
-			if(SequenceSystem.SeqBattleType == SequenceSystem.eSeqBattleType.kSEQ_SOLO_BATTLE)
+			if(SequenceSystem.SeqBattleType == SequenceSystem.eSeqBattleType.kSEQ_NORMAL_BATTLE)
 			{
 				_GetMonthlyScore = SocialSv.UserData.MonthlyLoseDown;
 				_GetScore = SocialSv.UserData.LoseDown;
@@ -176,7 +176,7 @@ public class seqResult : cSequence {
 
 		m_bMinusDec = false;
 
-		if(SequenceSystem.SeqBattleType == SequenceSystem.eSeqBattleType.kSEQ_SOLO_BATTLE &&
+		if(SequenceSystem.SeqBattleType == SequenceSystem.eSeqBattleType.kSEQ_NORMAL_BATTLE &&
 		   SingletonMonoBehaviour<SystemSetting>.Instance.bWin == false)
 		{
 			_ResultBridge.ShowScoreRecover();
@@ -289,7 +289,7 @@ public class seqResult : cSequence {
 				{
 					_next = true;
 					
-					if(SequenceSystem.SeqBattleType == SequenceSystem.eSeqBattleType.kSEQ_SOLO_BATTLE)
+					if(SequenceSystem.SeqBattleType == SequenceSystem.eSeqBattleType.kSEQ_NORMAL_BATTLE)
 					{
 						// ランクを修正する
 						SingletonMonoBehaviour<SocialSv>.Instance.SetUserRank(SaveDataSystem.getUniqueCode(), _CalcTotalScore, delegate ()
@@ -375,7 +375,7 @@ public class seqResult : cSequence {
 				                                                            {
 									                                               if(SocialSv.setBattleSafeCode)
 									                                               {
-										                                               if(SequenceSystem.SeqBattleType == SequenceSystem.eSeqBattleType.kSEQ_SOLO_BATTLE)
+										                                               if(SequenceSystem.SeqBattleType == SequenceSystem.eSeqBattleType.kSEQ_NORMAL_BATTLE)
 										                                               {
 											                                               if(SingletonMonoBehaviour<SystemSetting>.Instance.bRelease)
 											                                               {

@@ -1,0 +1,11 @@
+// ビルド設定
+public static class cDefine
+{
+	public const bool Debug = false;		// デバッグメニュー・デバッグキー
+	public const bool DebugWord = false;	// デバッグ文字表示
+	public const bool Logging = true;		// Debug=false でもログを出す
+	public const bool Trial = true;			// 体験版 ("PC_TRIAL" でログイン、ルーム対戦なし)
+
+	public const int AppVersion = 1;		// サーバーの AppVersion がこれ以下なら起動できる
+	public const int BuildVersion = 1;
+}

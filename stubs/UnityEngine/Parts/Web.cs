@@ -1,0 +1,60 @@
+// Stand-in for UnityEngine (Unity engine): WWW / WWWForm (a real HTTP GET or form POST on a background task) and AssetBundle (none exist here).
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Http;
+using System.Threading.Tasks;
+
+namespace UnityEngine
+{
+	// コルーチンで yield すると isDone まで待つ
+	public class WWW : CustomYieldInstruction, IDisposable
+	{
+		static readonly HttpClient s_client = new HttpClient();
+		readonly Task m_task;
+		byte[] m_bytes;
+		string m_text;
+
+		public WWW(string url) { m_task = Task.Run(() => Fetch(url, null)); }
+		// フォームがあれば POST
+		public WWW(string url, WWWForm form) { m_task = Task.Run(() => Fetch(url, form)); }
+
+		async Task Fetch(string url, WWWForm form)
+		{
+			try
+			{
+				using (HttpResponseMessage res = form == null ? await s_client.GetAsync(url) : await s_client.PostAsync(url, new FormUrlEncodedContent(form.m_fields)))
+				{
+					m_bytes = await res.Content.ReadAsByteArrayAsync();
+					if (!res.IsSuccessStatusCode) error = (int)res.StatusCode + " " + res.ReasonPhrase;
+				}
+			}
+			catch (Exception e) { error = e.GetBaseException().Message; }
+		}
+
+		public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url); }
+		public static string EscapeURL(string s) { return WebUtility.UrlEncode(s); }
+
+		// ゲーム時間は実時間より速く進むので、通信は 1 フレームで終わる扱い (最長 30 秒待つ)
+		public bool isDone { get { m_task.Wait(30000); return m_task.IsCompleted; } }
+		public string error { get; private set; }
+		public string text { get { return isDone ? m_text ??= System.Text.Encoding.UTF8.GetString(m_bytes ?? new byte[0]) : ""; } }
+		// 取得したデータをバンドルとして読む手段はない
+		public AssetBundle assetBundle { get { return null; } }
+		public override bool keepWaiting { get { return !isDone; } }
+		public void Dispose() { }
+	}
+
+	public class WWWForm
+	{
+		internal readonly List<KeyValuePair<string, string>> m_fields = new List<KeyValuePair<string, string>>();
+		public void AddField(string fieldName, string value) { m_fields.Add(new KeyValuePair<string, string>(fieldName, value)); }
+	}
+
+	public class AssetBundle : Object
+	{
+		public T LoadAsset<T>(string name) where T : Object { return null; }
+		public T[] LoadAllAssets<T>() where T : Object { return new T[0]; }
+		public void Unload(bool unloadAllLoadedObjects) { }
+	}
+}

@@ -1,0 +1,46 @@
+// Test helper: a fresh engine, a save folder of its own and the web server stand-in on a free loopback port,
+// then the game started by the player and driven by its input commands.
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using WebServerStandIn;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public sealed class Game : IDisposable
+{
+	public readonly GameWebServer Server;
+	public readonly string Save = Path.Combine(Path.GetTempPath(), "welt-test-" + Guid.NewGuid().ToString("N"));
+
+	public Game(bool server = true)
+	{
+		EngineHost.Reset();
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Save);
+		Environment.SetEnvironmentVariable("WELT_DEVELOP_SERVER", "0");
+		Server = new GameWebServer(0);
+		Server.Start();
+		if (!server) Server.Stop();	// 誰も待っていないポート
+		Environment.SetEnvironmentVariable("WELT_SERVER_URL", "http://127.0.0.1:" + Server.Port + "/WeltAlbum/");
+	}
+
+	public string Scene { get { return SceneManager.GetActiveScene().name; } }
+
+	// シーン名が name になるまで (最長 seconds 秒) 進め、画面が出そろうまでもう 1 秒
+	public bool RunUntil(string name, float seconds = 60)
+	{
+		for (float t = 0; t < seconds && Scene != name; t += EngineHost.FrameTime) EngineHost.Frame();
+		Player.Run(1);
+		return Scene == name;
+	}
+
+	public string Do(string command) { return Player.Command(command); }
+
+	public void Dispose()
+	{
+		EngineHost.Reset();
+		Server.Stop();
+		try { Directory.Delete(Save, true); } catch (IOException) { }
+	}
+}
