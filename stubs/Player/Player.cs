@@ -16,7 +16,7 @@ using WebServerStandIn;
 
 public static class Player
 {
-	public const string Help = "commands: wait SECONDS | frames N | click OBJECT | gui LABEL | type OBJECT TEXT | tap OBJECT | tap X Y | drag OBJECT TARGET | key KEYCODE [SECONDS] | screen | tree | scene | quit";
+	public const string Help = "commands: wait SECONDS | frames N | click OBJECT | gui LABEL | type OBJECT TEXT | select DROPDOWN N | tap OBJECT | tap X Y | drag OBJECT TARGET | key KEYCODE [SECONDS] | screen | tree | scene | quit";
 
 	static JsonDocument s_table;
 
@@ -35,25 +35,36 @@ public static class Player
 	{
 		string first = "Initialize";
 		bool server = true;
+		int port = 8080;
 		for (int i = 0; i < args.Length; i++)
 		{
 			if (args[i] == "--no-server") server = false;
+			else if (args[i] == "--server-only") first = null;
+			else if (args[i] == "--port" && i + 1 < args.Length) port = int.Parse(args[++i]);
 			else if (args[i] == "--save" && i + 1 < args.Length) Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", args[++i]);
 			else first = args[i];
 		}
 		GameWebServer sv = null;
+		if (port != 8080)
+		{
+			// 開発サーバーの URL は 8080 固定なので、別のポートは本番アドレスの置き換えで指す
+			Environment.SetEnvironmentVariable("WELT_DEVELOP_SERVER", "0");
+			Environment.SetEnvironmentVariable("WELT_SERVER_URL", "http://127.0.0.1:" + port + "/WeltAlbum/");
+		}
 		if (server)
 		{
-			sv = new GameWebServer(8080);
+			sv = new GameWebServer(port);
 			string ver = Environment.GetEnvironmentVariable("WELT_SERVER_VERSION");
 			if (ver != null) sv.ServerVersion = float.Parse(ver, CultureInfo.InvariantCulture);
 			sv.Start();
 		}
-		Boot(first);
+		if (first == null) Console.WriteLine("web server " + sv?.BaseUrl + " (quit to stop)");	// サーバーだけのプロセス: 再起動をまたいでアカウントを覚えている
+		else Boot(first);
 		string line;
 		while ((line = Console.ReadLine()) != null)
 		{
 			if (line.Trim() == "quit") break;
+			if (first == null) continue;
 			Console.WriteLine("> " + line);
 			Console.Write(Command(line));
 		}
@@ -69,8 +80,10 @@ public static class Player
 		if (Environment.GetEnvironmentVariable("WELT_DEVELOP_SERVER") == null) Environment.SetEnvironmentVariable("WELT_DEVELOP_SERVER", "1");
 		System.Reflection.Assembly.Load("Assembly-CSharp");
 		EngineHost.SceneBuilder = BuildScene;
-		SceneManager.LoadScene(first);
+		// DevelopTest にはデバッグビルド (cDefine.Debug) の道で着く: ResourceDownload が kSTATE_DEBUG にして LoadSequenceData へ
+		SceneManager.LoadScene(first == "DevelopTest" ? "LoadSequenceData" : first);
 		EngineHost.Frame();
+		if (first == "DevelopTest") ResourceManager.Instance.ResourceState = ResourceManager.eResourceState.kSTATE_DEBUG;
 	}
 
 	public static bool BuildScene(string name)
@@ -131,6 +144,13 @@ public static class Player
 			if (b == null) return "no button " + line.Trim().Substring(6) + "\n";
 			if (!b.interactable) return "button " + go.name + " is not interactable\n";
 			b.onClick.Invoke();
+			EngineHost.Frame();
+			return "";
+		case "select":
+			go = Find(a[1]);
+			Dropdown dd = go != null ? go.GetComponent<Dropdown>() : null;
+			if (dd == null || a.Length < 3) return "no dropdown " + a[1] + "\n";
+			dd.value = int.Parse(a[2]);	// 誰も onValueChanged を聞いていない (OptionBridge は保存時に value を読む)
 			EngineHost.Frame();
 			return "";
 		case "type":

@@ -62,14 +62,16 @@ namespace UnityEngine
 			GuiPresses.RemoveAll(p => GuiButtonsDrawn.Contains(p));
 			RunCoroutines(true);
 			RunDestroys();
-			if (s_pendingScene != null) LoadScene();
+			if (s_pendingScene == null) return;
+			LoadScene();
+			RunDestroys();   // Awake で Destroy されたものは Start まで残らない
 		}
 
 		// すべて破棄して時間を 0 に戻す (テスト用)
 		public static void Reset()
 		{
 			foreach (GameObject go in LiveObjects()) if (go.m_transform.m_parent == null) DestroyNow(go);
-			s_objects.Clear(); s_behaviours.Clear(); s_coroutines.Clear(); s_destroys.Clear();
+			s_objects.Clear(); s_behaviours.Clear(); s_coroutines.Clear(); s_destroys.Clear(); s_awaited.Clear();
 			s_pendingScene = null; s_sceneName = ""; s_loading = false;
 			GuiPresses.Clear(); GuiButtonsDrawn.Clear(); GuiLabelsDrawn.Clear();
 			Time.Reset(); Input.Reset(); Resources.ClearCache();
@@ -334,13 +336,12 @@ namespace UnityEngine
 		{
 			string name = s_pendingScene;
 			s_pendingScene = null;
-			int before = s_objects.Count;
 			bool ok;
 			s_loading = true;
 			try { ok = SceneBuilder != null && SceneBuilder(name); }
 			catch (Exception e) { Report(e); ok = false; }
 			finally { s_loading = false; }
-			List<GameObject> fresh = s_objects.GetRange(before, s_objects.Count - before);
+			List<GameObject> fresh = s_objects.FindAll(g => g.m_loading);
 			if (!ok)
 			{
 				foreach (GameObject go in fresh) { go.m_destroyed = true; s_objects.Remove(go); foreach (Component c in go.m_components) { c.m_destroyed = true; if (c is MonoBehaviour mb) s_behaviours.Remove(mb); } }
@@ -352,7 +353,7 @@ namespace UnityEngine
 				if (go.m_transform.m_parent == null && !go.m_dontDestroy && !keep.Contains(go)) DestroyNow(go);
 			s_sceneName = name;
 			foreach (GameObject go in fresh)
-				if (!go.m_destroyed && go.m_transform.m_parent == null && go.activeInHierarchy) Activate(go);
+				if (!go.m_destroyed && go.activeInHierarchy) Activate(go);
 			foreach (GameObject go in fresh) go.m_loading = false;
 		}
 	}

@@ -48,8 +48,6 @@ namespace UnityEngine
 			EngineHost.ActiveChanged(this, was);
 		}
 
-		public bool CompareTag(string tag) { return this.tag == tag; }
-
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component AddComponent(Type componentType)
 		{

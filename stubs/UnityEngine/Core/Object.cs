@@ -41,25 +41,18 @@ namespace UnityEngine
 
 		// --- Instantiate ---
 		public static Object Instantiate(Object original) { return Clone(original, null); }
-		public static Object Instantiate(Object original, Transform parent) { return Clone(original, parent); }
-		public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) { return Clone(original, parent); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone(original, null, t => { t.position = position; t.rotation = rotation; }); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) { return Clone(original, parent, t => { t.position = position; t.rotation = rotation; }); }
+		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone(original, t => { t.position = position; t.rotation = rotation; }); }
 		public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original, null); }
-		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Clone(original, parent); }
-		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Clone(original, parent); }
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Instantiate((Object)original, position, rotation); }
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Instantiate((Object)original, position, rotation, parent); }
 
 		// place: 位置と回転を Awake より前に決める
-		static Object Clone(Object original, Transform parent, Action<Transform> place = null)
+		static Object Clone(Object original, Action<Transform> place)
 		{
 			if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
-			if (original is GameObject go) return PrefabLoader.Clone(go, parent, null, place);
+			if (original is GameObject go) return PrefabLoader.Clone(go, null, place);
 			if (original is Component c)
 			{
 				var map = new Dictionary<Object, Object>();
-				PrefabLoader.Clone(c.gameObject, parent, map, place);
+				PrefabLoader.Clone(c.gameObject, map, place);
 				return map[c];
 			}
 			Object copy = original.CloneAsset();
@@ -75,11 +68,10 @@ namespace UnityEngine
 			if (obj.m_asset) { Debug.LogError("Destroying assets is not permitted to avoid data loss."); return; }
 			EngineHost.QueueDestroy(obj, t);
 		}
-		public static void DestroyImmediate(Object obj) { DestroyImmediate(obj, false); }
-		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
+		public static void DestroyImmediate(Object obj)
 		{
 			if (IsNull(obj)) return;
-			if (obj.m_asset && !allowDestroyingAssets) { Debug.LogError("Destroying assets is not permitted to avoid data loss."); return; }
+			if (obj.m_asset) { Debug.LogError("Destroying assets is not permitted to avoid data loss."); return; }
 			EngineHost.DestroyNow(obj);
 		}
 

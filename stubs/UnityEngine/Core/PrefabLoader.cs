@@ -219,7 +219,7 @@ namespace UnityEngine
 		}
 
 		// ---- Instantiate: 木を複製し、木の中を指す参照は複製先に付け替える ----
-		internal static GameObject Clone(GameObject src, Transform parent, Dictionary<Object, Object> map, Action<Transform> place)
+		internal static GameObject Clone(GameObject src, Dictionary<Object, Object> map, Action<Transform> place)
 		{
 			map = map ?? new Dictionary<Object, Object>();
 			var pairs = new List<(Component, Component)>();
@@ -227,7 +227,6 @@ namespace UnityEngine
 			root.name = src.name + "(Clone)";
 			foreach (var (s, d) in pairs)
 				foreach (FieldInfo f in SerializedFields(s.GetType())) f.SetValue(d, Copy(f.GetValue(s), f.FieldType, map, 0));
-			if (parent != null) root.transform.SetParent(parent, false);
 			place?.Invoke(root.transform);
 			EngineHost.GoLive(root);
 			return root;
