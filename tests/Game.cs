@@ -1,7 +1,9 @@
 // Test helper: a fresh engine, a save folder of its own and the web server stand-in on a free loopback port,
 // then the game started by the player and driven by its input commands.
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using WebServerStandIn;
@@ -17,6 +19,7 @@ public sealed class Game : IDisposable
 	public Game(bool server = true)
 	{
 		EngineHost.Reset();
+		typeof(SaveDataSystem).GetField("m_bDirty", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, true);	// 新しいプロセスのように保存を読み直す
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Save);
 		Environment.SetEnvironmentVariable("WELT_DEVELOP_SERVER", "0");
 		Server = new GameWebServer(0);
@@ -26,11 +29,17 @@ public sealed class Game : IDisposable
 	}
 
 	public string Scene { get { return SceneManager.GetActiveScene().name; } }
+	public readonly List<string> Visited = new List<string>();	// RunUntil が通ったシーン
 
 	// シーン名が name になるまで (最長 seconds 秒) 進め、画面が出そろうまでもう 1 秒
 	public bool RunUntil(string name, float seconds = 60)
 	{
-		for (float t = 0; t < seconds && Scene != name; t += EngineHost.FrameTime) EngineHost.Frame();
+		for (float t = 0; ; t += EngineHost.FrameTime)
+		{
+			if (Visited.Count == 0 || Visited[Visited.Count - 1] != Scene) Visited.Add(Scene);
+			if (t >= seconds || Scene == name) break;
+			EngineHost.Frame();
+		}
 		Player.Run(1);
 		return Scene == name;
 	}

@@ -2,11 +2,21 @@
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
+using WebServerStandIn;
 using Xunit;
 
 public class StartTests
 {
 	static string Text(string name) { return EngineHost.SceneObjects.First(g => g.name == name).GetComponent<Text>().text; }
+
+	// 前回の起動が残したもの: サーバーのアカウントと保存ファイル (サーバーのバージョン version を保存済み)
+	static void Saved(Game g, float version)
+	{
+		g.Server.Accounts["PID1"] = new Account { UniqueCode = "PID1", OpenId = "10000001", Name = "Bob", Rank = 700 };
+		SaveDataSystem.setUniqueCode("PID1");
+		SaveDataSystem.unsetFirstPlay();
+		SaveDataSystem.setVersion(version);
+	}
 
 	[Fact]
 	public void FirstStartRegistersTheNameAndReachesTitle()
@@ -27,6 +37,47 @@ public class StartTests
 			Assert.True(g.RunUntil("Title"));
 			Assert.Equal("Alice", Text("TxtName"));
 			Assert.Equal("Alice", g.Server.Accounts.Values.Single().Name);
+		}
+	}
+
+	[Fact]
+	public void SecondStartGoesStraightToTitleWithTheAccount()
+	{
+		using (Game g = new Game())
+		{
+			Saved(g, 1f);
+			Player.Boot("Initialize");
+			Assert.True(g.RunUntil("Title"));
+			Assert.Equal(new[] { "Initialize", "Logo", "Login", "ResourceDownload", "LoadSequenceData", "Title" }, g.Visited);
+			Assert.Equal(new[] { "Bob", "700", "ver:1" }, new[] { Text("TxtName"), Text("TxtScore"), Text("TxtVersion") });
+		}
+	}
+
+	[Fact]
+	public void NewServerVersionClearsTheCacheAndIsSaved()
+	{
+		using (Game g = new Game())
+		{
+			Saved(g, 1f);
+			g.Server.ServerVersion = 2;
+			Player.Boot("Initialize");
+			Assert.True(g.RunUntil("Title"));
+			Assert.Equal(new[] { "Initialize", "Logo", "Login", "ClearCache", "ResourceDownload", "LoadSequenceData", "Title" }, g.Visited);
+			Assert.Equal(3f, SaveDataSystem.getVersion());	// サーバーの 2 + AppVersion
+		}
+	}
+
+	[Fact]
+	public void LoginWithoutServerShowsTheErrorWindowAndOkRestartsAtLogo()
+	{
+		using (Game g = new Game(server: false))
+		{
+			Player.Boot("Initialize");
+			Assert.True(g.RunUntil("ErrorWindow"));
+			Assert.Equal(LocalizeSystem.Instance.GetMessage(LocalizeSystem.LocalizeKey.ErrorMaintenance), Text("TxtTitle"));
+			Assert.Equal(LocalizeSystem.Instance.GetMessage(LocalizeSystem.LocalizeKey.ErrorMaintenanceMsg), Text("TxtMessage"));
+			g.Do("click BtnOk");
+			Assert.True(g.RunUntil("Logo", 2));
 		}
 	}
 }

@@ -80,11 +80,15 @@ public static class Player
 		if (Environment.GetEnvironmentVariable("WELT_DEVELOP_SERVER") == null) Environment.SetEnvironmentVariable("WELT_DEVELOP_SERVER", "1");
 		System.Reflection.Assembly.Load("Assembly-CSharp");
 		EngineHost.SceneBuilder = BuildScene;
-		// DevelopTest にはデバッグビルド (cDefine.Debug) の道で着く: ResourceDownload が kSTATE_DEBUG にして LoadSequenceData へ
-		SceneManager.LoadScene(first == "DevelopTest" ? "LoadSequenceData" : first);
+		// DevelopTest にはデバッグビルド (cDefine.Debug) の道で着く: Initialize から始め、ResourceDownload の後の LoadSequenceData を kSTATE_DEBUG に
+		s_debugBuild = first == "DevelopTest";
+		SceneManager.LoadScene(s_debugBuild ? "Initialize" : first);
 		EngineHost.Frame();
-		if (first == "DevelopTest") ResourceManager.Instance.ResourceState = ResourceManager.eResourceState.kSTATE_DEBUG;
+		// 途中の画面 (テスト画面など) から始めるときは、その前のシーン (LoadSequenceData / LoadGameData) が読むデータを先に読む
+		if (first != "Initialize" && !s_debugBuild) { ResourceManager.Instance.LoadStartSequenceData(); ResourceManager.Instance.LoadStartGameData(); }
 	}
+
+	static bool s_debugBuild;
 
 	public static bool BuildScene(string name)
 	{
@@ -100,9 +104,11 @@ public static class Player
 		foreach (JsonElement sys in Table.GetProperty("system").EnumerateArray())
 		{
 			Type t = FindType(sys.GetProperty("components")[0].GetProperty("type").GetString());
-			if (UnityEngine.Object.FindObjectOfType(t) == null) PrefabLoader.Build(sys, null, true);
+			if (UnityEngine.Object.FindObjectOfType(t) == null && !roots.Any(r => r.GetProperty("name").GetString() == sys.GetProperty("name").GetString())) PrefabLoader.Build(sys, null, true);
 		}
 		foreach (JsonElement root in roots) PrefabLoader.Build(root, null, true);
+		if (s_debugBuild && name == "LoadSequenceData" && !SystemSetting.Instance.bBackToGame && ResourceManager.Instance.ResourceState == ResourceManager.eResourceState.kSTATE_INIT)
+			ResourceManager.Instance.ResourceState = ResourceManager.eResourceState.kSTATE_DEBUG;	// seqResourceDownload の cDefine.Debug の枝
 		return true;
 	}
 
