@@ -2,6 +2,12 @@ using UnityEngine;
 
 public class CardEffectReload : CustomCardEffect
 {
+    public override CustomCardEffect VirtualClone()
+    {
+        CardEffectReload _clone = new CardEffectReload();
+        return _clone;
+    }
+
     public CardEffectReload()
     {
     }

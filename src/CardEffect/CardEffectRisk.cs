@@ -2,6 +2,13 @@ using UnityEngine;
 
 public class CardEffectRisk : CustomCardEffect
 {
+    public override CustomCardEffect VirtualClone()
+    {
+        CardEffectRisk _clone = new CardEffectRisk();
+        _clone.m_fRiskRate = m_fRiskRate;
+        return _clone;
+    }
+
     //リスク
     private float m_fRiskRate;
 

@@ -2,6 +2,14 @@ using UnityEngine;
 
 public class CardEffectSand : CustomCardEffect
 {
+    public override CustomCardEffect VirtualClone()
+    {
+        CardEffectSand _clone = new CardEffectSand();
+        _clone.m_fDamageRate = m_fDamageRate;
+        _clone.m_fRecoverRate = m_fRecoverRate;
+        return _clone;
+    }
+
     private float m_fDamageRate;
     private float m_fRecoverRate;
 

@@ -2,6 +2,12 @@ using UnityEngine;
 
 public class CardEffectStone : CustomCardEffect
 {
+    public override CustomCardEffect VirtualClone()
+    {
+        CardEffectStone _clone = new CardEffectStone();
+        return _clone;
+    }
+
     //ストンと落ち着き
 
     public CardEffectStone()

@@ -2,6 +2,12 @@ using UnityEngine;
 
 public class CardEffectSturdy : CustomCardEffect
 {
+    public override CustomCardEffect VirtualClone()
+    {
+        CardEffectSturdy _clone = new CardEffectSturdy();
+        return _clone;
+    }
+
     //がっしり
 
     public CardEffectSturdy()

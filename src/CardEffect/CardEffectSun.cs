@@ -2,6 +2,14 @@ using UnityEngine;
 
 public class CardEffectSun : CustomCardEffect
 {
+    public override CustomCardEffect VirtualClone()
+    {
+        CardEffectSun _clone = new CardEffectSun();
+        _clone.m_fSunRate = m_fSunRate;
+        _clone.m_fSunDamageRate = m_fSunDamageRate;
+        return _clone;
+    }
+
     //日差し
     private float m_fSunRate;
     private float m_fSunDamageRate;

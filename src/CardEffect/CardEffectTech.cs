@@ -2,6 +2,14 @@ using UnityEngine;
 
 public class CardEffectTech : CustomCardEffect
 {
+    public override CustomCardEffect VirtualClone()
+    {
+        CardEffectTech _clone = new CardEffectTech();
+        _clone.m_fTechRate = m_fTechRate;
+        _clone.m_fThresholdPower = m_fThresholdPower;
+        return _clone;
+    }
+
     //技
     private float m_fTechRate;
     //閾値

@@ -16,7 +16,7 @@ using WebServerStandIn;
 
 public static class Player
 {
-	public const string Help = "commands: wait SECONDS | frames N | click OBJECT | gui LABEL | type OBJECT TEXT | select DROPDOWN N | tap OBJECT | tap X Y | drag OBJECT TARGET | key KEYCODE [SECONDS] | screen | tree | scene | quit";
+	public const string Help = "commands: wait SECONDS | frames N | click OBJECT | gui LABEL | type OBJECT TEXT | select DROPDOWN|SLIDER N | tap OBJECT | tap X Y | drag OBJECT TARGET | key KEYCODE [SECONDS] | screen | tree | scene | quit";
 
 	static JsonDocument s_table;
 
@@ -82,10 +82,16 @@ public static class Player
 		EngineHost.SceneBuilder = BuildScene;
 		// DevelopTest にはデバッグビルド (cDefine.Debug) の道で着く: Initialize から始め、ResourceDownload の後の LoadSequenceData を kSTATE_DEBUG に
 		s_debugBuild = first == "DevelopTest";
+		if (first != "Initialize" && !s_debugBuild)
+		{
+			// 途中の画面 (テスト画面など) から始めるときは、前のシーン (ResourceDownload・LoadSequenceData・LoadGameData) が読むデータを読み終えてから
+			SceneManager.LoadScene("");	// 常駐オブジェクトだけ
+			for (int i = 0; i < 300 && (i == 0 || !ResourceManager.Instance.LoadFinish); i++) EngineHost.Frame();
+			ResourceManager.Instance.LoadStartSequenceData();
+			ResourceManager.Instance.LoadStartGameData();
+		}
 		SceneManager.LoadScene(s_debugBuild ? "Initialize" : first);
 		EngineHost.Frame();
-		// 途中の画面 (テスト画面など) から始めるときは、その前のシーン (LoadSequenceData / LoadGameData) が読むデータを先に読む
-		if (first != "Initialize" && !s_debugBuild) { ResourceManager.Instance.LoadStartSequenceData(); ResourceManager.Instance.LoadStartGameData(); }
 	}
 
 	static bool s_debugBuild;
@@ -95,7 +101,7 @@ public static class Player
 		JsonElement scene;
 		List<JsonElement> roots = new List<JsonElement>();
 		if (Table.GetProperty("scenes").TryGetProperty(name, out scene)) roots.AddRange(scene.EnumerateArray());
-		else
+		else if (name != "")
 		{
 			Type t = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name)).FirstOrDefault(x => x != null && typeof(MonoBehaviour).IsAssignableFrom(x));
 			if (t == null) return false;
@@ -106,7 +112,9 @@ public static class Player
 			Type t = FindType(sys.GetProperty("components")[0].GetProperty("type").GetString());
 			if (UnityEngine.Object.FindObjectOfType(t) == null && !roots.Any(r => r.GetProperty("name").GetString() == sys.GetProperty("name").GetString())) PrefabLoader.Build(sys, null, true);
 		}
-		foreach (JsonElement root in roots) PrefabLoader.Build(root, null, true);
+		foreach (JsonElement root in roots)
+			if (root.TryGetProperty("prefab", out JsonElement pf)) UnityEngine.Object.Instantiate(Resources.Load<GameObject>(pf.GetString())).name = root.GetProperty("name").GetString();	// シーンに置いたプレハブ
+			else PrefabLoader.Build(root, null, true);
 		if (s_debugBuild && name == "LoadSequenceData" && !SystemSetting.Instance.bBackToGame && ResourceManager.Instance.ResourceState == ResourceManager.eResourceState.kSTATE_INIT)
 			ResourceManager.Instance.ResourceState = ResourceManager.eResourceState.kSTATE_DEBUG;	// seqResourceDownload の cDefine.Debug の枝
 		return true;
@@ -124,6 +132,7 @@ public static class Player
 
 	static GameObject Find(string name)
 	{
+		if (name.Contains('/')) return GameObject.Find(name);	// "root/child/..." : 同名のルームが幾つもある時 (対戦の4つのデッキ) は最初に作られたもの
 		return EngineHost.SceneObjects.LastOrDefault(g => g.name == name && g.activeInHierarchy);
 	}
 
@@ -148,15 +157,17 @@ public static class Player
 			go = Find(line.Trim().Substring(6));
 			Button b = go != null ? go.GetComponent<Button>() : null;
 			if (b == null) return "no button " + line.Trim().Substring(6) + "\n";
-			if (!b.interactable) return "button " + go.name + " is not interactable\n";
-			b.onClick.Invoke();
+			if (!b.IsInteractable()) return "button " + go.name + " is not interactable\n";
+			try { b.onClick.Invoke(); } catch (Exception e) { Debug.LogException(e); }	// EventSystem と同じく、例外はログに出して続ける
 			EngineHost.Frame();
 			return "";
 		case "select":
 			go = Find(a[1]);
 			Dropdown dd = go != null ? go.GetComponent<Dropdown>() : null;
-			if (dd == null || a.Length < 3) return "no dropdown " + a[1] + "\n";
-			dd.value = int.Parse(a[2]);	// 誰も onValueChanged を聞いていない (OptionBridge は保存時に value を読む)
+			Slider sl = go != null ? go.GetComponent<Slider>() : null;
+			if ((dd == null && sl == null) || a.Length < 3) return "no dropdown or slider " + a[1] + "\n";
+			if (sl != null) sl.value = float.Parse(a[2], CultureInfo.InvariantCulture);
+			else dd.value = int.Parse(a[2]);	// onValueChanged を呼ぶ (OptionBridge は保存時に value を読む)
 			EngineHost.Frame();
 			return "";
 		case "type":
@@ -218,6 +229,7 @@ public static class Player
 	static void Dump(StringBuilder sb, Transform t, int depth, bool all)
 	{
 		if (!t.gameObject.activeSelf) return;
+		if (!all && t.GetComponent<Canvas>() is Canvas cv && !cv.enabled) return;	// 切られた Canvas は何も描かない (相手のデッキ)
 		Text text = t.GetComponent<Text>();
 		Button button = t.GetComponent<Button>();
 		if (all || button != null || (text != null && !string.IsNullOrEmpty(text.text)))

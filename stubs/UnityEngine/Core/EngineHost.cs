@@ -55,6 +55,7 @@ namespace UnityEngine
 			RunStarts();
 			foreach (MonoBehaviour mb in s_behaviours.ToArray()) if (Updatable(mb)) Call(mb, "Update");
 			RunCoroutines(false);
+			Animator.RunEvents();
 			foreach (MonoBehaviour mb in s_behaviours.ToArray()) if (Updatable(mb)) Call(mb, "LateUpdate");
 			GuiButtonsDrawn.Clear();
 			GuiLabelsDrawn.Clear();

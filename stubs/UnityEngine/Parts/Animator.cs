@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine (Unity engine): Animator that remembers its parameters and the state it was told to play.
+// Stand-in for UnityEngine (Unity engine): Animator that remembers its parameters and the state it was told to play, and calls its clip's animation events.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -19,8 +19,39 @@ namespace UnityEngine
 		}
 	}
 
+	// アニメーションクリップに置くイベント (その秒数で同じオブジェクトのスクリプトのメソッドを呼ぶ)
+	[System.Serializable]
+	public class AnimationEvent
+	{
+		public float time;
+		public string functionName;
+	}
+
 	public class Animator : Behaviour
 	{
+		// クリップのイベントはプレハブの Animator に "events": [{"time":0.5,"functionName":"OnEffect"}] と書く。
+		// 動き出した (最初に有効なフレームの) 時から数え、その秒数を過ぎたフレームで一度ずつ呼ぶ
+		public AnimationEvent[] events;
+		static readonly List<Animator> s_all = new List<Animator>();
+		float m_eventStart = -1f;
+		int m_nextEvent;
+		public Animator() { s_all.Add(this); }
+
+		internal static void RunEvents()
+		{
+			s_all.RemoveAll(a => a.m_destroyed || (a.m_gameObject != null && a.m_gameObject.m_live && (a.events == null || a.events.Length == 0)));
+			foreach (Animator a in s_all.ToArray())
+			{
+				if (a.events == null || a.m_gameObject == null || !a.m_gameObject.m_live || !a.isActiveAndEnabled) continue;	// アセットのプレハブは動かない
+				if (a.m_eventStart < 0f) a.m_eventStart = Time.time;
+				while (a.m_nextEvent < a.events.Length && !a.m_destroyed && Time.time - a.m_eventStart >= a.events[a.m_nextEvent].time)
+				{
+					string name = a.events[a.m_nextEvent++].functionName;
+					foreach (MonoBehaviour mb in a.m_gameObject.GetComponents<MonoBehaviour>()) EngineHost.Call(mb, name);
+				}
+			}
+		}
+
 		static readonly Dictionary<int, string> s_hashNames = new Dictionary<int, string>();
 		readonly Dictionary<string, bool> m_bools = new Dictionary<string, bool>();
 		string m_state;

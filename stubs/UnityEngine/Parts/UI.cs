@@ -72,6 +72,10 @@ namespace UnityEngine.UI
 
 	public class Dropdown : Selectable
 	{
-		public int value;
+		public class DropdownEvent : UnityEvent<int> { }
+		public DropdownEvent onValueChanged = new DropdownEvent();
+		[SerializeField] int m_Value;
+		// 値を変えると onValueChanged を呼ぶ
+		public int value { get { return m_Value; } set { if (value == m_Value) return; m_Value = value; onValueChanged.Invoke(value); } }
 	}
 }

@@ -1,5 +1,12 @@
 public class CardEffectActionRecover : CustomCardEffect
 {
+	public override CustomCardEffect VirtualClone()
+	{
+		CardEffectActionRecover _clone = new CardEffectActionRecover();
+		_clone.m_fRecoverLife = m_fRecoverLife;
+		return _clone;
+	}
+
 	public void setRecoverLife(float value)
 	{
 		this.m_fRecoverLife = value;

@@ -2,6 +2,21 @@ using UnityEngine;
 
 public class CardEffectGeneral : CustomCardEffect
 {
+	public override CustomCardEffect VirtualClone()
+	{
+		CardEffectGeneral _clone = new CardEffectGeneral();
+		_clone.m_eTriggerType = m_eTriggerType;
+		_clone.m_eDeadType = m_eDeadType;
+		_clone.m_ThresholdLife = m_ThresholdLife;
+		_clone.m_eDamageColor = m_eDamageColor;
+		_clone.m_nDamageCount = m_nDamageCount;
+		_clone.m_eEffectType = m_eEffectType;
+		_clone.m_eEffectColorType = m_eEffectColorType;
+		_clone.m_nUpRank = m_nUpRank;
+		_clone.m_fRecoverRate = m_fRecoverRate;
+		return _clone;
+	}
+
 	private CardEffectGeneral.eTriggerType m_eTriggerType;
 
 	private CardEffectGeneral.eDeadType m_eDeadType;

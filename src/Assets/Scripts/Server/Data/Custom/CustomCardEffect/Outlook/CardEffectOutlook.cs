@@ -1,5 +1,11 @@
 public class CardEffectOutlook : CustomCardEffect
 {
+	public override CustomCardEffect VirtualClone()
+	{
+		CardEffectOutlook _clone = new CardEffectOutlook();
+		return _clone;
+	}
+
 	public override bool isTrigger(GirlObject girlObject)
 	{
 		return true;
