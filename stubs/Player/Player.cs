@@ -54,8 +54,6 @@ public static class Player
 		if (server)
 		{
 			sv = new GameWebServer(port);
-			string ver = Environment.GetEnvironmentVariable("WELT_SERVER_VERSION");
-			if (ver != null) sv.ServerVersion = float.Parse(ver, CultureInfo.InvariantCulture);
 			sv.Start();
 		}
 		if (first == null) Console.WriteLine("web server " + sv?.BaseUrl + " (quit to stop)");	// サーバーだけのプロセス: 再起動をまたいでアカウントを覚えている
@@ -89,6 +87,9 @@ public static class Player
 			for (int i = 0; i < 300 && (i == 0 || !ResourceManager.Instance.LoadFinish); i++) EngineHost.Frame();
 			ResourceManager.Instance.LoadStartSequenceData();
 			ResourceManager.Instance.LoadStartGameData();
+			bool user = false;	// タイトルが読むユーザーデータ (名前・ランク): ルームのように体験版のタイトルを通れない画面のため
+			SocialSv.Instance.GetUserData(SaveDataSystem.getUniqueCode(), () => user = true);
+			for (int i = 0; i < 300 && !user; i++) EngineHost.Frame();
 		}
 		SceneManager.LoadScene(s_debugBuild ? "Initialize" : first);
 		EngineHost.Frame();
@@ -132,7 +133,7 @@ public static class Player
 
 	static GameObject Find(string name)
 	{
-		if (name.Contains('/')) return GameObject.Find(name);	// "root/child/..." : 同名のルームが幾つもある時 (対戦の4つのデッキ) は最初に作られたもの
+		if (name.Contains('/')) return GameObject.Find(name);	// "root/child/..." : 同名のルートが幾つもある時 (対戦の4つのデッキ) は最初に作られたもの
 		return EngineHost.SceneObjects.LastOrDefault(g => g.name == name && g.activeInHierarchy);
 	}
 

@@ -39,10 +39,11 @@ namespace UnityEngine
 
 		internal static void RunEvents()
 		{
-			s_all.RemoveAll(a => a.m_destroyed || (a.m_gameObject != null && a.m_gameObject.m_live && (a.events == null || a.events.Length == 0)));
+			// アセットのプレハブ (シーンに無い) とイベントの無いものは見ない。複製はシーンに入ってから数える
+			s_all.RemoveAll(a => a.m_destroyed || a.m_gameObject == null || !a.m_gameObject.m_live || a.events == null || a.events.Length == 0);
 			foreach (Animator a in s_all.ToArray())
 			{
-				if (a.events == null || a.m_gameObject == null || !a.m_gameObject.m_live || !a.isActiveAndEnabled) continue;	// アセットのプレハブは動かない
+				if (!a.isActiveAndEnabled) continue;
 				if (a.m_eventStart < 0f) a.m_eventStart = Time.time;
 				while (a.m_nextEvent < a.events.Length && !a.m_destroyed && Time.time - a.m_eventStart >= a.events[a.m_nextEvent].time)
 				{

@@ -254,7 +254,7 @@ public class SpecialComPattern : CustomComPattern
         {
             cd.charaForm = CharaForm.kTundere;
         }
-        if (param.CategoryTag == "OZY")
+        if (param.CategoryTag == "OJY")
         {
             cd.charaForm = CharaForm.kOzyousama;
         }
@@ -621,6 +621,7 @@ public class SpecialComPattern : CustomComPattern
 
             GirlObject self = deckSystem.m_PlayerGirl;
             float totalDamage = 0.0f;
+            enemyAlive = 0;
 			foreach (GirlObject girl in enemy)
 			{
                 if (girl.getLife() <= 0.0f)
