@@ -7,6 +7,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using WebServerStandIn;
 using Xunit;
+using static Game;
 
 public class BattleTests
 {
@@ -15,27 +16,20 @@ public class BattleTests
 	static GirlObject Me { get { return GlobalSpace.Instance.m_PlayerGirl; } }
 	static string Text(string name) { return EngineHost.SceneObjects.Last(g => g.name == name && g.activeInHierarchy).GetComponent<Text>().text; }
 
-	static bool Until(Func<bool> done, float seconds = 10)
-	{
-		for (float t = 0; t < seconds && !done(); t += EngineHost.FrameTime) EngineHost.Frame();
-		return done();
-	}
-
 	// ランク rank のアカウントでタイトルまで
 	static Game Title(int rank, string safeCode = "NULL")
 	{
 		Game g = new Game();
-		g.Server.Accounts["PID1"] = new Account { UniqueCode = "PID1", OpenId = "7", Name = "Alice", Rank = rank, MonthlyRank = 40, BattleSafeCode = safeCode };
-		SaveDataSystem.setUniqueCode("PID1");
-		SaveDataSystem.unsetFirstPlay();
-		SaveDataSystem.setVersion(g.Server.ServerVersion + cDefine.AppVersion);
+		Account a = g.Registered("Alice", rank);
+		a.MonthlyRank = 40;
+		a.BattleSafeCode = safeCode;
 		Player.Boot("Initialize");
 		Assert.True(g.RunUntil("Title"));
 		return g;
 	}
 
 	// World から対戦が動き出すまで (idle: COM の子は手を出さない)
-	static Game Battle(int rank = 0, bool idle = true)
+	internal static Game Battle(int rank = 0, bool idle = true)
 	{
 		Game g = Title(rank);
 		g.Do("click BtnWorld");

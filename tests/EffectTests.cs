@@ -7,6 +7,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using WebServerStandIn;
 using Xunit;
+using static Game;
 
 public class EffectTests
 {
@@ -14,26 +15,7 @@ public class EffectTests
 	static List<GirlObject> Enemies { get { return GlobalSpace.Instance.m_listEnemyGirl; } }
 
 	// タイトルの World から COM 戦を始め、ゲームが動き出すまで (COM の最初の一手は 20 秒ほど先)
-	static Game Battle()
-	{
-		Game g = new Game();
-		g.Server.Accounts["PID1"] = new Account { UniqueCode = "PID1", OpenId = "7", Name = "Alice" };
-		SaveDataSystem.setUniqueCode("PID1");
-		SaveDataSystem.unsetFirstPlay();
-		SaveDataSystem.setVersion(g.Server.ServerVersion + cDefine.AppVersion);
-		Player.Boot("Initialize");
-		Assert.True(g.RunUntil("Title"));
-		g.Do("click BtnWorld");
-		Assert.True(g.RunUntil("devTestGame"));
-		Assert.True(Until(() => GlobalSpace.Instance.getGameServer() != null && GlobalSpace.Instance.getGameServer().isReadyGame(), 30));
-		return g;
-	}
-
-	static bool Until(Func<bool> done, float seconds = 10)
-	{
-		for (float t = 0; t < seconds && !done(); t += EngineHost.FrameTime) EngineHost.Frame();
-		return done();
-	}
+	static Game Battle() { return BattleTests.Battle(0, false); }
 
 	static CardParam Card(string name) { return CardDatabase.Instance.findCardParamJp(name); }
 

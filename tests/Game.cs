@@ -46,6 +46,24 @@ public sealed class Game : IDisposable
 
 	public string Do(string command) { return Player.Command(command); }
 
+	// 前回の起動が残したもの: サーバーの登録済みアカウントと保存ファイル (version: 保存済みのバージョン、既定はサーバーと同じ)
+	public Account Registered(string name = "Alice", int rank = 0, float version = -1)
+	{
+		Account a = new Account { UniqueCode = "PID1", OpenId = "7", Name = name, Rank = rank };
+		Server.Accounts[a.UniqueCode] = a;
+		SaveDataSystem.setUniqueCode(a.UniqueCode);
+		SaveDataSystem.unsetFirstPlay();
+		SaveDataSystem.setVersion(version < 0 ? Server.ServerVersion + cDefine.AppVersion : version);
+		return a;
+	}
+
+	// done になるまで (最長 seconds 秒) 進める
+	public static bool Until(Func<bool> done, float seconds = 10)
+	{
+		for (float t = 0; t < seconds && !done(); t += EngineHost.FrameTime) EngineHost.Frame();
+		return done();
+	}
+
 	public void Dispose()
 	{
 		EngineHost.Reset();

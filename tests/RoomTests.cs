@@ -15,9 +15,7 @@ public class RoomTests
 	static Game Start(string button)
 	{
 		Game g = new Game();
-		g.Server.Accounts["PID1"] = new Account { UniqueCode = "PID1", OpenId = "7", Name = "Alice" };
-		SaveDataSystem.setUniqueCode("PID1");
-		SaveDataSystem.unsetFirstPlay();
+		g.Registered();
 		Player.Boot("Room");
 		Assert.True(g.RunUntil("Room"));
 		if (button == "BtnEnter")	// 入る部屋: この一人のクライアントが作って出る (EmptyRoomTtl の間残る)

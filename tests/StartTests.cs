@@ -9,15 +9,6 @@ public class StartTests
 {
 	static string Text(string name) { return EngineHost.SceneObjects.First(g => g.name == name).GetComponent<Text>().text; }
 
-	// 前回の起動が残したもの: サーバーのアカウントと保存ファイル (サーバーのバージョン version を保存済み)
-	static void Saved(Game g, float version)
-	{
-		g.Server.Accounts["PID1"] = new Account { UniqueCode = "PID1", OpenId = "10000001", Name = "Bob", Rank = 700 };
-		SaveDataSystem.setUniqueCode("PID1");
-		SaveDataSystem.unsetFirstPlay();
-		SaveDataSystem.setVersion(version);
-	}
-
 	[Fact]
 	public void FirstStartRegistersTheNameAndReachesTitle()
 	{
@@ -45,7 +36,7 @@ public class StartTests
 	{
 		using (Game g = new Game())
 		{
-			Saved(g, 1f);
+			g.Registered("Bob", 700);
 			Player.Boot("Initialize");
 			Assert.True(g.RunUntil("Title"));
 			Assert.Equal(new[] { "Initialize", "Logo", "Login", "ResourceDownload", "LoadSequenceData", "Title" }, g.Visited);
@@ -58,7 +49,7 @@ public class StartTests
 	{
 		using (Game g = new Game())
 		{
-			Saved(g, 1f);
+			g.Registered();
 			g.Server.ServerVersion = 2;
 			Player.Boot("Initialize");
 			Assert.True(g.RunUntil("Title"));

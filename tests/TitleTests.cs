@@ -16,10 +16,7 @@ public class TitleTests
 	static Game Start(string first = "Initialize")
 	{
 		Game g = new Game();
-		g.Server.Accounts["PID1"] = new Account { UniqueCode = "PID1", OpenId = "7", Name = "Alice" };
-		SaveDataSystem.setUniqueCode("PID1");
-		SaveDataSystem.unsetFirstPlay();
-		SaveDataSystem.setVersion(g.Server.ServerVersion + cDefine.AppVersion);
+		g.Registered();
 		Player.Boot(first);
 		Assert.True(g.RunUntil(first == "Initialize" ? "Title" : first));
 		return g;
