@@ -31,6 +31,15 @@ public class DevTests
 			Assert.True(g.RunUntil("Title", 30));
 			Assert.Equal("Dev", Text("TxtName"));
 		}
+		using (Game g = new Game())
+		{
+			g.Registered();
+			Player.Boot("DevelopTest");
+			Assert.True(g.RunUntil("DevelopTest"));
+			g.Do("gui ComBattle");	// LoadGameData を通らない: デバッグビルド (エディタ) はローカル読み込みで全データを読んである
+			Assert.True(g.RunUntil("devTestGame"));
+			Assert.True(Game.Until(() => GlobalSpace.Instance.m_GameEngine.getGameState() == GameEngine.eGameState.kSTATE_START_GAME, 30));
+		}
 	}
 
 	[Fact]

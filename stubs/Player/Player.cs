@@ -108,7 +108,7 @@ public static class Player
 			if (t == null) return false;
 			roots.Add(JsonDocument.Parse("{\"name\":\"" + name + "\",\"components\":[{\"type\":\"" + t.FullName + "\"}]}").RootElement);
 		}
-		foreach (JsonElement sys in Table.GetProperty("system").EnumerateArray())
+		foreach (JsonElement sys in Table.GetProperty("system").EnumerateArray().Select(s => s_debugBuild && Table.GetProperty("debugSystem").TryGetProperty(s.GetProperty("name").GetString(), out JsonElement d) ? d : s))	// デバッグビルド (エディタ) は debugSystem のものを置く
 		{
 			Type t = FindType(sys.GetProperty("components")[0].GetProperty("type").GetString());
 			if (UnityEngine.Object.FindObjectOfType(t) == null && !roots.Any(r => r.GetProperty("name").GetString() == sys.GetProperty("name").GetString())) PrefabLoader.Build(sys, null, true);
