@@ -72,7 +72,7 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			foreach (GameObject go in LiveObjects()) if (go.m_transform.m_parent == null) DestroyNow(go);
-			s_objects.Clear(); s_behaviours.Clear(); s_coroutines.Clear(); s_destroys.Clear(); s_awaited.Clear();
+			s_objects.Clear(); s_behaviours.Clear(); s_coroutines.Clear(); s_destroys.Clear();
 			s_pendingScene = null; s_sceneName = ""; s_loading = false;
 			GuiPresses.Clear(); GuiButtonsDrawn.Clear(); GuiLabelsDrawn.Clear();
 			Time.Reset(); Input.Reset(); Resources.ClearCache();
@@ -293,34 +293,7 @@ namespace UnityEngine
 			if (endOfFrame) return false;
 			if (w is WaitForSeconds) return c.m_waitFrame < Time.frameCount && Time.s_time + 1e-6 >= c.m_resumeAt;
 			if (w is Coroutine other) return other.m_done;
-			if (c.m_waitFrame >= Time.frameCount) return false;
-			// isDone を持つもの (WWW など): yield した値なら終わるまで、入れ子の IEnumerator なら MoveNext (keepWaiting) の前に待つ
-			if (IsDone(w) != null) return Await(w);
-			if (IsDone(c.m_stack.Peek()) != null) Await(c.m_stack.Peek());
-			return true;
-		}
-
-		static PropertyInfo IsDone(object o)
-		{
-			if (o == null) return null;
-			if (!s_isDone.TryGetValue(o.GetType(), out PropertyInfo p)) s_isDone[o.GetType()] = p = o.GetType().GetProperty("isDone", typeof(bool));
-			return p;
-		}
-		static readonly Dictionary<Type, PropertyInfo> s_isDone = new Dictionary<Type, PropertyInfo>();
-		static readonly HashSet<object> s_awaited = new HashSet<object>();
-
-		// フレームは実時間を使わずに進むので、通信などは次のフレームまでに終わったものとして実時間で待つ (1 つにつき最大 10 秒)
-		static bool Await(object o)
-		{
-			PropertyInfo p = IsDone(o);
-			if (s_awaited.Add(o))
-			{
-				var sw = System.Diagnostics.Stopwatch.StartNew();
-				while (!(bool)p.GetValue(o) && sw.ElapsedMilliseconds < 10000) System.Threading.Thread.Sleep(1);
-			}
-			bool done = (bool)p.GetValue(o);
-			if (done) s_awaited.Remove(o);
-			return done;
+			return c.m_waitFrame < Time.frameCount;	// null や CustomYieldInstruction (入れ子の IEnumerator として keepWaiting を見る): 次のフレーム
 		}
 
 		static void RunCoroutines(bool endOfFrame)
