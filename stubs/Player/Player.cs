@@ -111,7 +111,7 @@ public static class Player
 		foreach (JsonElement sys in Table.GetProperty("system").EnumerateArray().Select(s => s_debugBuild && Table.GetProperty("debugSystem").TryGetProperty(s.GetProperty("name").GetString(), out JsonElement d) ? d : s))	// デバッグビルド (エディタ) は debugSystem のものを置く
 		{
 			Type t = FindType(sys.GetProperty("components")[0].GetProperty("type").GetString());
-			if (UnityEngine.Object.FindObjectOfType(t) == null && !roots.Any(r => r.GetProperty("name").GetString() == sys.GetProperty("name").GetString())) PrefabLoader.Build(sys, null, true);
+			if (UnityEngine.Object.FindObjectOfType(t) == null) PrefabLoader.Build(sys, null, true);
 		}
 		foreach (JsonElement root in roots)
 			if (root.TryGetProperty("prefab", out JsonElement pf)) UnityEngine.Object.Instantiate(Resources.Load<GameObject>(pf.GetString())).name = root.GetProperty("name").GetString();	// シーンに置いたプレハブ
