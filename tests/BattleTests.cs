@@ -14,7 +14,6 @@ public class BattleTests
 	const string Deck = "CanvasDeckPrefab(Clone)/DeckPanel/";	// 最初のデッキがプレイヤーの手札
 
 	static GirlObject Me { get { return GlobalSpace.Instance.m_PlayerGirl; } }
-	static string Text(string name) { return EngineHost.SceneObjects.Last(g => g.name == name && g.activeInHierarchy).GetComponent<Text>().text; }
 
 	// ランク rank のアカウントでタイトルまで
 	static Game Title(int rank, string safeCode = "NULL")

@@ -3,10 +3,10 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Game;
 
 public class DevTests
 {
-	static string Text(string name) { return EngineHost.SceneObjects.Last(g => g.name == name).GetComponent<Text>().text; }
 
 	[Fact]
 	public void DevelopTestRegistersThenOffersItsMenu()

@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -45,6 +46,10 @@ public sealed class Game : IDisposable
 	}
 
 	public string Do(string command) { return Player.Command(command); }
+
+	// 画面の文字: その名前の動いているオブジェクト (新しいもの) の Text
+	public static GameObject Obj(string name) { return EngineHost.SceneObjects.Last(g => g.name == name && g.activeInHierarchy); }
+	public static string Text(string name) { return Obj(name).GetComponent<UnityEngine.UI.Text>().text; }
 
 	// 前回の起動が残したもの: サーバーの登録済みアカウントと保存ファイル (version: 保存済みのバージョン、既定はサーバーと同じ)
 	public Account Registered(string name = "Alice", int rank = 0, float version = -1)

@@ -6,11 +6,10 @@ using UnityEngine;
 using UnityEngine.UI;
 using WebServerStandIn;
 using Xunit;
+using static Game;
 
 public class RoomTests
 {
-	static GameObject Obj(string name) { return EngineHost.SceneObjects.Last(g => g.name == name && g.activeInHierarchy); }
-	static string Text(string name) { return Obj(name).GetComponent<Text>().text; }
 
 	static Game Start(string button)
 	{

@@ -4,10 +4,10 @@ using UnityEngine;
 using UnityEngine.UI;
 using WebServerStandIn;
 using Xunit;
+using static Game;
 
 public class StartTests
 {
-	static string Text(string name) { return EngineHost.SceneObjects.First(g => g.name == name).GetComponent<Text>().text; }
 
 	[Fact]
 	public void FirstStartRegistersTheNameAndReachesTitle()

@@ -6,10 +6,10 @@ using UnityEngine;
 using UnityEngine.UI;
 using WebServerStandIn;
 using Xunit;
+using static Game;
 
 public class TitleTests
 {
-	static string Text(string name) { return EngineHost.SceneObjects.First(g => g.name == name && g.activeInHierarchy).GetComponent<Text>().text; }
 	static string Msg(LocalizeSystem.LocalizeKey key) { return LocalizeSystem.Instance.GetMessage(key); }
 
 	// 登録済みのアカウントとセーブで起動する (Initialize からクリックなしでタイトルへ)
