@@ -8,15 +8,15 @@ public class ClickObject : MonoBehaviour, IPointerClickHandler
 
 	private const float kCLICK_TIME = 0.2f;
 
-	private float	m_fScale		= 0.1f;	// クリック時の拡大率
 	private bool	m_bSwipeLock	= false;	// true : スワイプ（ドラッグ）の案内を出さない
 	private float	m_fClickTime	= 0f;
 	private float	m_fBaseScale	= 1f;
 
+	// クリック時の拡大率 (同じオブジェクトの ButtonObject.ClickScale)
 	public float Scale
 	{
-		get { return m_fScale; }
-		set { m_fScale = value; }
+		get { return GetComponent<ButtonObject>().ClickScale; }
+		set { GetComponent<ButtonObject>().ClickScale = value; }
 	}
 
 	public bool SwipeLock
@@ -59,6 +59,7 @@ public class ClickObject : MonoBehaviour, IPointerClickHandler
 			return;
 		}
 		m_fClickTime = Mathf.Max(m_fClickTime - Time.deltaTime, 0f);
-		GetComponent<ButtonObject>().setScale(m_fBaseScale * (1f + m_fScale * m_fClickTime / kCLICK_TIME));
+		ButtonObject button = GetComponent<ButtonObject>();
+		button.setScale(m_fBaseScale * (1f + button.ClickScale * m_fClickTime / kCLICK_TIME));
 	}
 }

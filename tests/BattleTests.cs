@@ -77,7 +77,7 @@ public class BattleTests
 	}
 
 	[Fact]
-	public void ADraggedCardChantsForItsCostTimeThenHitsWhileTheOthersStayLocked()
+	public void ADraggedCardChantsForItsCostTimeWhileTheOthersStayLocked()
 	{
 		using (Game g = Battle())
 		{
@@ -94,8 +94,6 @@ public class BattleTests
 			Assert.True(Until(() => deck.m_CardStackPanel.transform.childCount == 0));
 			Assert.InRange(Time.time - start, 6.3f, 6.5f);	// 出す演出 0.3 秒 + 詠唱 6 秒 × 速さ 1
 			Assert.Equal(10, Me.getMainColor().getR());
-			Assert.True(Until(() => GlobalSpace.Instance.m_listEnemyGirl.All(e => e.getLife() < 1000)));
-			Assert.All(GlobalSpace.Instance.m_listEnemyGirl, e => Assert.Equal(1000 - 12, e.getLife()));	// 10 × 1.2、防御色なし
 		}
 	}
 

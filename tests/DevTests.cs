@@ -1,64 +1,27 @@
-// Issue 7: the developer menu, the legacy menus, the web-server test screen and the playgrounds.
+// Issue 7: the developer menu, the web-server test screen and the playgrounds.
 using System.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 using static Game;
 
 public class DevTests
 {
-
 	[Fact]
-	public void DevelopTestRegistersThenOffersItsMenu()
+	public void DevelopTestOffersItsMenuAndGoesBackToTheGame()
 	{
 		using (Game g = new Game())
 		{
-			Player.Boot("DevelopTest");
-			Assert.True(g.RunUntil("ResourceDownload"));
-			g.Do("wait 2");
-			g.Do("click BtnNext");
-			Assert.True(g.RunUntil("NameEntry"));	// 未登録のアカウント
-			g.Do("type TxtName Dev");
-			g.Do("click BtnSave");
-			Assert.True(g.RunUntil("Instruction"));
-			g.Do("click BtnBack");
-			Assert.True(g.RunUntil("DevelopTest"));	// bDebug で戻る
-			Assert.Contains("TestCard", EngineHost.GuiButtonsDrawn);	// GetUserData が通った
-			g.Do("gui Live2D");
-			g.Do("wait 1");
-			Assert.Equal("DevelopTest", g.Scene);	// Live2DTest はビルドに無い
+			g.Registered("Dev");
+			Player.Boot("Initialize");
+			Assert.True(g.RunUntil("Title"));
+			SceneManager.LoadScene("DevelopTest");	// デバッグビルド (cDefine.Debug) なら LoadSequenceData から来る
+			Assert.True(Until(() => EngineHost.GuiButtonsDrawn.Contains("TestCard")));	// GetUserData が通った
 			g.Do("gui Back to Game");
 			Assert.True(g.RunUntil("Title", 30));
+			Assert.Contains("Logo", g.Visited);
 			Assert.Equal("Dev", Text("TxtName"));
-		}
-		using (Game g = new Game())
-		{
-			g.Registered();
-			Player.Boot("DevelopTest");
-			Assert.True(g.RunUntil("DevelopTest"));
-			g.Do("gui ComBattle");	// LoadGameData を通らない: デバッグビルド (エディタ) はローカル読み込みで全データを読んである
-			Assert.True(g.RunUntil("devTestGame"));
-			Assert.True(Game.Until(() => GlobalSpace.Instance.m_GameEngine.getGameState() == GameEngine.eGameState.kSTATE_START_GAME, 30));
-		}
-	}
-
-	[Fact]
-	public void LegacyMenusGoWhereTheySay()
-	{
-		using (Game g = new Game())
-		{
-			Player.Boot("Home");
-			g.Do("frames 1");
-			g.Do("gui Collection");
-			Assert.True(g.RunUntil("Collection", 1));
-			g.Do("gui Next");
-			Assert.True(g.RunUntil("Home", 1));
-			g.Do("gui Ranking");
-			Assert.True(g.RunUntil("Ranking", 1));
-			Player.Boot("WorldEntry");
-			g.Do("frames 1");
-			g.Do("gui Next");
-			Assert.True(g.RunUntil("NameEntry", 1));	// 未登録なら名前入力へ
 		}
 	}
 

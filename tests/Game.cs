@@ -51,14 +51,14 @@ public sealed class Game : IDisposable
 	public static GameObject Obj(string name) { return EngineHost.SceneObjects.Last(g => g.name == name && g.activeInHierarchy); }
 	public static string Text(string name) { return Obj(name).GetComponent<UnityEngine.UI.Text>().text; }
 
-	// 前回の起動が残したもの: サーバーの登録済みアカウントと保存ファイル (version: 保存済みのバージョン、既定はサーバーと同じ)
-	public Account Registered(string name = "Alice", int rank = 0, float version = -1)
+	// 前回の起動が残したもの: サーバーの登録済みアカウントと保存ファイル (保存済みのバージョンはサーバーと同じ)
+	public Account Registered(string name = "Alice", int rank = 0)
 	{
 		Account a = new Account { UniqueCode = "PID1", OpenId = "7", Name = name, Rank = rank };
 		Server.Accounts[a.UniqueCode] = a;
 		SaveDataSystem.setUniqueCode(a.UniqueCode);
 		SaveDataSystem.unsetFirstPlay();
-		SaveDataSystem.setVersion(version < 0 ? Server.ServerVersion + cDefine.AppVersion : version);
+		SaveDataSystem.setVersion(Server.ServerVersion + cDefine.AppVersion);
 		return a;
 	}
 

@@ -8,7 +8,6 @@ using static Game;
 
 public class StartTests
 {
-
 	[Fact]
 	public void FirstStartRegistersTheNameAndReachesTitle()
 	{

@@ -1,7 +1,7 @@
 using UnityEngine;
 
-// 入力（マウス・タッチ）。シーンに置かなくても最初の参照で作られる
-public class InputManager : SingletonMonoBehaviour<InputManager>, ISingletonAutoCreate
+// 入力（マウス・タッチ）
+public class InputManager : SingletonMonoBehaviour<InputManager>
 {
 	void Awake()
 	{

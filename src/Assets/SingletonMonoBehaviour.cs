@@ -2,7 +2,6 @@ using UnityEngine;
 
 // シーンに一つだけ置くコンポーネントの基底
 //  Instance : 登録済みのもの、無ければシーンから探す。見つからなければ null (GlobalSpace は対戦中だけ居る)
-//             ISingletonAutoCreate の型 (シーンに置かれない通信系) だけは、ここで "<型名>" の GameObject を作る
 //  Destroy されたものは null と等しくなるので、次のシーンの新しいものが登録される (seqClearCache)
 public class SingletonMonoBehaviour<T> : MonoBehaviour where T : MonoBehaviour
 {
@@ -12,13 +11,7 @@ public class SingletonMonoBehaviour<T> : MonoBehaviour where T : MonoBehaviour
 	{
 		get
 		{
-			if (IsInstance == false && typeof(ISingletonAutoCreate).IsAssignableFrom(typeof(T)))
-			{
-				GameObject obj = new GameObject(typeof(T).Name);
-				DontDestroyOnLoad(obj);
-				_instance = obj.AddComponent<T>();
-			}
-			return _instance;
+			return IsInstance ? _instance : null;
 		}
 	}
 
@@ -60,9 +53,4 @@ public class SingletonMonoBehaviour<T> : MonoBehaviour where T : MonoBehaviour
 	{
 		terminate();
 	}
-}
-
-// 最初の参照で生成するシングルトンの印
-public interface ISingletonAutoCreate
-{
 }

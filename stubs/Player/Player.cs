@@ -57,7 +57,12 @@ public static class Player
 			sv.Start();
 		}
 		if (first == null) Console.WriteLine("web server " + sv?.BaseUrl + " (quit to stop)");	// サーバーだけのプロセス: 再起動をまたいでアカウントを覚えている
-		else Boot(first);
+		else if (!Boot(first))
+		{
+			Console.Error.WriteLine("refused: " + first + " lies past the trial lock (cDefine.Trial: the title's Room button shows the Trial Version window)");
+			sv?.Stop();
+			return 1;
+		}
 		string line;
 		while ((line = Console.ReadLine()) != null)
 		{
@@ -70,17 +75,19 @@ public static class Player
 		return 0;
 	}
 
-	// ゲームの開始 (テストからも呼ぶ)
-	public static void Boot(string first)
+	// 体験版 (cDefine.Trial) ではタイトルのルームボタンが閉じている: その先のシーンからは始められない
+	static readonly string[] s_trialLocked = { "Room", "RoomInput", "RoomLobby", "RoomGame", "Home", "Collection", "WorldEntry" };
+
+	// ゲームの開始 (テストからも呼ぶ)。体験版で閉じているシーンなら始めずに false
+	public static bool Boot(string first)
 	{
+		if (cDefine.Trial && s_trialLocked.Contains(first)) return false;
 		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
 		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		if (Environment.GetEnvironmentVariable("WELT_DEVELOP_SERVER") == null) Environment.SetEnvironmentVariable("WELT_DEVELOP_SERVER", "1");
 		System.Reflection.Assembly.Load("Assembly-CSharp");
 		EngineHost.SceneBuilder = BuildScene;
-		// DevelopTest にはデバッグビルド (cDefine.Debug) の道で着く: Initialize から始め、ResourceDownload の後の LoadSequenceData を kSTATE_DEBUG に
-		s_debugBuild = first == "DevelopTest";
-		if (first != "Initialize" && !s_debugBuild)
+		if (first != "Initialize")
 		{
 			// 途中の画面 (テスト画面など) から始めるときは、前のシーン (ResourceDownload・LoadSequenceData・LoadGameData) が読むデータを読み終えてから
 			SceneManager.LoadScene("");	// 常駐オブジェクトだけ
@@ -91,11 +98,10 @@ public static class Player
 			SocialSv.Instance.GetUserData(SaveDataSystem.getUniqueCode(), () => user = true);
 			for (int i = 0; i < 300 && !user; i++) EngineHost.Frame();
 		}
-		SceneManager.LoadScene(s_debugBuild ? "Initialize" : first);
+		SceneManager.LoadScene(first);
 		EngineHost.Frame();
+		return true;
 	}
-
-	static bool s_debugBuild;
 
 	public static bool BuildScene(string name)
 	{
@@ -108,7 +114,7 @@ public static class Player
 			if (t == null) return false;
 			roots.Add(JsonDocument.Parse("{\"name\":\"" + name + "\",\"components\":[{\"type\":\"" + t.FullName + "\"}]}").RootElement);
 		}
-		foreach (JsonElement sys in Table.GetProperty("system").EnumerateArray().Select(s => s_debugBuild && Table.GetProperty("debugSystem").TryGetProperty(s.GetProperty("name").GetString(), out JsonElement d) ? d : s))	// デバッグビルド (エディタ) は debugSystem のものを置く
+		foreach (JsonElement sys in Table.GetProperty("system").EnumerateArray().Select(s => cDefine.Debug && Table.GetProperty("debugSystem").TryGetProperty(s.GetProperty("name").GetString(), out JsonElement d) ? d : s))	// デバッグビルド (エディタ) は debugSystem のものを置く
 		{
 			Type t = FindType(sys.GetProperty("components")[0].GetProperty("type").GetString());
 			if (UnityEngine.Object.FindObjectOfType(t) == null) PrefabLoader.Build(sys, null, true);
@@ -116,8 +122,6 @@ public static class Player
 		foreach (JsonElement root in roots)
 			if (root.TryGetProperty("prefab", out JsonElement pf)) UnityEngine.Object.Instantiate(Resources.Load<GameObject>(pf.GetString())).name = root.GetProperty("name").GetString();	// シーンに置いたプレハブ
 			else PrefabLoader.Build(root, null, true);
-		if (s_debugBuild && name == "LoadSequenceData" && !SystemSetting.Instance.bBackToGame && ResourceManager.Instance.ResourceState == ResourceManager.eResourceState.kSTATE_INIT)
-			ResourceManager.Instance.ResourceState = ResourceManager.eResourceState.kSTATE_DEBUG;	// seqResourceDownload の cDefine.Debug の枝
 		return true;
 	}
 
@@ -175,6 +179,7 @@ public static class Player
 			go = Find(a[1]);
 			if (go == null) return "no object " + a[1] + "\n";
 			foreach (Text t in go.GetComponentsInChildren<Text>()) t.text = a.Length > 2 ? a[2] : "";
+			if (go.GetComponent<InputField>() is InputField f) f.onEndEdit.Invoke(f.text = a.Length > 2 ? a[2] : "");	// 入力を終えた (Enter)
 			EngineHost.Frame();
 			return "";
 		case "tap":

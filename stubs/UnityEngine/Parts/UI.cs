@@ -70,6 +70,14 @@ namespace UnityEngine.UI
 		}
 	}
 
+	// シーンに置いた入力欄: 入力が終わると onEndEdit を呼ぶ (LobbyTestGame.DebugCardInput)
+	public class InputField : Selectable
+	{
+		public class SubmitEvent : UnityEvent<string> { }
+		public string text = "";
+		public SubmitEvent onEndEdit = new SubmitEvent();
+	}
+
 	public class Dropdown : Selectable
 	{
 		public class DropdownEvent : UnityEvent<int> { }

@@ -4,7 +4,7 @@ using UnityEngine;
 
 // ゲームサーバー (ServerAddress) との通信
 // 各メソッドはフォームを POST し、結果を static に置いてから complete を呼ぶ (失敗時も失敗の値で呼ぶ)
-public class SocialSv : SingletonMonoBehaviour<SocialSv>, ISingletonAutoCreate
+public class SocialSv : SingletonMonoBehaviour<SocialSv>
 {
 	public static LoginData LoginData = new LoginData();
 	public static MasterData MasterData = new MasterData();
@@ -33,7 +33,8 @@ public class SocialSv : SingletonMonoBehaviour<SocialSv>, ISingletonAutoCreate
 	//-------------------------------
 	public void Login(string uniqueCode, string loginType, Action complete)
 	{
-		send(ServerAddress.Login, form("UniqueCode", uniqueCode, "LoginType", loginType), text => {
+		send(ServerAddress.Login, form("UniqueCode", uniqueCode, "LoginType", loginType), text =>
+		{
 			LoginData.reset();
 			if (text != null)
 			{
@@ -46,7 +47,8 @@ public class SocialSv : SingletonMonoBehaviour<SocialSv>, ISingletonAutoCreate
 
 	public void GetMasterData(Action complete)
 	{
-		send(ServerAddress.GetMasterData, null, text => {
+		send(ServerAddress.GetMasterData, null, text =>
+		{
 			MasterData = new MasterData();
 			if (text != null)
 			{
@@ -59,7 +61,8 @@ public class SocialSv : SingletonMonoBehaviour<SocialSv>, ISingletonAutoCreate
 
 	public void IsAvailableUniqueCode(string uniqueCode, Action complete)
 	{
-		send(ServerAddress.IsAvailableUniqueCode, form("UniqueCode", uniqueCode), text => {
+		send(ServerAddress.IsAvailableUniqueCode, form("UniqueCode", uniqueCode), text =>
+		{
 			isAvailableUniqueCode = text == "true" ? 1 : text == "false" ? 0 : -1;
 			call(complete);
 		});
@@ -67,7 +70,8 @@ public class SocialSv : SingletonMonoBehaviour<SocialSv>, ISingletonAutoCreate
 
 	public void CreateUniqueCode(string name, Action complete)
 	{
-		send(ServerAddress.CreateUniqueCode, form("Name", name), text => {
+		send(ServerAddress.CreateUniqueCode, form("Name", name), text =>
+		{
 			encryptUniqueCode = string.IsNullOrEmpty(text) || text == "false" ? "error" : text;
 			call(complete);
 		});
@@ -75,7 +79,8 @@ public class SocialSv : SingletonMonoBehaviour<SocialSv>, ISingletonAutoCreate
 
 	public void GetUserData(string uniqueCode, Action complete)
 	{
-		send(ServerAddress.GetUserData, form("UniqueCode", uniqueCode), text => {
+		send(ServerAddress.GetUserData, form("UniqueCode", uniqueCode), text =>
+		{
 			UserData = new UserData();
 			if (!string.IsNullOrEmpty(text) && text != "false")
 			{
@@ -88,7 +93,8 @@ public class SocialSv : SingletonMonoBehaviour<SocialSv>, ISingletonAutoCreate
 
 	public void SetUserName(string uniqueCode, string name, Action complete)
 	{
-		send(ServerAddress.SetName, form("UniqueCode", uniqueCode, "Name", name), text => {
+		send(ServerAddress.SetName, form("UniqueCode", uniqueCode, "Name", name), text =>
+		{
 			setUserName = text == "true";
 			if (setUserName)
 			{
@@ -100,7 +106,8 @@ public class SocialSv : SingletonMonoBehaviour<SocialSv>, ISingletonAutoCreate
 
 	public void SetUserRank(string uniqueCode, int rank, Action complete)
 	{
-		send(ServerAddress.SetRank, form("UniqueCode", uniqueCode, "Rank", rank.ToString()), text => {
+		send(ServerAddress.SetRank, form("UniqueCode", uniqueCode, "Rank", rank.ToString()), text =>
+		{
 			setUserRank = text == "true";
 			call(complete);
 		});
@@ -108,7 +115,8 @@ public class SocialSv : SingletonMonoBehaviour<SocialSv>, ISingletonAutoCreate
 
 	public void SetUserMonthlyRank(string uniqueCode, int monthlyRank, Action complete)
 	{
-		send(ServerAddress.SetMonthlyRank, form("UniqueCode", uniqueCode, "MonthlyRank", monthlyRank.ToString()), text => {
+		send(ServerAddress.SetMonthlyRank, form("UniqueCode", uniqueCode, "MonthlyRank", monthlyRank.ToString()), text =>
+		{
 			setUserMonthlyRank = text == "true";
 			call(complete);
 		});
@@ -116,7 +124,8 @@ public class SocialSv : SingletonMonoBehaviour<SocialSv>, ISingletonAutoCreate
 
 	public void SetUserDataKPI(string uniqueCode, string isWin, string girlType, Action complete)
 	{
-		send(ServerAddress.SetUserDataKPI, form("UniqueCode", uniqueCode, "IsWin", isWin, "GirlType", girlType), text => {
+		send(ServerAddress.SetUserDataKPI, form("UniqueCode", uniqueCode, "IsWin", isWin, "GirlType", girlType), text =>
+		{
 			setUserDataKPI = text == "true";
 			call(complete);
 		});
@@ -124,7 +133,8 @@ public class SocialSv : SingletonMonoBehaviour<SocialSv>, ISingletonAutoCreate
 
 	public void GetBattleSafeCode(string uniqueCode, Action complete)
 	{
-		send(ServerAddress.GetBattleSafeCode, form("UniqueCode", uniqueCode), text => {
+		send(ServerAddress.GetBattleSafeCode, form("UniqueCode", uniqueCode), text =>
+		{
 			getBattleSafeCode = string.IsNullOrEmpty(text) ? "error" : text;
 			call(complete);
 		});
@@ -132,7 +142,8 @@ public class SocialSv : SingletonMonoBehaviour<SocialSv>, ISingletonAutoCreate
 
 	public void SetBattleSafeCode(string uniqueCode, string code, Action complete)
 	{
-		send(ServerAddress.SetBattleSafeCode, form("UniqueCode", uniqueCode, "BattleSafeCode", code), text => {
+		send(ServerAddress.SetBattleSafeCode, form("UniqueCode", uniqueCode, "BattleSafeCode", code), text =>
+		{
 			setBattleSafeCode = text == "true";
 			call(complete);
 		});
@@ -140,7 +151,8 @@ public class SocialSv : SingletonMonoBehaviour<SocialSv>, ISingletonAutoCreate
 
 	public void SetLogData(string uniqueCode, string logData, string msg, Action complete)
 	{
-		send(ServerAddress.SetLogData, form("UniqueCode", uniqueCode, "LogData", logData, "Msg", msg), text => {
+		send(ServerAddress.SetLogData, form("UniqueCode", uniqueCode, "LogData", logData, "Msg", msg), text =>
+		{
 			SuccessSetLogData = text == "true";
 			call(complete);
 		});
@@ -159,7 +171,8 @@ public class SocialSv : SingletonMonoBehaviour<SocialSv>, ISingletonAutoCreate
 
 	public void GetRanking(Action complete)
 	{
-		send(ServerAddress.GetRanking, null, text => {
+		send(ServerAddress.GetRanking, null, text =>
+		{
 			SuccessGetRanking = text != null;
 			RankingData = text != null ? text : "";
 			call(complete);

@@ -8,18 +8,84 @@ public class UserData
 		reset ();
 	}
 
-	public bool Enable { get; set; }
-	public string Name { get; set; }
-	public string OpenId { get; set; }
-	public int Rank { get; set; }					// 累計スコア
-	public int Class { get; set; }					// 0(最弱)～6 COMの強さ・マッチング
-	public int MonthlyRank { get; set; }
-	public int WinUp { get; set; }					// 勝ち 加算
-	public int LoseDown { get; set; }				// 負け 減算 (正の値)
-	public int MonthlyWinUp { get; set; }
-	public int MonthlyWinUpBonus { get; set; }		// 対人戦の追加分
-	public int MonthlyLoseDown { get; set; }		// 負け 加算 (負の値)
-	public int MinusDec { get; set; }				// 広告視聴での減点軽減
+	public bool Enable
+	{
+		get;
+		set;
+	}
+
+	public string Name
+	{
+		get;
+		set;
+	}
+
+	public string OpenId
+	{
+		get;
+		set;
+	}
+
+	// 累計スコア
+	public int Rank
+	{
+		get;
+		set;
+	}
+
+	// 0(最弱)～6 COMの強さ・マッチング
+	public int Class
+	{
+		get;
+		set;
+	}
+
+	public int MonthlyRank
+	{
+		get;
+		set;
+	}
+
+	// 勝ち 加算
+	public int WinUp
+	{
+		get;
+		set;
+	}
+
+	// 負け 減算 (正の値)
+	public int LoseDown
+	{
+		get;
+		set;
+	}
+
+	public int MonthlyWinUp
+	{
+		get;
+		set;
+	}
+
+	// 対人戦の追加分
+	public int MonthlyWinUpBonus
+	{
+		get;
+		set;
+	}
+
+	// 負け 加算 (負の値)
+	public int MonthlyLoseDown
+	{
+		get;
+		set;
+	}
+
+	// 広告視聴での減点軽減
+	public int MinusDec
+	{
+		get;
+		set;
+	}
 
 	public void reset()
 	{
