@@ -27,6 +27,7 @@ public sealed class Game : IDisposable
 		Server.Start();
 		if (!server) Server.Stop();	// 誰も待っていないポート
 		Environment.SetEnvironmentVariable("WELT_SERVER_URL", "http://127.0.0.1:" + Server.Port + "/WeltAlbum/");
+		Environment.SetEnvironmentVariable("WELT_OUTSIDE_URL", "http://127.0.0.1:" + Server.Port + "/");
 	}
 
 	public string Scene { get { return SceneManager.GetActiveScene().name; } }

@@ -51,6 +51,7 @@ public static class Player
 			Environment.SetEnvironmentVariable("WELT_DEVELOP_SERVER", "0");
 			Environment.SetEnvironmentVariable("WELT_SERVER_URL", "http://127.0.0.1:" + port + "/WeltAlbum/");
 		}
+		Environment.SetEnvironmentVariable("WELT_OUTSIDE_URL", "http://127.0.0.1:" + port + "/");	// コードが名指す外のホスト (セッション・ファイル置き場) もこのサーバーへ
 		if (server)
 		{
 			sv = new GameWebServer(port);

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine (Unity engine): WWW / WWWForm (a real HTTP GET or form POST on a background task) and AssetBundle (none exist here).
+// Stand-in for UnityEngine (Unity engine): WWW / WWWForm (a real HTTP GET or form POST on a background task; WELT_OUTSIDE_URL takes the requests to outside hosts) and AssetBundle (none exist here).
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -23,6 +23,8 @@ namespace UnityEngine
 		{
 			try
 			{
+				string to = Environment.GetEnvironmentVariable("WELT_OUTSIDE_URL");	// このマシンの外のホスト宛てはそのサーバーへ (パスとクエリはそのまま)
+				if (to != null && !new Uri(url).IsLoopback) url = new Uri(new Uri(to), new Uri(url).PathAndQuery).ToString();
 				using (HttpResponseMessage res = form == null ? await s_client.GetAsync(url) : await s_client.PostAsync(url, new FormUrlEncodedContent(form.m_fields)))
 				{
 					m_bytes = await res.Content.ReadAsByteArrayAsync();

@@ -26,6 +26,7 @@ public class HttpsServerConnect
 	{
 		try
 		{
+			request.RequestUri = outside(request.RequestUri);
 			using (HttpResponseMessage response = _client.Send(request))
 			using (StreamReader reader = new StreamReader(response.Content.ReadAsStream()))
 			{
@@ -38,5 +39,12 @@ public class HttpsServerConnect
 			UnityEngine.Debug.LogWarning("HttpsServerConnect:" + request.RequestUri + " " + e.Message);
 			return "error";
 		}
+	}
+
+	// WELT_OUTSIDE_URL: このマシンの外のホスト宛てはそのサーバーへ (パスとクエリはそのまま)
+	private static Uri outside(Uri uri)
+	{
+		string to = Environment.GetEnvironmentVariable("WELT_OUTSIDE_URL");
+		return to == null || uri.IsLoopback ? uri : new Uri(new Uri(to), uri.PathAndQuery);
 	}
 }
