@@ -1,4 +1,5 @@
 // Stand-in for the game's web server ("WeltAlbum" social server behind ServerAddress): accounts, names, ranks, battle-safe codes and logs kept in memory, answered in the formats the client's parsers read.
+// It also stands in for the outside hosts the code names (WELT_OUTSIDE_URL): the session server's SessionId and the file host's testgameui asset bundle.
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -192,6 +193,10 @@ namespace WebServerStandIn
 					foreach (var r in Accounts.Values.OrderByDescending(x => x.Rank).Take(100))
 						sb.Append(Plain(r.Name)).Append('\r').Append(r.Rank).Append('\r').Append(r.LastForm).Append('\n');
 					return sb.ToString();
+				case "SessionId":	// session-server.example/TestSessionId/SessionId: 呼ぶたびに新しいセッション ID
+					return Guid.NewGuid().ToString("N");
+				case "testgameui":	// files.example/s/testgameui: アセットバンドル (プレハブの JSON の配列)
+					return File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "WebServer", "testgameui"));
 				}
 				status = 404;
 				return "error";
