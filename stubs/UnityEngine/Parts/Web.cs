@@ -1,8 +1,11 @@
-// Stand-in for UnityEngine (Unity engine): WWW / WWWForm (a real HTTP GET or form POST on a background task; WELT_OUTSIDE_URL takes the requests to outside hosts) and AssetBundle (none exist here).
+// Stand-in for UnityEngine (Unity engine): WWW / WWWForm (a real HTTP GET or form POST on a background task; WELT_OUTSIDE_URL takes the requests to outside hosts)
+// and AssetBundle (the downloaded bytes in the stand-in's plain form: a JSON array of prefabs as Resources reads them).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
+using System.Text.Json;
 using System.Threading.Tasks;
 
 namespace UnityEngine
@@ -14,6 +17,7 @@ namespace UnityEngine
 		readonly Task m_task;
 		byte[] m_bytes;
 		string m_text;
+		AssetBundle m_bundle;
 
 		public WWW(string url) { m_task = Task.Run(() => Fetch(url, null)); }
 		// フォームがあれば POST
@@ -41,8 +45,7 @@ namespace UnityEngine
 		public bool isDone { get { m_task.Wait(30000); return m_task.IsCompleted; } }
 		public string error { get; private set; }
 		public string text { get { return isDone ? m_text ??= System.Text.Encoding.UTF8.GetString(m_bytes ?? new byte[0]) : ""; } }
-		// 取得したデータをバンドルとして読む手段はない
-		public AssetBundle assetBundle { get { return null; } }
+		public AssetBundle assetBundle { get { return isDone && error == null ? m_bundle ??= new AssetBundle(m_bytes) : null; } }
 		public override bool keepWaiting { get { return !isDone; } }
 		public void Dispose() { }
 	}
@@ -55,8 +58,14 @@ namespace UnityEngine
 
 	public class AssetBundle : Object
 	{
-		public T LoadAsset<T>(string name) where T : Object { return null; }
-		public T[] LoadAllAssets<T>() where T : Object { return new T[0]; }
+		readonly List<Object> m_assets = new List<Object>();
+		internal AssetBundle(byte[] bytes)
+		{
+			using (JsonDocument doc = JsonDocument.Parse(bytes, PrefabLoader.Options))
+				foreach (JsonElement spec in doc.RootElement.EnumerateArray()) m_assets.Add(PrefabLoader.Build(spec, null, false, null, go => go.m_asset = true));
+		}
+		public T LoadAsset<T>(string name) where T : Object { return LoadAllAssets<T>().FirstOrDefault(a => a.name == name); }
+		public T[] LoadAllAssets<T>() where T : Object { return m_assets.OfType<T>().ToArray(); }
 		public void Unload(bool unloadAllLoadedObjects) { }
 	}
 }
