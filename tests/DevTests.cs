@@ -1,4 +1,6 @@
 // Issue 7: the developer menu, the legacy menus, the web-server test screen and the playgrounds.
+using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -108,6 +110,38 @@ public class DevTests
 			Player.Boot("TestCutinWinLose");
 			g.Do("click Lose");
 			Assert.Equal("LOSE", Text("Text"));
+		}
+	}
+
+	[Fact]
+	public void HttpsConnectTestShowsANewSessionIdOnEachConnect()
+	{
+		using (Game g = new Game())
+		{
+			Player.Boot("devTestHttps");	// DevelopTest の HttpsConnectTest
+			g.Do("gui Connect");
+			g.Do("frames 1");
+			string id = EngineHost.GuiLabelsDrawn.Last();
+			Assert.Matches("^[0-9a-f]{32}$", id);	// サーバー (のスタンドイン) が作ったセッション ID
+			g.Do("gui Connect");
+			g.Do("frames 1");
+			Assert.NotEqual(id, EngineHost.GuiLabelsDrawn.Last());
+		}
+	}
+
+	[Fact]
+	public void PrefabSpawnerPlaysTheDownloadedBundle()
+	{
+		using (Game g = new Game())
+		{
+			TextWriter out0 = Console.Out;
+			StringWriter w = new StringWriter();
+			Console.SetOut(w);
+			try { Player.Boot("PrefabSpawner"); g.Do("wait 2"); g.Do("gui play animation"); g.Do("wait 2"); }
+			finally { Console.SetOut(out0); }
+			Assert.Contains("done:gameui_phase_01_to_02", w.ToString());
+			Assert.Contains("I was played from GUI:gameui_phase_01_to_02", w.ToString());
+			Assert.DoesNotContain("[Error]", w.ToString());
 		}
 	}
 }
