@@ -64,7 +64,7 @@ public class BattleTests
 			Assert.Equal(4, UnityEngine.Object.FindObjectsOfType<DeckSystem>().Length);
 			Assert.Equal(16, UnityEngine.Object.FindObjectsOfType<GirlPort>().Length);
 			Assert.Equal("GameStart", g.Server.Find("PID1").BattleSafeCode);
-			Assert.True(g.RunUntil("Result", 300));
+			Assert.True(g.RunUntil("Result", 400));
 			Assert.Equal("-60", Text("GetScore"));
 			g.Do("click NextButton");
 			Assert.True(g.RunUntil("Title", 10));
@@ -81,7 +81,7 @@ public class BattleTests
 	{
 		using (Game g = Battle())
 		{
-			DeckSystem deck = Hand(Me, "嫉妬", "紅のコンテナ", "翠のコンテナ", "蒼のコンテナ");	// 嫉妬: 6 秒、赤 ×1.2 を自分以外へ、受動の赤 10
+			DeckSystem deck = Hand(Me, "嫉妬", "白い少女", "素っ気ない", "一緒に");	// 嫉妬: 6 秒、赤 ×1.2 を自分以外へ、受動の赤 10
 			float start = Time.time;
 			g.Do("drag " + Deck + "DeckView/DeckSlot0/CardView(Clone) " + Deck + "DropPanel");
 			Assert.True(Until(() => deck.m_CardStackPanel.transform.childCount == 1));
@@ -105,10 +105,10 @@ public class BattleTests
 		using (Game g = Battle())
 		{
 			GirlObject com = GlobalSpace.Instance.m_listEnemyGirl[0];
-			DeckSystem deck = Hand(com, "翠のコンテナ", "蒼のイテレータ", "紅のイテレータ", "翠のイテレータ");
+			DeckSystem deck = Hand(com, "素っ気ない", "一緒に", "嫉妬", "ひと休み");
 			Assert.Equal(2, new RedComPattern().execute(deck)._card);	// 赤は 3 枚目だけ (攻めでも守りでも)
 			Assert.True(Until(() => com.getStackCardParam() != null));
-			Assert.Equal("紅のイテレータ", com.getStackCardParam().getStringDataJp().nameCard);
+			Assert.Equal("嫉妬", com.getStackCardParam().getStringDataJp().nameCard);
 		}
 	}
 

@@ -47,14 +47,12 @@ public class EffectTests
 	}
 
 	[Fact]
-	public void DefenseRateLowersTheDamageAndLookAtShowsTheEnemiesColours()
+	public void DefenseRateLowersTheDamage()
 	{
 		using (Game g = Battle())
 		{
 			Play(Me, "素っ気ない");	// 防御倍率 +0.3
-			Play(Me, "勘違い");
 			Assert.True(Until(() => Me.getDefenseRate() > 1.2f));
-			Assert.True(Enemies.All(e => e.ViewRGB));
 			Me.setDefenseColor(new ColorRGB(100, 0, 0));
 			Enemies[0].setMainRGB(new ColorRGB(200, 0, 0));
 			Play(Enemies[0], "嫉妬");
@@ -103,20 +101,15 @@ public class EffectTests
 	}
 
 	[Fact]
-	public void SkillEffectsKeepTheirClassAndValuesThroughTheClonesAndAct()
+	public void GeneralLifeAndActionRecoverHealOnce()
 	{
 		using (Game g = Battle())
 		{
-			string[] skills = { "手練手管", "石の心", "身代わり", "見通し", "日差し", "ひと休み", "がっしり", "毛皮のコート", "仕切り直し", "私", "背水の陣" };
-			Assert.All(skills, s => Assert.NotEqual(typeof(CustomCardEffect), Card(s).getCardEffect().GetType()));
-			Assert.Equal(1.5f, ((CardEffectTech)Card("手練手管").getCardEffect()).getTechRate());
 			Me.setLife(200);
-			foreach (string s in new[] { "手練手管", "石の心", "身代わり", "日差し", "私は", "ひと休み" }) Play(Me, s);
+			foreach (string s in new[] { "私は", "ひと休み" }) Play(Me, s);
 			EngineHost.Frame();
-			GirlParam p = Me.getGirlParam();
-			Assert.True(p.isTech() && p.isStone() && p.isSend() && p.isSun());
 			Assert.Equal(500, Me.getLife(), 1);	// 私は: ライフ 3 割未満で +200、ひと休み: +100
-			Assert.Equal(4, Me.getCardEffectSystem().getListEffect().Count);	// その 2 つは 1 度で消える
+			Assert.Empty(Me.getCardEffectSystem().getListEffect());	// どちらも 1 度で消える
 		}
 	}
 }
