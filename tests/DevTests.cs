@@ -102,6 +102,11 @@ public class DevTests
 			Player.Boot("MatchingWait.MatchingWaitAppDummy");
 			g.Do("wait 1");
 			Assert.NotEqual("", Text("FlavorText"));
+			System.Func<string, string> press = b => { g.Do("click " + b); g.Do("wait 1.5"); return Text("Name"); };	// 矢印: 次のカードへ、名前も
+			string first = Text("Name"), second = press("BtnToRight");
+			Assert.NotEqual(first, second);
+			Assert.NotEqual(second, press("BtnToRight"));
+			Assert.Equal(second, press("BtnToLeft"));
 		}
 		using (Game g = new Game())
 		{

@@ -25,16 +25,18 @@ namespace UnityEngine
 	{
 		public float time;
 		public string functionName;
+		public string state;	// そのクリップの状態 (無ければ最初の状態)
 	}
 
 	public class Animator : Behaviour
 	{
 		// クリップのイベントはプレハブの Animator に "events": [{"time":0.5,"functionName":"OnEffect"}] と書く。
-		// 動き出した (最初に有効なフレームの) 時から数え、その秒数を過ぎたフレームで一度ずつ呼ぶ
+		// 動き出した (最初に有効なフレームの) 時から数え、"state" のあるものはその状態を Play/SetTrigger するたびにその時から数え、
+		// その秒数を過ぎたフレームで一度ずつ呼ぶ (別の状態へ移ったら呼ばない)
 		public AnimationEvent[] events;
 		static readonly List<Animator> s_all = new List<Animator>();
 		float m_eventStart = -1f;
-		int m_nextEvent;
+		readonly HashSet<AnimationEvent> m_fired = new HashSet<AnimationEvent>();
 		public Animator() { s_all.Add(this); }
 
 		internal static void RunEvents()
@@ -45,10 +47,11 @@ namespace UnityEngine
 			{
 				if (!a.isActiveAndEnabled) continue;
 				if (a.m_eventStart < 0f) a.m_eventStart = Time.time;
-				while (a.m_nextEvent < a.events.Length && !a.m_destroyed && Time.time - a.m_eventStart >= a.events[a.m_nextEvent].time)
+				foreach (AnimationEvent e in a.events)
 				{
-					string name = a.events[a.m_nextEvent++].functionName;
-					foreach (MonoBehaviour mb in a.m_gameObject.GetComponents<MonoBehaviour>()) EngineHost.Call(mb, name);
+					float start = string.IsNullOrEmpty(e.state) ? a.m_eventStart : e.state == a.m_state ? a.m_stateStart : -1f;
+					if (a.m_destroyed || start < 0f || Time.time - start < e.time || !a.m_fired.Add(e)) continue;
+					foreach (MonoBehaviour mb in a.m_gameObject.GetComponents<MonoBehaviour>()) EngineHost.Call(mb, e.functionName);
 				}
 			}
 		}
@@ -70,6 +73,7 @@ namespace UnityEngine
 			int dot = stateName.LastIndexOf('.');
 			m_state = dot >= 0 ? stateName.Substring(dot + 1) : stateName;
 			m_stateStart = Time.time;
+			m_fired.RemoveWhere(e => e.state == m_state);
 		}
 
 		// トリガーはすぐ消費され、同名の状態へ遷移したものとみなす
