@@ -40,7 +40,6 @@ public class RoomOptions
 	public byte MaxPlayers { get; set; }
 	public Hashtable CustomRoomProperties { get; set; }
 	public string[] CustomRoomPropertiesForLobby { get; set; } = new string[0];
-	public int EmptyRoomTtl { get; set; }		// 最後の人が出た後も部屋が残る時間 (ms)
 
 	// 旧名
 	public bool isVisible { get { return IsVisible; } set { IsVisible = value; } }
@@ -54,7 +53,6 @@ public class Room
 {
 	internal readonly List<PhotonPlayer> players = new List<PhotonPlayer>();
 	internal readonly TypedLobby lobby;
-	internal readonly int emptyTtl;
 
 	internal Room(string roomName, RoomOptions options, TypedLobby typedLobby)
 	{
@@ -64,7 +62,6 @@ public class Room
 		MaxPlayers = options.MaxPlayers;
 		IsOpen = options.IsOpen;
 		IsVisible = options.IsVisible;
-		emptyTtl = options.EmptyRoomTtl;
 		CustomProperties = new Hashtable();
 		PhotonNetwork.merge(CustomProperties, options.CustomRoomProperties);
 	}
