@@ -14,15 +14,9 @@ namespace Photon
 		public virtual void OnDisconnectedFromPhoton() { }
 		public virtual void OnPhotonMaxCccuReached() { }
 		public virtual void OnJoinedLobby() { }
-		public virtual void OnCreatedRoom() { }
-		public virtual void OnPhotonCreateRoomFailed(object[] codeAndMsg) { }
 		public virtual void OnJoinedRoom() { }
 		public virtual void OnPhotonJoinRoomFailed(object[] codeAndMsg) { }
-		public virtual void OnPhotonRandomJoinFailed(object[] codeAndMsg) { }
 		public virtual void OnLeftRoom() { }
-		public virtual void OnPhotonPlayerConnected(PhotonPlayer newPlayer) { }
 		public virtual void OnPhotonPlayerDisconnected(PhotonPlayer otherPlayer) { }
-		public virtual void OnPhotonCustomRoomPropertiesChanged(ExitGames.Client.Photon.Hashtable propertiesThatChanged) { }
-		public virtual void OnPhotonPlayerPropertiesChanged(object[] playerAndUpdatedProps) { }
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for Photon PUN classic 1.x: Room, RoomOptions, TypedLobby, PhotonPlayer, enums, ExitGames Hashtable.
+// Photon PUN classic 1.x の代用品: Room、RoomOptions、TypedLobby、PhotonPlayer、列挙型、ExitGames の Hashtable
 using System.Collections.Generic;
 using ExitGames.Client.Photon;
 
@@ -15,11 +15,11 @@ namespace ExitGames.Client.Photon
 	}
 }
 
-public enum LobbyType { Default = 0, SqlLobby = 2, AsyncRandomLobby = 3 }
+public enum LobbyType { Default = 0, SqlLobby = 2 }
 
-public enum MatchmakingMode { FillRoom = 0, SerialMatching = 1, RandomMatching = 2 }
+public enum MatchmakingMode { FillRoom = 0, RandomMatching = 2 }
 
-public enum DisconnectCause { ExceptionOnConnect, SecurityExceptionOnConnect, DisconnectByClientTimeout, DisconnectByServerTimeout, DisconnectByServerLogic, DisconnectByServerUserLimit, InvalidAuthentication, MaxCcuReached, Exception }
+public enum DisconnectCause { }
 
 public class TypedLobby
 {
@@ -76,17 +76,11 @@ public class Room
 	// 旧名
 	public string name { get { return Name; } }
 	public int playerCount { get { return PlayerCount; } }
-	public int maxPlayers { get { return MaxPlayers; } set { MaxPlayers = value; } }
+	public int maxPlayers { get { return MaxPlayers; } }
 
 	public void SetCustomProperties(Hashtable propertiesToSet)
 	{
-		Hashtable changed = PhotonNetwork.merge(CustomProperties, propertiesToSet);
-		if (PhotonNetwork.room == this) PhotonNetwork.post(() => PhotonNetwork.send("OnPhotonCustomRoomPropertiesChanged", changed));
-	}
-
-	public override string ToString()
-	{
-		return "Room: '" + Name + "' " + (IsVisible ? "visible" : "hidden") + "," + (IsOpen ? "open" : "closed") + " " + PlayerCount + "/" + MaxPlayers + " players.";
+		PhotonNetwork.merge(CustomProperties, propertiesToSet);
 	}
 }
 
@@ -103,7 +97,6 @@ public class PhotonPlayer
 
 	public void SetCustomProperties(Hashtable propertiesToSet)
 	{
-		Hashtable changed = PhotonNetwork.merge(CustomProperties, propertiesToSet);
-		if (PhotonNetwork.inRoom) PhotonNetwork.post(() => PhotonNetwork.send("OnPhotonPlayerPropertiesChanged", (object)new object[] { this, changed }));
+		PhotonNetwork.merge(CustomProperties, propertiesToSet);
 	}
 }
