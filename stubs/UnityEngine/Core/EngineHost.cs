@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's player loop: the registry of live objects, script lifecycle, coroutines, destroys and scene loads, driven frame by frame by the player.
+// Unity エンジンのプレイヤーループの代用品: 生きているオブジェクトの登録、スクリプトのライフサイクル、コルーチン、破棄、シーンの読み込み。プレイヤーが 1 フレームずつ回す
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -56,7 +56,6 @@ namespace UnityEngine
 			foreach (MonoBehaviour mb in s_behaviours.ToArray()) if (Updatable(mb)) Call(mb, "Update");
 			RunCoroutines(false);
 			Animator.RunEvents();
-			foreach (MonoBehaviour mb in s_behaviours.ToArray()) if (Updatable(mb)) Call(mb, "LateUpdate");
 			GuiButtonsDrawn.Clear();
 			GuiLabelsDrawn.Clear();
 			foreach (MonoBehaviour mb in s_behaviours.ToArray()) if (mb.m_awoken && !mb.m_destroyed && mb.isActiveAndEnabled) Call(mb, "OnGUI");

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine (Unity engine): GameObject, a named node holding a Transform and components.
+// UnityEngine (Unity エンジン) の代用品: GameObject、Transform とコンポーネントを持つ名前付きの節
 using System;
 using System.Collections.Generic;
 
@@ -13,10 +13,8 @@ namespace UnityEngine
 		internal bool m_loading;       // シーン読み込み中で、まだ Awake していない
 		internal bool m_dontDestroy;
 
-		public string tag { get; set; } = "Untagged";
 		public int layer { get; set; }
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, true, false) { }
 		internal GameObject(string name, bool live, bool rectTransform)
 		{
@@ -33,7 +31,6 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get { return m_transform; } }
-		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return m_activeSelf; } }
 		public bool activeInHierarchy
 		{

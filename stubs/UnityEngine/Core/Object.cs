@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine (Unity engine): Object, the base of everything the engine holds (null when destroyed, Instantiate, Destroy, Find).
+// UnityEngine (Unity エンジン) の代用品: Object、エンジンが持つものすべての基底 (破棄すると null、Instantiate、Destroy、Find)
 using System;
 using System.Collections.Generic;
 
@@ -21,7 +21,6 @@ namespace UnityEngine
 		internal virtual void SetName(string value) { m_name = value ?? ""; }
 		public string name { get { return GetName(); } set { SetName(value); } }
 
-		public int GetInstanceID() { return m_id; }
 		public override int GetHashCode() { return m_id; }
 		public override bool Equals(object other) { return other is Object o ? this == o : other == null && m_destroyed; }
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
@@ -40,7 +39,6 @@ namespace UnityEngine
 		internal Object CloneAsset() { Object o = (Object)MemberwiseClone(); o.m_id = ++s_nextId; o.m_asset = false; return o; }
 
 		// --- Instantiate ---
-		public static Object Instantiate(Object original) { return Clone(original, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone(original, t => { t.position = position; t.rotation = rotation; }); }
 		public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original, null); }
 

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's serializer: builds object trees from the prefab JSON format, clones trees for Instantiate (serialized fields, references remapped).
+// Unity エンジンのシリアライザの代用品: プレハブの JSON 書式からオブジェクトの木を作り、Instantiate のために木を複製する (シリアライズされるフィールド、参照は付け替える)
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -51,7 +51,6 @@ namespace UnityEngine
 			bool rect = comps.ValueKind == JsonValueKind.Array && comps.EnumerateArray().Any(c => Str(Get(c, "type")) == "RectTransform");
 			var go = new GameObject(Str(Get(spec, "name")) ?? "GameObject", false, rect);
 			if (Get(spec, "active").ValueKind == JsonValueKind.False) go.m_activeSelf = false;
-			if (Get(spec, "tag").ValueKind == JsonValueKind.String) go.tag = Str(Get(spec, "tag"));
 			if (Get(spec, "layer").ValueKind == JsonValueKind.Number) go.layer = Get(spec, "layer").GetInt32();
 			if (comps.ValueKind == JsonValueKind.Array)
 				foreach (JsonElement c in comps.EnumerateArray())
@@ -236,7 +235,6 @@ namespace UnityEngine
 		{
 			var d = new GameObject(s.name, false, s.transform is RectTransform);
 			d.m_activeSelf = s.m_activeSelf;
-			d.tag = s.tag;
 			d.layer = s.layer;
 			Transform st = s.transform, dt = d.transform;
 			dt.m_localPosition = st.m_localPosition; dt.m_localRotation = st.m_localRotation; dt.m_localScale = st.m_localScale;

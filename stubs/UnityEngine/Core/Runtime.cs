@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine (Unity engine): Time, Debug, Application, Screen, Input, Caching (the player's runtime services).
+// UnityEngine (Unity エンジン) の代用品: Time、Debug、Application、Screen、Input、Caching (プレイヤーの実行時のサービス)
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -66,11 +66,10 @@ namespace UnityEngine
 		}
 
 		static string s_dataPath;
-		// UNITY_DATA_PATH か、プレイヤー/テストが設定した値。無ければ上の階層から src/Assets を探す
+		// UNITY_DATA_PATH か、無ければ上の階層から src/Assets を探す
 		public static string dataPath
 		{
 			get { return s_dataPath ??= Environment.GetEnvironmentVariable("UNITY_DATA_PATH") ?? FindAssets(); }
-			set { s_dataPath = value; }
 		}
 		static string FindAssets()
 		{
@@ -138,11 +137,8 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-		Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-		UpArrow = 273, DownArrow, RightArrow, LeftArrow,
-		RightShift = 303, LeftShift, RightControl, LeftControl,
+		E = 101, L = 108, W = 119,
+		LeftShift = 304,
 	}
 
 	// マウス (左ボタン) とキーはプレイヤーが EngineHost.SetMouse/SetKey で与える。Down/Up はフレーム単位の変化

@@ -1,10 +1,9 @@
-// Stand-in for UnityEngine (Unity engine): Transform (the object tree and its local/world placement) and RectTransform.
-using System.Collections;
+// UnityEngine (Unity エンジン) の代用品: Transform (オブジェクトの木と、ローカル/ワールドの配置) と RectTransform
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal Transform m_parent;
 		internal readonly List<Transform> m_children = new List<Transform>();
@@ -56,8 +55,6 @@ namespace UnityEngine
 			return t;
 		}
 
-		public IEnumerator GetEnumerator() { return m_children.ToArray().GetEnumerator(); }
-
 		public Vector3 localPosition { get { return m_localPosition; } set { m_localPosition = value; } }
 		public Quaternion localRotation { get { return m_localRotation; } set { m_localRotation = value; } }
 		public Vector3 localScale { get { return m_localScale; } set { m_localScale = value; } }
@@ -77,7 +74,7 @@ namespace UnityEngine
 			get { return m_parent == null ? m_localRotation : m_parent.rotation * m_localRotation; }
 			set { m_localRotation = m_parent == null ? value : Quaternion.Inverse(m_parent.rotation) * value; }
 		}
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
+		public Vector3 eulerAngles { set { rotation = Quaternion.Euler(value); } }
 		public Vector3 lossyScale
 		{
 			get { return m_parent == null ? m_localScale : Vector3.Scale(m_parent.lossyScale, m_localScale); }

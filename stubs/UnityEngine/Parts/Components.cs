@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine (Unity engine): components that hold values and draw nothing (Renderer, Camera, Canvas, AudioSource, ParticleSystem...).
+// UnityEngine (Unity エンジン) の代用品: 値を持つだけで何も描かないコンポーネント (Renderer、Camera、Canvas、AudioSource、ParticleSystem など)
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -19,16 +19,8 @@ namespace UnityEngine
 	{
 		public int cullingMask = -1;
 		public RenderTexture targetTexture;
-		// 有効な "MainCamera" タグのカメラ
-		public static Camera main
-		{
-			get
-			{
-				foreach (Camera c in Object.FindObjectsOfType<Camera>())
-					if (c.enabled && c.CompareTag("MainCamera")) return c;
-				return null;
-			}
-		}
+		// "MainCamera" タグのカメラ: タグを付けるものは無いので、いつも null
+		public static Camera main { get { return null; } }
 	}
 
 	public class Canvas : Behaviour

@@ -12,7 +12,6 @@ namespace UnityEngine.Events
 	{
 		readonly List<UnityAction> m_calls = new List<UnityAction>();
 		public void AddListener(UnityAction call) { m_calls.Add(call); }
-		public void RemoveListener(UnityAction call) { m_calls.Remove(call); }
 		public void RemoveAllListeners() { m_calls.Clear(); }
 		public void Invoke() { InvokePersistent(); foreach (UnityAction call in m_calls.ToArray()) call(); }
 	}
@@ -22,8 +21,6 @@ namespace UnityEngine.Events
 	{
 		readonly List<UnityAction<T0>> m_calls = new List<UnityAction<T0>>();
 		public void AddListener(UnityAction<T0> call) { m_calls.Add(call); }
-		public void RemoveListener(UnityAction<T0> call) { m_calls.Remove(call); }
-		public void RemoveAllListeners() { m_calls.Clear(); }
 		public void Invoke(T0 arg0) { InvokePersistent(arg0); foreach (UnityAction<T0> call in m_calls.ToArray()) call(arg0); }
 	}
 }
