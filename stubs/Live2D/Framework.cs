@@ -3,18 +3,16 @@ using UnityEngine;
 
 namespace live2d.framework
 {
-	// 再生中のモーションは一つ: 新しいものが前のものに替わる。時間は Time.time
+	// one motion plays at a time: a new one replaces the last; time is Time.time
 	public class L2DMotionManager
 	{
 		Live2DMotion m_motion;
 		float m_start;
-		int m_no;
 
-		public int startMotion(Live2DMotion motion, bool isDelete)
+		public void startMotion(Live2DMotion motion, bool isDelete)
 		{
 			m_motion = motion;
 			m_start = Time.time;
-			return ++m_no;
 		}
 
 		public bool isFinished()
