@@ -17,18 +17,16 @@ namespace WebServerStandIn
 	public class Account
 	{
 		public string UniqueCode, OpenId, Name = "", BattleSafeCode = "NULL", LastForm = "";
-		public int Rank, MonthlyRank, Wins, Loses;
+		public int Rank, MonthlyRank, Loses;
 	}
 
 	public class LogRecord
 	{
-		public DateTime Time;
 		public string UniqueCode, LogType, LogData, Msg;
-		public override string ToString() { return Time.ToString("s") + " " + UniqueCode + " " + LogType + " " + LogData + " " + Msg; }
 	}
 
 	/// <summary>HTTP server on 127.0.0.1 answering every ServerAddress endpoint. new GameWebServer(port).Start() ... Stop(). Port 0 = a free port.</summary>
-	public class GameWebServer : IDisposable
+	public class GameWebServer
 	{
 		// seqNameEntry.KEY: the client decrypts CreateUniqueCode's answer with its first 16 bytes (key = IV)
 		public const string EncryptKey = "REPLACE_WITH_DECRYPTION_KEY";
@@ -39,12 +37,11 @@ namespace WebServerStandIn
 
 		// GetMasterData (the client adds cDefine.AppVersion to ServerVersion); env WELT_SERVER_VERSION sets the default
 		public float ServerVersion { get; set; }
-		public int AppVersion { get; set; }
-		public int MaxMatchTime { get; set; } = 60;
-		public int MatchWidth { get; set; } = 1;
-		public int RoomDownTime { get; set; } = 30;
-		public int ComClassBorder { get; set; } = 2;
-		public bool Maintenance { get; set; }	// Login answers false
+		public int AppVersion { get; }
+		public int MaxMatchTime { get; } = 60;
+		public int MatchWidth { get; } = 1;
+		public int RoomDownTime { get; } = 30;
+		public int ComClassBorder { get; } = 2;
 
 		public readonly Dictionary<string, Account> Accounts = new Dictionary<string, Account>();
 		public readonly List<LogRecord> Logs = new List<LogRecord>();
@@ -86,8 +83,6 @@ namespace WebServerStandIn
 			_listener = null;
 			_thread.Join(1000);
 		}
-
-		public void Dispose() { Stop(); }
 
 		public Account Find(string uniqueCode)
 		{
@@ -138,8 +133,8 @@ namespace WebServerStandIn
 				switch (endpoint)
 				{
 				case "Login":
-					Log(f["UniqueCode"], "LoginLog", f["LoginType"], Maintenance ? "Maintenance" : "Login");
-					return "login;" + (Maintenance ? "false" : "true") + "&nextCall;-1&" + BundleAddress();	// Windows only (Mac/iOS/Android segments are never read)
+					Log(f["UniqueCode"], "LoginLog", f["LoginType"], "Login");
+					return "login;true&nextCall;-1&" + BundleAddress();	// Windows only (Mac/iOS/Android segments are never read)
 				case "GetMasterData":
 					return string.Format(CultureInfo.InvariantCulture, "ServerVersion={0}|MaxMatchTime={1}|MatchWidth={2}|RoomDownTime={3}|ComClassBorder={4}|AppVersion={5}",
 						ServerVersion, MaxMatchTime, MatchWidth, RoomDownTime, ComClassBorder, AppVersion);
@@ -176,7 +171,7 @@ namespace WebServerStandIn
 					return "true";
 				case "SetUserDataKPI":
 					if (a == null) return "false";
-					if (f["IsWin"] == "true") a.Wins++; else a.Loses++;
+					if (f["IsWin"] != "true") a.Loses++;
 					a.LastForm = f["GirlType"] ?? "";
 					Log(a.UniqueCode, "KPI", f["IsWin"], a.LastForm);
 					return "true";
@@ -200,7 +195,7 @@ namespace WebServerStandIn
 
 		void Log(string code, string type, string data, string msg)
 		{
-			var r = new LogRecord { Time = DateTime.Now, UniqueCode = code, LogType = type, LogData = data, Msg = msg };
+			var r = new LogRecord { UniqueCode = code, LogType = type, LogData = data, Msg = msg };
 			Logs.Add(r);
 		}
 
