@@ -1,4 +1,4 @@
-// Photon PUN classic 1.x の代用品: Room、RoomOptions、TypedLobby、PhotonPlayer、列挙型、ExitGames の Hashtable
+// Stand-in for Photon PUN classic 1.x: Room, RoomOptions, TypedLobby, PhotonPlayer, enums, ExitGames Hashtable.
 using System.Collections.Generic;
 using ExitGames.Client.Photon;
 

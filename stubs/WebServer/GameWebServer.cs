@@ -188,9 +188,9 @@ namespace WebServerStandIn
 					foreach (var r in Accounts.Values.OrderByDescending(x => x.Rank).Take(100))
 						sb.Append(Plain(r.Name)).Append('\r').Append(r.Rank).Append('\r').Append(r.LastForm).Append('\n');
 					return sb.ToString();
-				case "SessionId":	// session-server.example/TestSessionId/SessionId: 呼ぶたびに新しいセッション ID
+				case "SessionId":	// session-server.example/TestSessionId/SessionId: a new session id on each call
 					return Guid.NewGuid().ToString("N");
-				case "testgameui":	// files.example/s/testgameui: アセットバンドル (プレハブの JSON の配列)
+				case "testgameui":	// files.example/s/testgameui: the asset bundle (a JSON array of prefabs)
 					return File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "WebServer", "testgameui"));
 				}
 				status = 404;

@@ -1,4 +1,4 @@
-// Unity エンジンのプレイヤーループの代用品: 生きているオブジェクトの登録、スクリプトのライフサイクル、コルーチン、破棄、シーンの読み込み。プレイヤーが 1 フレームずつ回す
+// Stand-in for the Unity engine's player loop: the registry of live objects, script lifecycle, coroutines, destroys and scene loads, driven frame by frame by the player.
 using System;
 using System.Collections;
 using System.Collections.Generic;

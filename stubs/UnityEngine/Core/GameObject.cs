@@ -1,4 +1,4 @@
-// UnityEngine (Unity エンジン) の代用品: GameObject、Transform とコンポーネントを持つ名前付きの節
+// Stand-in for UnityEngine (Unity engine): GameObject, a named node holding a Transform and components.
 using System;
 using System.Collections.Generic;
 

@@ -1,4 +1,4 @@
-// UnityEngine (Unity エンジン) の代用品: 値型と計算 (Vector2/3/4、Quaternion、Matrix4x4、Color、Rect、Mathf、Random)。計算は本物どおり
+// Stand-in for UnityEngine (Unity engine): value types and math (Vector2/3/4, Quaternion, Matrix4x4, Color, Rect, Mathf, Random) with their real arithmetic.
 using System;
 using System.Globalization;
 

@@ -1,4 +1,4 @@
-// UnityEngine (Unity エンジン) の代用品: Object、エンジンが持つものすべての基底 (破棄すると null、Instantiate、Destroy、Find)
+// Stand-in for UnityEngine (Unity engine): Object, the base of everything the engine holds (null when destroyed, Instantiate, Destroy, Find).
 using System;
 using System.Collections.Generic;
 

@@ -1,4 +1,4 @@
-// Unity エンジンのシリアライザの代用品: プレハブの JSON 書式からオブジェクトの木を作り、Instantiate のために木を複製する (シリアライズされるフィールド、参照は付け替える)
+// Stand-in for the Unity engine's serializer: builds object trees from the prefab JSON format, clones trees for Instantiate (serialized fields, references remapped).
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// UnityEngine (Unity エンジン) の代用品: Time、Debug、Application、Screen、Input、Caching (プレイヤーの実行時のサービス)
+// Stand-in for UnityEngine (Unity engine): Time, Debug, Application, Screen, Input, Caching (the player's runtime services).
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -1,4 +1,4 @@
-// UnityEngine (Unity エンジン) の代用品: Transform (オブジェクトの木と、ローカル/ワールドの配置) と RectTransform
+// Stand-in for UnityEngine (Unity engine): Transform (the object tree and its local/world placement) and RectTransform.
 using System.Collections.Generic;
 
 namespace UnityEngine

@@ -1,4 +1,4 @@
-// UnityEngine (Unity エンジン) の代用品: 値を持つだけで何も描かないコンポーネント (Renderer、Camera、Canvas、AudioSource、ParticleSystem など)
+// Stand-in for UnityEngine (Unity engine): components that hold values and draw nothing (Renderer, Camera, Canvas, AudioSource, ParticleSystem...).
 using System.Collections.Generic;
 
 namespace UnityEngine
