@@ -1,6 +1,4 @@
 // Issue 7: the developer menu, the web-server test screen and the playgrounds.
-using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -102,14 +100,10 @@ public class DevTests
 	{
 		using (Game g = new Game())
 		{
-			TextWriter out0 = Console.Out;
-			StringWriter w = new StringWriter();
-			Console.SetOut(w);
-			try { Player.Boot("PrefabSpawner"); g.Do("wait 2"); g.Do("gui play animation"); g.Do("wait 2"); }
-			finally { Console.SetOut(out0); }
-			Assert.Contains("done:gameui_phase_01_to_02", w.ToString());
-			Assert.Contains("I was played from GUI:gameui_phase_01_to_02", w.ToString());
-			Assert.DoesNotContain("[Error]", w.ToString());
+			string printed = Printed(() => { Player.Boot("PrefabSpawner"); g.Do("wait 2"); g.Do("gui play animation"); g.Do("wait 2"); });
+			Assert.Contains("done:gameui_phase_01_to_02", printed);
+			Assert.Contains("I was played from GUI:gameui_phase_01_to_02", printed);
+			Assert.DoesNotContain("[Error]", printed);
 		}
 	}
 }

@@ -63,6 +63,17 @@ public sealed class Game : IDisposable
 		return a;
 	}
 
+	// run の間に標準出力に出たもの (ログ、OpenURL)
+	public static string Printed(Action run)
+	{
+		TextWriter out0 = Console.Out;
+		StringWriter w = new StringWriter();
+		Console.SetOut(w);
+		try { run(); }
+		finally { Console.SetOut(out0); }
+		return w.ToString();
+	}
+
 	// done になるまで (最長 seconds 秒) 進める
 	public static bool Until(Func<bool> done, float seconds = 10)
 	{

@@ -1,6 +1,4 @@
 // Issue 4: the title menu: option, manual, credit, ranking, clear cache and the trial-locked room button.
-using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -75,12 +73,7 @@ public class TitleTests
 			g.Do("click BtnBack");
 			Assert.True(g.RunUntil("Title"));
 			Assert.Equal("Alice", Text("TxtName"));
-			TextWriter out0 = Console.Out;
-			StringWriter w = new StringWriter();
-			Console.SetOut(w);
-			try { g.Do("click BtnRanking"); }
-			finally { Console.SetOut(out0); }
-			Assert.Contains("Application.OpenURL: https://socialsv.ranking-server.example/WeltAlbum/Ranking.jsp", w.ToString());
+			Assert.Contains("Application.OpenURL: https://socialsv.ranking-server.example/WeltAlbum/Ranking.jsp", Printed(() => g.Do("click BtnRanking")));
 			Assert.Equal("Title", g.Scene);
 		}
 	}
