@@ -28,7 +28,8 @@ namespace UnityEngine
 			try
 			{
 				string to = Environment.GetEnvironmentVariable("WELT_OUTSIDE_URL");	// このマシンの外のホスト宛てはそのサーバーへ (パスとクエリはそのまま)
-				if (to != null && !new Uri(url).IsLoopback) url = new Uri(new Uri(to), new Uri(url).PathAndQuery).ToString();
+				Uri uri = new Uri(url);
+				if (to != null && !uri.IsLoopback) url = new Uri(new Uri(to), uri.PathAndQuery).ToString();
 				using (HttpResponseMessage res = form == null ? await s_client.GetAsync(url) : await s_client.PostAsync(url, new FormUrlEncodedContent(form.m_fields)))
 				{
 					m_bytes = await res.Content.ReadAsByteArrayAsync();
