@@ -77,6 +77,13 @@ public class DevTests
 			g.Do("click Lose");
 			Assert.Equal("LOSE", Text("Text"));
 		}
+		using (Game g = new Game())
+		{
+			Player.Boot("AppDressUp");
+			g.Do("frames 1");
+			g.Do("click OnDressUp");
+			Assert.Contains(EngineHost.SceneObjects, o => o.name == "EffectDressUp(Clone)");	// ツンデレ 3 で変身
+		}
 	}
 
 	[Fact]

@@ -17,6 +17,7 @@ public class AppDressUp : MonoBehaviour {
 		b.transform.position = new Vector3( 0.0f, 73.0f, 4.35f );
 
 		_girlObject = b.GetComponent<GirlObject>();
+		SingletonMonoBehaviour<GlobalSpace>.Instance.m_PlayerGirl = _girlObject;
 	}
 
 
