@@ -82,7 +82,7 @@ public class DevTests
 			Player.Boot("AppDressUp");
 			g.Do("frames 1");
 			g.Do("click OnDressUp");
-			Assert.Contains(EngineHost.SceneObjects, o => o.name == "EffectDressUp(Clone)");	// ツンデレ 3 で変身
+			Assert.NotNull(GameObject.Find("EffectDressUp(Clone)"));	// ツンデレ 3 で変身
 		}
 	}
 
