@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Xml;
 using UnityEngine;
+using System.Globalization;
 
 //カード効果
 public class CardEffectChantSpeed : CardEffect
@@ -79,11 +80,11 @@ public class CardEffectChantSpeed : CardEffect
                     break;
 
                 case "AddTime":
-                    m_fAddTime = (float)Convert.ToDouble(_node.InnerText);
+                    m_fAddTime = (float)Convert.ToDouble(_node.InnerText, CultureInfo.InvariantCulture);
                     break;
 
                 case "RateTime":
-                    m_fRateTime = (float)Convert.ToDouble(_node.InnerText);
+                    m_fRateTime = (float)Convert.ToDouble(_node.InnerText, CultureInfo.InvariantCulture);
                     break;
 
                 case "Cutin":

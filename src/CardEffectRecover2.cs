@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Xml;
 using UnityEngine;
+using System.Globalization;
 
 //カード効果
 public class CardEffectRecover2 : CardEffect
@@ -44,15 +45,15 @@ public class CardEffectRecover2 : CardEffect
             switch(_node.Name)
             {
                 case "R":
-                    m_fRecoverR = (float)Convert.ToDouble(_node.InnerText);
+                    m_fRecoverR = (float)Convert.ToDouble(_node.InnerText, CultureInfo.InvariantCulture);
                     break;
 
                 case "G":
-                    m_fRecoverG = (float)Convert.ToDouble(_node.InnerText);
+                    m_fRecoverG = (float)Convert.ToDouble(_node.InnerText, CultureInfo.InvariantCulture);
                     break;
 
                 case "B":
-                    m_fRecoverB = (float)Convert.ToDouble(_node.InnerText);
+                    m_fRecoverB = (float)Convert.ToDouble(_node.InnerText, CultureInfo.InvariantCulture);
                     break;
 
                 case "Cutin":

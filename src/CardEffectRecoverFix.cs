@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Xml;
 using UnityEngine;
+using System.Globalization;
 
 //カード効果
 public class CardEffectRecoverFix : CardEffect
@@ -40,7 +41,7 @@ public class CardEffectRecoverFix : CardEffect
             switch(_node.Name)
             {
                 case "Rate":
-                    m_Rate = (float)Convert.ToDouble(_node.InnerText);
+                    m_Rate = (float)Convert.ToDouble(_node.InnerText, CultureInfo.InvariantCulture);
                     break;
 
                 case "Cutin":

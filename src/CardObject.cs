@@ -268,6 +268,8 @@ public class CardObject : MonoBehaviour
 					m_bStartStack = false;
 					m_PlayerGirl.setChantCancel(false);
 					m_PlayerGirl.setStackCardParam(null);
+					_fStackColorChangeTime = 0;
+					SetMainColorChangeRate(m_CardParam.getPassivColor(), m_CardParam.getDefenseColor(), 0);	// 途中までの色を戻す
 					int handCount = m_HandPanel.transform.childCount;
 					bool instance_delete = true;
 					for (int i = 0; i < handCount; ++i)
@@ -296,6 +298,7 @@ public class CardObject : MonoBehaviour
 					m_bStartStack = false;
 					m_PlayerGirl.setChantCancel(false);
 					m_PlayerGirl.setStackCardParam(null);
+					SetMainColorChangeRate(m_CardParam.getPassivColor(), m_CardParam.getDefenseColor(), 0);	// 途中までの色を戻す
 					Destroy(gameObject);
 				}
 			}

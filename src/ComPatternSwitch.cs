@@ -69,7 +69,7 @@ public class ComPatternSwitch
         }
         else
         {
-            _ComPatternRate[ (int)calcComPattern() ].executeCom( deckSystem );
+            exec = _ComPatternRate[ (int)calcComPattern() ].executeCom( deckSystem );
         }
 
         return exec;

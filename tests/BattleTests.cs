@@ -107,6 +107,7 @@ public class BattleTests
 			Assert.Equal(2, new RedComPattern().execute(deck)._card);	// 赤は 3 枚目だけ (攻めでも守りでも)
 			Assert.True(Until(() => com.getStackCardParam() != null));
 			Assert.Equal("嫉妬", com.getStackCardParam().getStringDataJp().nameCard);
+			Assert.NotNull(new ComPatternSwitch(new ComTemplate()).executeCom(deck));	// 既定 (特別も白い少女もなし) の色パターンの選んだカード
 		}
 	}
 

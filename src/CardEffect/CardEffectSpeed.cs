@@ -12,16 +12,16 @@ public class CardEffectSpeed : CustomCardEffect
 
     public override bool isTrigger(GirlObject girlObject)
     {
-        if(girlObject.getGirlParam().isDamagedRed())
-        {
-            ++m_nSpeedRank;
-        }
-        return (m_nSpeedRank > 0);
+        return (m_nSpeedRank > 0 || girlObject.getGirlParam().isDamagedRed());
     }
 
     public override void OnExecute(GirlObject girlObject)
     {
         base.OnExecute(girlObject);
+        if(girlObject.getGirlParam().isDamagedRed())
+        {
+            ++m_nSpeedRank;
+        }
         for (int i = 0; i < m_nSpeedRank; ++i)
         {
             girlObject.getGirlParam().incSpeedRank();

@@ -86,6 +86,8 @@ public class CardEffectSystem
                 m_listEffects.Add(effect);
                 if (6 < m_listEffects.Count)
                 {
+                    m_listEffects[0].reset();
+                    girlObject.removeCardEffect(m_listEffects[0], girlObject.getPlayerIndex());
                     m_listEffects.RemoveAt(0);
                 }
             }

@@ -255,9 +255,9 @@ public class CardViewBridge : MonoBehaviour
             return;
         }
 
-        if (Regex.IsMatch(imageName, ".png$"))
+        if (Regex.IsMatch(imageName, @"\.png$"))
         {
-            imageName = Regex.Replace(imageName, ".png$", string.Empty);
+            imageName = Regex.Replace(imageName, @"\.png$", string.Empty);
         }
 
         var photo = LoadTexture(imageName);

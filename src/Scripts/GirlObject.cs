@@ -227,7 +227,6 @@ public class GirlObject : Utility.Behaviour
 		}
 
 		// 時間制限立たせ
-		m_fPauseTimeLimit -= Time.deltaTime;
 		if( this.ForceCardLock )
 		{
 			m_fPauseTimeLimit += Time.deltaTime;
@@ -646,7 +645,7 @@ public class GirlObject : Utility.Behaviour
 	public void setDefenseSubColor(ColorRGB color)
 	{
 		m_DefenseSubColor = color;
-		m_DefenseColor.clamp();
+		m_DefenseSubColor.clamp();
 	}
 	public ColorRGB getSumDefenseColor()
 	{
@@ -1043,6 +1042,10 @@ public class GirlObject : Utility.Behaviour
 			{
 				m_fLife = 1.0f;
 			}
+		}
+		if( m_fLife <= 0 )
+		{
+			m_bDeath = true;
 		}
 
 		// 攻撃を受けて死んだときのカードエフェクト

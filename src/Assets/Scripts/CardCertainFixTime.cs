@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Xml.Serialization;
 using System.Xml;
+using System.Globalization;
 
 public class CardCertainFixTime : CustomCardTime
 {
@@ -45,7 +46,7 @@ public class CardCertainFixTime : CustomCardTime
 			switch (n.Name)
 			{
 				case "Time":
-					m_fTime = (float)System.Convert.ToDouble( n.InnerText );
+					m_fTime = (float)System.Convert.ToDouble( n.InnerText, CultureInfo.InvariantCulture );
 					break;
 			}
 		}

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Xml.Serialization;
 using System.Xml;
+using System.Globalization;
 
 public class CardCertainFloatTime : CustomCardTime
 {
@@ -56,10 +57,10 @@ public class CardCertainFloatTime : CustomCardTime
 			switch (n.Name)
 			{
 				case "Time":
-					m_fTime = (float)System.Convert.ToDouble( n.InnerText );
+					m_fTime = (float)System.Convert.ToDouble( n.InnerText, CultureInfo.InvariantCulture );
 					break;
 				case "Cycle":
-					m_fCycle = (float)System.Convert.ToDouble( n.InnerText );
+					m_fCycle = (float)System.Convert.ToDouble( n.InnerText, CultureInfo.InvariantCulture );
 					break;
 			}
 		}

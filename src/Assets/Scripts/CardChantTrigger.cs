@@ -1,5 +1,6 @@
 using System.Xml;
 using System;
+using System.Globalization;
 
 public class CardChantTrigger : CustomCardTrigger
 {
@@ -58,7 +59,7 @@ public class CardChantTrigger : CustomCardTrigger
             switch (nd.Name)
             {
                 case "Threshold":
-                    m_fThreshold = (float)Convert.ToDouble(nd.InnerText);
+                    m_fThreshold = (float)Convert.ToDouble(nd.InnerText, CultureInfo.InvariantCulture);
                     break;
                 case "UpperDown":
                     switch (nd.InnerText)

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Xml.Serialization;
 using System.Xml;
 using System;
+using System.Globalization;
 
 public class CardHPTarget : CustomCardTarget
 {
@@ -107,7 +108,7 @@ public class CardHPTarget : CustomCardTarget
 			switch (n.Name)
 			{
 				case "Threshold":
-					m_fThreshold = (float)System.Convert.ToDouble( n.InnerText );
+					m_fThreshold = (float)System.Convert.ToDouble( n.InnerText, CultureInfo.InvariantCulture );
 					break;
 				case "TargetNum":
 					m_nTargetNum = System.Convert.ToInt32( n.InnerText );

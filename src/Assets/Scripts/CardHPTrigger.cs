@@ -1,5 +1,6 @@
 using System.Xml;
 using System;
+using System.Globalization;
 
 public class CardHPTrigger : CustomCardTrigger
 {
@@ -64,7 +65,7 @@ public class CardHPTrigger : CustomCardTrigger
             switch (nd.Name)
             {
                 case "Threshold":
-                    m_fThreshold = (float)Convert.ToDouble(nd.InnerText);
+                    m_fThreshold = (float)Convert.ToDouble(nd.InnerText, CultureInfo.InvariantCulture);
                     break;
                 case "UpperDown":
                     switch (nd.InnerText)

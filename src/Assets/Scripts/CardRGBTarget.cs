@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Xml.Serialization;
 using System.Xml;
 using System;
+using System.Globalization;
 
 public class CardRGBTarget : CustomCardTarget
 {
@@ -85,11 +86,11 @@ public class CardRGBTarget : CustomCardTarget
 		switch ( m_eUpperDown )
 		{
 			case eUpperDown.kUP:
-				list.Sort((GirlObject a, GirlObject b) => (int)(getMainColor(b) - getMainColor(a)));
+				list.Sort((GirlObject a, GirlObject b) => getMainColor(b).CompareTo(getMainColor(a)));
 				break;
 			
 			case eUpperDown.kDOWN:
-				list.Sort((GirlObject a, GirlObject b) => (int)(getMainColor(a) - getMainColor(b)));
+				list.Sort((GirlObject a, GirlObject b) => getMainColor(a).CompareTo(getMainColor(b)));
 				break;
 		}
 		
@@ -122,7 +123,7 @@ public class CardRGBTarget : CustomCardTarget
 
 		List<int> targetlist = new List<int>() {};
 		targetlist.Clear();
-		for ( int i = 0; i < m_nTargetNum; i++ ) {
+		for ( int i = 0; targetlist.Count < m_nTargetNum && list.Count > 0; i++ ) {
 			if (list.Count > 0) {
 				int nPlayer = getFirstGirl (list);
 				if (nPlayer >= 0) {
@@ -141,13 +142,13 @@ public class CardRGBTarget : CustomCardTarget
 			switch (n.Name)
 			{
 				case "ThresholdR":
-					m_fThresholdR = (float)System.Convert.ToDouble( n.InnerText );
+					m_fThresholdR = (float)System.Convert.ToDouble( n.InnerText, CultureInfo.InvariantCulture );
 					break;
 				case "ThresholdG":
-					m_fThresholdG = (float)System.Convert.ToDouble( n.InnerText );
+					m_fThresholdG = (float)System.Convert.ToDouble( n.InnerText, CultureInfo.InvariantCulture );
 					break;
 				case "ThresholdB":
-					m_fThresholdB = (float)System.Convert.ToDouble( n.InnerText );
+					m_fThresholdB = (float)System.Convert.ToDouble( n.InnerText, CultureInfo.InvariantCulture );
 					break;
 				
 				case "TargetNum":

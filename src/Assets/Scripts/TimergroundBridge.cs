@@ -259,5 +259,6 @@ public class TimergroundBridge : MonoBehaviour
     // Use this for initialization
     void Start()
     {
+        CreateGauge();
     }
 }

@@ -238,7 +238,7 @@ public class GlobalSpace : SingletonMonoBehaviour<GlobalSpace> {
 		GirlObject girlPlayer = findGirl( nPlayerIndex );
 		
 		//企画落ち連絡で受け取れなかった場合を考慮して、Lifeが0の場合は処理を行わないようお願いします。
-		if(girlPlayer.getLife() <= 0){
+		if(girlPlayer == null || girlPlayer.getLife() <= 0){
 			return;
 		}
 		

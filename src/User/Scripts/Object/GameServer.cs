@@ -221,7 +221,7 @@ public class GameServer : Utility.Behaviour
 
 
 
-        if (m_nPrePhase != m_nPhase)
+        if (m_nPrePhase != m_nPhase || m_bPreSpeedPhase != m_bSpeedPhase)
         {
             //カットイン表示
             GameObject cutObj = GlobalSpace.Instance.getBackgroundObject().createPhaseCut();

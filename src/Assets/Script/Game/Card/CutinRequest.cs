@@ -266,7 +266,7 @@ public class CutinRequest : Utility.Behaviour
 	{
 		if (stream.isWriting)
 		{
-			stream.SendNext( m_eCutinType );
+			stream.SendNext( (int)m_eCutinType );
 
 			stream.SendNext( m_bDeath );
 			stream.SendNext( m_bCutin );

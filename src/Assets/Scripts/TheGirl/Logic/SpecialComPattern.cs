@@ -804,6 +804,7 @@ public class SpecialComPattern : CustomComPattern
 		CalcSpecialPassivEval(listCards, deckSystem);
 		CalcStatusPassivEval(listCards, deckSystem);
 		CalcRecoverEval(listCards, deckSystem);
+		CalcActionEval(listCards, deckSystem);
 		CalcDamageEval(listCards, deckSystem);
 		execal._card = CalcHighPointCard(listCards);
 

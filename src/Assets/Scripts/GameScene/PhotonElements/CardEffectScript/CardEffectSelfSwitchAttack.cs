@@ -1,6 +1,7 @@
 using System;
 using System.Xml;
 using UnityEngine;
+using System.Globalization;
 
 public class CardEffectSelfSwitchAttack : CardEffect
 {
@@ -91,25 +92,25 @@ public class CardEffectSelfSwitchAttack : CardEffect
 			switch (name = xmlNode.Name)
 			{
 			case "SmallR":
-				this.m_SmallAttackR = (float)global::System.Convert.ToDouble(xmlNode.InnerText);
+				this.m_SmallAttackR = (float)global::System.Convert.ToDouble(xmlNode.InnerText, CultureInfo.InvariantCulture);
 				continue;
 			case "SmallG":
-				this.m_SmallAttackG = (float)global::System.Convert.ToDouble(xmlNode.InnerText);
+				this.m_SmallAttackG = (float)global::System.Convert.ToDouble(xmlNode.InnerText, CultureInfo.InvariantCulture);
 				continue;
 			case "SmallB":
-				this.m_SmallAttackB = (float)global::System.Convert.ToDouble(xmlNode.InnerText);
+				this.m_SmallAttackB = (float)global::System.Convert.ToDouble(xmlNode.InnerText, CultureInfo.InvariantCulture);
 				continue;
 			case "BigR":
-				this.m_BigAttackR = (float)global::System.Convert.ToDouble(xmlNode.InnerText);
+				this.m_BigAttackR = (float)global::System.Convert.ToDouble(xmlNode.InnerText, CultureInfo.InvariantCulture);
 				continue;
 			case "BigG":
-				this.m_BigAttackG = (float)global::System.Convert.ToDouble(xmlNode.InnerText);
+				this.m_BigAttackG = (float)global::System.Convert.ToDouble(xmlNode.InnerText, CultureInfo.InvariantCulture);
 				continue;
 			case "BigB":
-				this.m_BigAttackB = (float)global::System.Convert.ToDouble(xmlNode.InnerText);
+				this.m_BigAttackB = (float)global::System.Convert.ToDouble(xmlNode.InnerText, CultureInfo.InvariantCulture);
 				continue;
 			case "LifeThreshold":
-				this.m_ThresholdLife = (float)global::System.Convert.ToDouble(xmlNode.InnerText);
+				this.m_ThresholdLife = (float)global::System.Convert.ToDouble(xmlNode.InnerText, CultureInfo.InvariantCulture);
 				continue;
 			case "LifeDown":
 				this.m_LifeDown = (global::System.Convert.ToInt32(xmlNode.InnerText) > 0);

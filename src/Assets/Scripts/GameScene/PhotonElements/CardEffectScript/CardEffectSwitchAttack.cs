@@ -1,5 +1,6 @@
 using System;
 using System.Xml;
+using System.Globalization;
 
 public class CardEffectSwitchAttack : CardEffect
 {
@@ -62,25 +63,25 @@ public class CardEffectSwitchAttack : CardEffect
 			switch (name = xmlNode.Name)
 			{
 			case "SmallR":
-				this.m_AttackSmallR = (float)global::System.Convert.ToDouble(xmlNode.InnerText);
+				this.m_AttackSmallR = (float)global::System.Convert.ToDouble(xmlNode.InnerText, CultureInfo.InvariantCulture);
 				continue;
 			case "SmallG":
-				this.m_AttackSmallG = (float)global::System.Convert.ToDouble(xmlNode.InnerText);
+				this.m_AttackSmallG = (float)global::System.Convert.ToDouble(xmlNode.InnerText, CultureInfo.InvariantCulture);
 				continue;
 			case "SmallB":
-				this.m_AttackSmallB = (float)global::System.Convert.ToDouble(xmlNode.InnerText);
+				this.m_AttackSmallB = (float)global::System.Convert.ToDouble(xmlNode.InnerText, CultureInfo.InvariantCulture);
 				continue;
 			case "BigR":
-				this.m_AttackBigR = (float)global::System.Convert.ToDouble(xmlNode.InnerText);
+				this.m_AttackBigR = (float)global::System.Convert.ToDouble(xmlNode.InnerText, CultureInfo.InvariantCulture);
 				continue;
 			case "BigG":
-				this.m_AttackBigG = (float)global::System.Convert.ToDouble(xmlNode.InnerText);
+				this.m_AttackBigG = (float)global::System.Convert.ToDouble(xmlNode.InnerText, CultureInfo.InvariantCulture);
 				continue;
 			case "BigB":
-				this.m_AttackBigB = (float)global::System.Convert.ToDouble(xmlNode.InnerText);
+				this.m_AttackBigB = (float)global::System.Convert.ToDouble(xmlNode.InnerText, CultureInfo.InvariantCulture);
 				continue;
 			case "LifeThreshold":
-				this.m_LifeThreshold = (float)global::System.Convert.ToDouble(xmlNode.InnerText);
+				this.m_LifeThreshold = (float)global::System.Convert.ToDouble(xmlNode.InnerText, CultureInfo.InvariantCulture);
 				continue;
 			case "Cutin":
 				this.m_Cutin = (global::System.Convert.ToInt32(xmlNode.InnerText) > 0);

@@ -25,7 +25,18 @@ public class CardEffectBirst : CustomCardEffect
 	public override void OnExecute(GirlObject girlObject)
 	{
 		base.OnExecute(girlObject);
-		girlObject.getGirlParam().incAttackRank();
+		switch (this.m_Color)
+		{
+		case CardEffectBirst.eColor.kCOLOR_R:
+			girlObject.getGirlParam().incRedAttackRank();
+			break;
+		case CardEffectBirst.eColor.kCOLOR_G:
+			girlObject.getGirlParam().incGreenAttackRank();
+			break;
+		case CardEffectBirst.eColor.kCOLOR_B:
+			girlObject.getGirlParam().incBlueAttackRank();
+			break;
+		}
 	}
 
 	private float m_ThresholdLife;
