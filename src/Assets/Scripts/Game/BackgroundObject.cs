@@ -292,6 +292,7 @@ public class BackgroundObject : MonoBehaviour {
 			CardParam param = _DetailView.GetCacheParam();
 			if( param != null && param.getId() == card.getCardParam().getId() ) {
 				//同じものだったら、新しく表示する必要はない
+				setStackDetailActive( active );
 				return;
 			}
 
