@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Xml;
 using UnityEngine;
+using System.Globalization;
 
 
 //カード効果
@@ -55,15 +56,15 @@ public class CardEffectAttack : CardEffect
             switch(_node.Name)
             {
                 case "R":
-                    m_AttackR = (float)Convert.ToDouble(_node.InnerText);
+                    m_AttackR = (float)Convert.ToDouble(_node.InnerText, CultureInfo.InvariantCulture);
                     break;
 
                 case "G":
-                    m_AttackG = (float)Convert.ToDouble(_node.InnerText);
+                    m_AttackG = (float)Convert.ToDouble(_node.InnerText, CultureInfo.InvariantCulture);
                     break;
 
                 case "B":
-                    m_AttackB = (float)Convert.ToDouble(_node.InnerText);
+                    m_AttackB = (float)Convert.ToDouble(_node.InnerText, CultureInfo.InvariantCulture);
                     break;
 
                 case "Cutin":

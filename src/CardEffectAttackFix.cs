@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Xml;
 using UnityEngine;
+using System.Globalization;
 
 //カード効果
 public class CardEffectAttackFix : CardEffect
@@ -45,7 +46,7 @@ public class CardEffectAttackFix : CardEffect
             switch(_node.Name)
             {
                 case "Rate":
-                    m_fRate = (float)Convert.ToDouble(_node.InnerText);
+                    m_fRate = (float)Convert.ToDouble(_node.InnerText, CultureInfo.InvariantCulture);
                     break;
 
                 case "Cutin":

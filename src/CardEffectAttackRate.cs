@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Xml;
 using UnityEngine;
+using System.Globalization;
 
 //カード効果
 public class CardEffectAttackRate : CardEffect
@@ -82,15 +83,15 @@ public class CardEffectAttackRate : CardEffect
             switch(_node.Name)
             {
                 case "R":
-                    m_RateR = (float)Convert.ToDouble(_node.InnerText);
+                    m_RateR = (float)Convert.ToDouble(_node.InnerText, CultureInfo.InvariantCulture);
                     break;
 
                 case "G":
-                    m_RateG = (float)Convert.ToDouble(_node.InnerText);
+                    m_RateG = (float)Convert.ToDouble(_node.InnerText, CultureInfo.InvariantCulture);
                     break;
 
                 case "B":
-                    m_RateB = (float)Convert.ToDouble(_node.InnerText);
+                    m_RateB = (float)Convert.ToDouble(_node.InnerText, CultureInfo.InvariantCulture);
                     break;
 
                 case "Cutin":
