@@ -1,5 +1,6 @@
 // Issue 3: the start, from Initialize through login to the title screen.
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using WebServerStandIn;
@@ -40,6 +41,10 @@ public class StartTests
 			Assert.True(g.RunUntil("Title"));
 			Assert.Equal(new[] { "Initialize", "Logo", "Login", "ResourceDownload", "LoadSequenceData", "Title" }, g.Visited);
 			Assert.Equal(new[] { "Bob", "700", "ver:1" }, new[] { Text("TxtName"), Text("TxtScore"), Text("TxtVersion") });
+			typeof(SaveDataSystem).GetField("filepath", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, g.Save + "/LocalSave.dat");	// 型の初期化は前のテストの保存先で
+			SaveDataSystem.clear();	// Initialize のデバッグボタン ClearLocalSave
+			Assert.Equal("NULL", SaveDataSystem.getUniqueCode());
+			Assert.True(SaveDataSystem.isFirstPlay());
 		}
 	}
 

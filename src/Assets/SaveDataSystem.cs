@@ -160,5 +160,6 @@ public class SaveDataSystem : MonoBehaviour {
         if (File.Exists(filepath)) {
 			File.Delete(filepath);
 		}		
+		m_bDirty = true;	// 次の get で既定値を読み直す
 	}
 }
