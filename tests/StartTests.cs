@@ -1,4 +1,5 @@
 // Issue 3: the start, from Initialize through login to the title screen.
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -60,6 +61,27 @@ public class StartTests
 			Assert.Equal(new[] { "Initialize", "Logo", "Login", "ClearCache", "ResourceDownload", "LoadSequenceData", "Title" }, g.Visited);
 			Assert.Equal(3f, SaveDataSystem.getVersion());	// サーバーの 2 + AppVersion
 		}
+	}
+
+	[Fact]
+	public void DottedNumbersReadTheSameUnderACommaCulture()
+	{
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		try
+		{
+			using (Game g = new Game())
+			{
+				g.Server.ServerVersion = 1.5f;
+				g.Registered();
+				Player.Boot("Initialize");
+				CultureInfo.CurrentCulture = new CultureInfo("de-DE");	// 小数点がコンマ (Boot はインバリアントにする)
+				Assert.True(g.RunUntil("Title"));
+				Assert.DoesNotContain("ClearCache", g.Visited);	// サーバーの 1.5 + AppVersion は保存済みと同じ
+				Assert.Equal("ver:1", Text("TxtVersion"));	// Parameter.xml の 1.0
+				Assert.Equal(63.75f, ResourceManager.Instance.ResourceLoadParameterData.XmlReader.getSystemParameter().m_fAlphaCoefficient);
+			}
+		}
+		finally { CultureInfo.CurrentCulture = culture; }
 	}
 
 	[Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml;
 using UnityEngine;
 
@@ -77,34 +78,34 @@ public class XmlReader
 				switch (item2.Name)
 				{
 				case "AttackRankRate":
-					resourceSystemParameter.m_fAttackRankRate = (float)Convert.ToDouble(item2.InnerText);
+					resourceSystemParameter.m_fAttackRankRate = (float)Convert.ToDouble(item2.InnerText, CultureInfo.InvariantCulture);
 					break;
 				case "SpeedRankRate":
-					resourceSystemParameter.m_fSpeedRankRate = (float)Convert.ToDouble(item2.InnerText);
+					resourceSystemParameter.m_fSpeedRankRate = (float)Convert.ToDouble(item2.InnerText, CultureInfo.InvariantCulture);
 					break;
 				case "DefenseRankRate":
-					resourceSystemParameter.m_fDefenseRankRate = (float)Convert.ToDouble(item2.InnerText);
+					resourceSystemParameter.m_fDefenseRankRate = (float)Convert.ToDouble(item2.InnerText, CultureInfo.InvariantCulture);
 					break;
 				case "FixValueAttackPlus":
-					resourceSystemParameter.m_fFixValueAttackPlus = (float)Convert.ToDouble(item2.InnerText);
+					resourceSystemParameter.m_fFixValueAttackPlus = (float)Convert.ToDouble(item2.InnerText, CultureInfo.InvariantCulture);
 					break;
 				case "FixValueAttackDivide":
-					resourceSystemParameter.m_fFixValueAttackDivide = (float)Convert.ToDouble(item2.InnerText);
+					resourceSystemParameter.m_fFixValueAttackDivide = (float)Convert.ToDouble(item2.InnerText, CultureInfo.InvariantCulture);
 					break;
 				case "FixValueDefensePlus":
-					resourceSystemParameter.m_fFixValueDefensePlus = (float)Convert.ToDouble(item2.InnerText);
+					resourceSystemParameter.m_fFixValueDefensePlus = (float)Convert.ToDouble(item2.InnerText, CultureInfo.InvariantCulture);
 					break;
 				case "FixValueDefenseDivide":
-					resourceSystemParameter.m_fFixValueDefenseDivide = (float)Convert.ToDouble(item2.InnerText);
+					resourceSystemParameter.m_fFixValueDefenseDivide = (float)Convert.ToDouble(item2.InnerText, CultureInfo.InvariantCulture);
 					break;
 				case "AttackBufRate":
-					resourceSystemParameter.m_fAttackBufRate = (float)Convert.ToDouble(item2.InnerText);
+					resourceSystemParameter.m_fAttackBufRate = (float)Convert.ToDouble(item2.InnerText, CultureInfo.InvariantCulture);
 					break;
 				case "DefenseBufRate":
-					resourceSystemParameter.m_fDefenseBufRate = (float)Convert.ToDouble(item2.InnerText);
+					resourceSystemParameter.m_fDefenseBufRate = (float)Convert.ToDouble(item2.InnerText, CultureInfo.InvariantCulture);
 					break;
 				case "AlphaCoefficient":
-					resourceSystemParameter.m_fAlphaCoefficient = (float)Convert.ToDouble(item2.InnerText);
+					resourceSystemParameter.m_fAlphaCoefficient = (float)Convert.ToDouble(item2.InnerText, CultureInfo.InvariantCulture);
 					break;
 				case "TundereThreshold":
 					resourceSystemParameter.m_nTundereThreshold = Convert.ToInt32(item2.InnerText);
@@ -225,52 +226,52 @@ public class XmlReader
 					resourceParameter.stringDataCh.detail = item4.InnerText;
 					break;
 				case "CostTime":
-					resourceParameter.m_fCostTime = (float)Convert.ToDouble(item4.InnerText);
+					resourceParameter.m_fCostTime = (float)Convert.ToDouble(item4.InnerText, CultureInfo.InvariantCulture);
 					break;
 				case "EffectColorR":
-					resourceParameter.m_EffectColor.setR((float)Convert.ToDouble(item4.InnerText));
+					resourceParameter.m_EffectColor.setR((float)Convert.ToDouble(item4.InnerText, CultureInfo.InvariantCulture));
 					break;
 				case "EffectColorG":
-					resourceParameter.m_EffectColor.setG((float)Convert.ToDouble(item4.InnerText));
+					resourceParameter.m_EffectColor.setG((float)Convert.ToDouble(item4.InnerText, CultureInfo.InvariantCulture));
 					break;
 				case "EffectColorB":
-					resourceParameter.m_EffectColor.setB((float)Convert.ToDouble(item4.InnerText));
+					resourceParameter.m_EffectColor.setB((float)Convert.ToDouble(item4.InnerText, CultureInfo.InvariantCulture));
 					break;
 				case "AttackRateR":
-					resourceParameter.m_AttackRate.setR((float)Convert.ToDouble(item4.InnerText));
+					resourceParameter.m_AttackRate.setR((float)Convert.ToDouble(item4.InnerText, CultureInfo.InvariantCulture));
 					break;
 				case "AttackRateG":
-					resourceParameter.m_AttackRate.setG((float)Convert.ToDouble(item4.InnerText));
+					resourceParameter.m_AttackRate.setG((float)Convert.ToDouble(item4.InnerText, CultureInfo.InvariantCulture));
 					break;
 				case "AttackRateB":
-					resourceParameter.m_AttackRate.setB((float)Convert.ToDouble(item4.InnerText));
+					resourceParameter.m_AttackRate.setB((float)Convert.ToDouble(item4.InnerText, CultureInfo.InvariantCulture));
 					break;
 				case "PassivColorR":
-					resourceParameter.m_PassivColor.setR((float)Convert.ToDouble(item4.InnerText));
-					resourceParameter.m_DefenseColor.setG((float)Convert.ToDouble(item4.InnerText));
+					resourceParameter.m_PassivColor.setR((float)Convert.ToDouble(item4.InnerText, CultureInfo.InvariantCulture));
+					resourceParameter.m_DefenseColor.setG((float)Convert.ToDouble(item4.InnerText, CultureInfo.InvariantCulture));
 					break;
 				case "PassivColorG":
-					resourceParameter.m_PassivColor.setG((float)Convert.ToDouble(item4.InnerText));
-					resourceParameter.m_DefenseColor.setB((float)Convert.ToDouble(item4.InnerText));
+					resourceParameter.m_PassivColor.setG((float)Convert.ToDouble(item4.InnerText, CultureInfo.InvariantCulture));
+					resourceParameter.m_DefenseColor.setB((float)Convert.ToDouble(item4.InnerText, CultureInfo.InvariantCulture));
 					break;
 				case "PassivColorB":
-					resourceParameter.m_PassivColor.setB((float)Convert.ToDouble(item4.InnerText));
-					resourceParameter.m_DefenseColor.setR((float)Convert.ToDouble(item4.InnerText));
+					resourceParameter.m_PassivColor.setB((float)Convert.ToDouble(item4.InnerText, CultureInfo.InvariantCulture));
+					resourceParameter.m_DefenseColor.setR((float)Convert.ToDouble(item4.InnerText, CultureInfo.InvariantCulture));
 					break;
 				case "CardCount":
 					resourceParameter.m_CardCount = Convert.ToInt32(item4.InnerText);
 					break;
 				case "LimitColorR":
-					resourceParameter.m_LimitColor.setR((float)Convert.ToDouble(item4.InnerText));
+					resourceParameter.m_LimitColor.setR((float)Convert.ToDouble(item4.InnerText, CultureInfo.InvariantCulture));
 					break;
 				case "LimitColorG":
-					resourceParameter.m_LimitColor.setG((float)Convert.ToDouble(item4.InnerText));
+					resourceParameter.m_LimitColor.setG((float)Convert.ToDouble(item4.InnerText, CultureInfo.InvariantCulture));
 					break;
 				case "LimitColorB":
-					resourceParameter.m_LimitColor.setB((float)Convert.ToDouble(item4.InnerText));
+					resourceParameter.m_LimitColor.setB((float)Convert.ToDouble(item4.InnerText, CultureInfo.InvariantCulture));
 					break;
 				case "SlipDamage":
-					resourceParameter.m_fSlipDamage = (float)Convert.ToDouble(item4.InnerText);
+					resourceParameter.m_fSlipDamage = (float)Convert.ToDouble(item4.InnerText, CultureInfo.InvariantCulture);
 					break;
 				case "Tundere":
 					resourceParameter.m_nTtunderePoint = Convert.ToInt32(item4.InnerText);
@@ -549,43 +550,43 @@ public class XmlReader
 							}
 							break;
 						case "ProtectRate":
-							((CardEffectRegist)customCardEffect).setProtectRate((float)Convert.ToDouble(item5.InnerText));
+							((CardEffectRegist)customCardEffect).setProtectRate((float)Convert.ToDouble(item5.InnerText, CultureInfo.InvariantCulture));
 							break;
 						case "RiskRate":
-							((CardEffectRisk)customCardEffect).setRiskRate((float)Convert.ToDouble(item5.InnerText));
+							((CardEffectRisk)customCardEffect).setRiskRate((float)Convert.ToDouble(item5.InnerText, CultureInfo.InvariantCulture));
 							break;
 						case "DamageRate":
-							((CardEffectSand)customCardEffect).setDamageRate((float)Convert.ToDouble(item5.InnerText));
+							((CardEffectSand)customCardEffect).setDamageRate((float)Convert.ToDouble(item5.InnerText, CultureInfo.InvariantCulture));
 							break;
 						case "RecoverRate":
-							((CardEffectSand)customCardEffect).setRecoverRate((float)Convert.ToDouble(item5.InnerText));
+							((CardEffectSand)customCardEffect).setRecoverRate((float)Convert.ToDouble(item5.InnerText, CultureInfo.InvariantCulture));
 							break;
 						case "SunRate":
-							((CardEffectSun)customCardEffect).setSunRate((float)Convert.ToDouble(item5.InnerText));
+							((CardEffectSun)customCardEffect).setSunRate((float)Convert.ToDouble(item5.InnerText, CultureInfo.InvariantCulture));
 							break;
 						case "SunDamageRate":
-							((CardEffectSun)customCardEffect).setSunDamageRate((float)Convert.ToDouble(item5.InnerText));
+							((CardEffectSun)customCardEffect).setSunDamageRate((float)Convert.ToDouble(item5.InnerText, CultureInfo.InvariantCulture));
 							break;
 						case "RecoverLife":
-							((CardEffectActionRecover)customCardEffect).setRecoverLife((float)Convert.ToDouble(item5.InnerText));
+							((CardEffectActionRecover)customCardEffect).setRecoverLife((float)Convert.ToDouble(item5.InnerText, CultureInfo.InvariantCulture));
 							break;
 						case "TechRate":
-							((CardEffectTech)customCardEffect).setTechRate((float)Convert.ToDouble(item5.InnerText));
+							((CardEffectTech)customCardEffect).setTechRate((float)Convert.ToDouble(item5.InnerText, CultureInfo.InvariantCulture));
 							break;
 						case "TechThreshold":
-							((CardEffectTech)customCardEffect).setThresholdPower((float)Convert.ToDouble(item5.InnerText));
+							((CardEffectTech)customCardEffect).setThresholdPower((float)Convert.ToDouble(item5.InnerText, CultureInfo.InvariantCulture));
 							break;
 						case "ExecuteTime":
-							customCardEffect.setExecuteTime((float)Convert.ToDouble(item5.InnerText));
+							customCardEffect.setExecuteTime((float)Convert.ToDouble(item5.InnerText, CultureInfo.InvariantCulture));
 							break;
 						case "DuringTime":
-							customCardEffect.setDuringTime((float)Convert.ToDouble(item5.InnerText));
+							customCardEffect.setDuringTime((float)Convert.ToDouble(item5.InnerText, CultureInfo.InvariantCulture));
 							break;
 						case "ThresholdLife":
-							((CardEffectGeneral)customCardEffect).setThresholdLife((float)Convert.ToDouble(item5.InnerText));
+							((CardEffectGeneral)customCardEffect).setThresholdLife((float)Convert.ToDouble(item5.InnerText, CultureInfo.InvariantCulture));
 							break;
 						case "RecoverRecoverRate":
-							((CardEffectGeneral)customCardEffect).setRecoverRate((float)Convert.ToDouble(item5.InnerText));
+							((CardEffectGeneral)customCardEffect).setRecoverRate((float)Convert.ToDouble(item5.InnerText, CultureInfo.InvariantCulture));
 							break;
 						case "DamageCount":
 							((CardEffectGeneral)customCardEffect).setDamageCount(Convert.ToInt32(item5.InnerText));
@@ -721,7 +722,7 @@ public class XmlReader
 				switch (item11.Name)
 				{
 				case "No":
-					m_nVersion = (float)Convert.ToDouble(item11.InnerText);
+					m_nVersion = (float)Convert.ToDouble(item11.InnerText, CultureInfo.InvariantCulture);
 					break;
 				}
 			}

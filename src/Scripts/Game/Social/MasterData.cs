@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 public class MasterData
 {
@@ -70,7 +71,7 @@ public class MasterData
 		string[] arr = str.Split(DELIM);
 		string[] tmp = arr[0].Split(DELIM2);
 
-		this.ServerVersion = (float)Convert.ToDouble (tmp [1]) + cDefine.AppVersion;
+		this.ServerVersion = (float)Convert.ToDouble (tmp [1], CultureInfo.InvariantCulture) + cDefine.AppVersion;
 
 		tmp = arr[1].Split(DELIM2);
 		this.MaxMatchTime = Convert.ToInt32( tmp[1] );
