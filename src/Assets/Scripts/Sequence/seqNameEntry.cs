@@ -8,7 +8,7 @@ public class seqNameEntry : cSequence {
     private OptionBridge _optionBridge;
 
     private string m_strName;
-    private bool _btnSave;
+    private bool _btnSave = true;	// 登録の確認が返るまでは保存しない
     private bool _firstPlay = true;
 
     public seqNameEntry()
@@ -55,6 +55,7 @@ public class seqNameEntry : cSequence {
 
         SingletonMonoBehaviour<SocialSv>.Instance.IsAvailableUniqueCode(SaveDataSystem.getUniqueCode(), delegate ()
         {
+            _btnSave = false;
             if(SocialSv.isAvailableUniqueCode == 1)
             {
                 _firstPlay = true;
@@ -157,7 +158,7 @@ public class seqNameEntry : cSequence {
 
     private string Decrypt(string textToDecrypt, string key)
     {
-        var rijndaelManaged = new RijndaelManaged
+        using var rijndaelManaged = new RijndaelManaged
         {
             Mode = CipherMode.CBC,
             Padding = PaddingMode.PKCS7,
@@ -176,7 +177,8 @@ public class seqNameEntry : cSequence {
         System.Array.Copy(pwdBytes, keyBytes, len);
         rijndaelManaged.Key = keyBytes;
         rijndaelManaged.IV = keyBytes;
-        var result = rijndaelManaged.CreateDecryptor().TransformFinalBlock(encryptedData, 0, encryptedData.Length);
+        using var decryptor = rijndaelManaged.CreateDecryptor();
+        var result = decryptor.TransformFinalBlock(encryptedData, 0, encryptedData.Length);
 
         return System.Text.Encoding.UTF8.GetString(result);
     }
