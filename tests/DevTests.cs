@@ -70,6 +70,12 @@ public class DevTests
 			Assert.NotEqual(first, second);
 			Assert.NotEqual(second, press("BtnToRight"));
 			Assert.Equal(second, press("BtnToLeft"));
+			FlavorViewer viewer = Object.FindObjectOfType<FlavorViewer>();
+			viewer.RemovePooledCards();
+			g.Do("frames 1");
+			Random.InitState(1);
+			viewer.Initialize(16, 17);	// 17 枚 (最後の 3 枚を除く) から 16 枚: 0 番も引ける
+			Assert.Contains(0, viewer.gameObject.GetComponentsInChildren<CardViewBridge>(true).Select(c => c.cardParam.getId()));
 		}
 		using (Game g = new Game())
 		{

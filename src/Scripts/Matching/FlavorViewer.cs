@@ -190,7 +190,7 @@ public class FlavorViewer : MonoBehaviour
 			var rand = Random.Range(0, cardTotalCount);
 			while (!duplication)
 			{
-				if (ret.Contains(rand) == false)
+				if (ret.Take(i).Contains(rand) == false)	// 引いた分だけ見る
 				{
 					ret[i] = rand;
 					break;
