@@ -93,6 +93,22 @@ public class DevTests
 	}
 
 	[Fact]
+	public void NetworkSystemMakesARankedRoomWhenNoRandomRoomMatches()
+	{
+		using (Game g = new Game())
+		{
+			g.Registered("Dev");
+			Player.Boot("Initialize");
+			Assert.True(g.RunUntil("Title"));
+			NetworkSystem ns = new GameObject("Lobby").AddComponent<NetworkSystem>();
+			Assert.True(Until(() => PhotonNetwork.insideLobby));
+			ns.joinRandomMatchRoom(0, 9);
+			Assert.True(Until(() => PhotonNetwork.inRoom));
+			Assert.Equal(SocialSv.MasterData.ComClassBorder, ns.getRoomRank());	// ランク 0 のプレイヤー
+		}
+	}
+
+	[Fact]
 	public void HttpsConnectTestShowsANewSessionIdOnEachConnect()
 	{
 		using (Game g = new Game())

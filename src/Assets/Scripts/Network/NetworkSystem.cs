@@ -94,7 +94,7 @@ public class NetworkSystem : PunBehaviour
 		// ルームに入れなかった場合
 
 		Debug.Log ("エラー処理追加　マッチングエラー");
-		createRoom( 4 );
+		createRandomMatchRoom( 4, Mathf.Max(SocialSv.UserData.Class, SocialSv.MasterData.ComClassBorder), true );	// ランク付きのロビーに
 
 	}
 	public void createRandomMatchRoom( byte maxPlayer, int nRoomRank, bool open )
