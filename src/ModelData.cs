@@ -388,7 +388,7 @@ public class ModelData
                 if (this._acce0 == ModelData.eAcce0.kACC_1)
                 {
                     this.live2DModel.setPartsOpacity("PARTS_01_HAT", 0f);
-                    this.live2DModel.setPartsOpacity("PARTS_01_HARIR_ORNAMENTS", 1f);
+                    this.live2DModel.setPartsOpacity("PARTS_01_HAIR_ORNAMENTS", 1f);
                 }
                 else
                 {
