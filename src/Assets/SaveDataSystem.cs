@@ -27,6 +27,8 @@ public class SaveDataSystem : MonoBehaviour {
 				_language = LocalizeSystem.Language.Korean;
 				break;
 			case SystemLanguage.Chinese:
+			case SystemLanguage.ChineseSimplified:
+			case SystemLanguage.ChineseTraditional:
 				_language = LocalizeSystem.Language.Chinese;
 				break;
 			}

@@ -449,6 +449,7 @@ public class LobbyRoomGame : LobbyCustom
 
 		// ゲームスタート
 		m_eLobbyState = eLobbyState.kSTATE_GAME;
+		m_fMatchingSuccessViewTime = 0;
 
 		SetStandbyRoom();
 	}

@@ -443,7 +443,7 @@ public class seqResult : cSequence {
 		}
 		else
 		{
-			nRank = (_TotalScore - _GetScore);
+			nRank = Mathf.Max(_TotalScore - _GetScore, 0);	// 表示と同じく 0 まで
 		}
 		string tweetText = string.Format(SingletonMonoBehaviour<LocalizeSystem>.Instance.GetMessage(LocalizeSystem.LocalizeKey.TwitterResultPC), nRank);
 

@@ -210,6 +210,7 @@ public class SocialSv : SingletonMonoBehaviour<SocialSv>
 		{
 			Debug.LogWarning("SocialSv:" + url + " " + www.error);
 		}
+		www.Dispose();
 		if (done != null)
 		{
 			done(text);

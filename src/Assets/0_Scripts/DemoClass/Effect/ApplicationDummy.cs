@@ -85,6 +85,7 @@ namespace EffectTest
 		/// </summary>
 		public void StartActionChant()
 		{
+			EndParticle();	// 前のエフェクトは消す
 			_effect = EffectActionChantBridge.Instantiate();
 		}
 		
@@ -94,6 +95,7 @@ namespace EffectTest
 		/// </summary>
 		public void StartStatusChant()
 		{
+			EndParticle();
 			_effect = EffectStatusChangeBridge.Instantiate();
 		}
 

@@ -36,7 +36,7 @@ public class PrefabSpawner : MonoBehaviour
 	/// </summary>
 	void OnGUI()
 	{
-		if (GUI.Button(guiRect, "play animation"))
+		if (GUI.Button(guiRect, "play animation") && animator != null)	// ロード中はロードを止めない
 		{
 			StopAllCoroutines();
 			StartCoroutine(

@@ -17,7 +17,7 @@ namespace CardView
 
         private const float RETRY_WAIT_TIME = 1f;
 
-        private static int max = 0;
+        private static int max = -1;
         private int currentIndex = -1;
 
         private IEnumerator Start()
@@ -27,13 +27,13 @@ namespace CardView
             text.text = "Loading.";
 
             yield return new WaitForSeconds(RETRY_WAIT_TIME);
-            while (max <= 0)
+            while (max < 0)
             {
                 var cardDatabase = gameObject.AddComponent<CardDatabase>();
                 yield return null;                
                 max = CardDatabase.Instance.getCardCount() - 1;
                 
-                if (max <= 0)
+                if (max < 0)
                 {
                     DestroyImmediate(cardDatabase);
                     Debug.LogWarning(string.Format("カードパラムのデータの読み込み失敗。{0}秒後にリトライします。", RETRY_WAIT_TIME));
