@@ -70,6 +70,12 @@ public class DevTests
 			Assert.NotEqual(first, second);
 			Assert.NotEqual(second, press("BtnToRight"));
 			Assert.Equal(second, press("BtnToLeft"));
+			FlavorViewer viewer = Object.FindObjectOfType<FlavorViewer>();
+			viewer.RemovePooledCards();
+			g.Do("frames 1");
+			Random.InitState(1);
+			viewer.Initialize(16, 17);	// 17 枚 (最後の 3 枚を除く) から 16 枚: 0 番も引ける
+			Assert.Contains(0, viewer.gameObject.GetComponentsInChildren<CardViewBridge>(true).Select(c => c.cardParam.getId()));
 		}
 		using (Game g = new Game())
 		{
@@ -83,6 +89,22 @@ public class DevTests
 			g.Do("frames 1");
 			g.Do("click OnDressUp");
 			Assert.NotNull(GameObject.Find("EffectDressUp(Clone)"));	// ツンデレ 3 で変身
+		}
+	}
+
+	[Fact]
+	public void NetworkSystemMakesARankedRoomWhenNoRandomRoomMatches()
+	{
+		using (Game g = new Game())
+		{
+			g.Registered("Dev");
+			Player.Boot("Initialize");
+			Assert.True(g.RunUntil("Title"));
+			NetworkSystem ns = new GameObject("Lobby").AddComponent<NetworkSystem>();
+			Assert.True(Until(() => PhotonNetwork.insideLobby));
+			ns.joinRandomMatchRoom(0, 9);
+			Assert.True(Until(() => PhotonNetwork.inRoom));
+			Assert.Equal(SocialSv.MasterData.ComClassBorder, ns.getRoomRank());	// ランク 0 のプレイヤー
 		}
 	}
 

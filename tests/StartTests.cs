@@ -1,5 +1,7 @@
 // Issue 3: the start, from Initialize through login to the title screen.
+using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using WebServerStandIn;
@@ -40,6 +42,10 @@ public class StartTests
 			Assert.True(g.RunUntil("Title"));
 			Assert.Equal(new[] { "Initialize", "Logo", "Login", "ResourceDownload", "LoadSequenceData", "Title" }, g.Visited);
 			Assert.Equal(new[] { "Bob", "700", "ver:1" }, new[] { Text("TxtName"), Text("TxtScore"), Text("TxtVersion") });
+			typeof(SaveDataSystem).GetField("filepath", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, g.Save + "/LocalSave.dat");	// 型の初期化は前のテストの保存先で
+			SaveDataSystem.clear();	// Initialize のデバッグボタン ClearLocalSave
+			Assert.Equal("NULL", SaveDataSystem.getUniqueCode());
+			Assert.True(SaveDataSystem.isFirstPlay());
 		}
 	}
 
@@ -55,6 +61,27 @@ public class StartTests
 			Assert.Equal(new[] { "Initialize", "Logo", "Login", "ClearCache", "ResourceDownload", "LoadSequenceData", "Title" }, g.Visited);
 			Assert.Equal(3f, SaveDataSystem.getVersion());	// サーバーの 2 + AppVersion
 		}
+	}
+
+	[Fact]
+	public void DottedNumbersReadTheSameUnderACommaCulture()
+	{
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		try
+		{
+			using (Game g = new Game())
+			{
+				g.Server.ServerVersion = 1.5f;
+				g.Registered();
+				Player.Boot("Initialize");
+				CultureInfo.CurrentCulture = new CultureInfo("de-DE");	// 小数点がコンマ (Boot はインバリアントにする)
+				Assert.True(g.RunUntil("Title"));
+				Assert.DoesNotContain("ClearCache", g.Visited);	// サーバーの 1.5 + AppVersion は保存済みと同じ
+				Assert.Equal("ver:1", Text("TxtVersion"));	// Parameter.xml の 1.0
+				Assert.Equal(63.75f, ResourceManager.Instance.ResourceLoadParameterData.XmlReader.getSystemParameter().m_fAlphaCoefficient);
+			}
+		}
+		finally { CultureInfo.CurrentCulture = culture; }
 	}
 
 	[Fact]

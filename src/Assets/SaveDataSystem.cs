@@ -27,6 +27,8 @@ public class SaveDataSystem : MonoBehaviour {
 				_language = LocalizeSystem.Language.Korean;
 				break;
 			case SystemLanguage.Chinese:
+			case SystemLanguage.ChineseSimplified:
+			case SystemLanguage.ChineseTraditional:
 				_language = LocalizeSystem.Language.Chinese;
 				break;
 			}
@@ -160,5 +162,6 @@ public class SaveDataSystem : MonoBehaviour {
         if (File.Exists(filepath)) {
 			File.Delete(filepath);
 		}		
+		m_bDirty = true;	// 次の get で既定値を読み直す
 	}
 }
