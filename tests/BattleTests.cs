@@ -1,6 +1,7 @@
 // Issue 5 (battle): the COM battle from the title's World button: the battle GameEngine builds, the end through
 // Result back to the title with the rank on the server, a card played from the hand, a COM choice, the penalty.
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -16,21 +17,22 @@ public class BattleTests
 	static GirlObject Me { get { return GlobalSpace.Instance.m_PlayerGirl; } }
 
 	// ランク rank のアカウントでタイトルまで
-	static Game Title(int rank, string safeCode = "NULL")
+	static Game Title(int rank, string safeCode = "NULL", string culture = null)
 	{
 		Game g = new Game();
 		Account a = g.Registered("Alice", rank);
 		a.MonthlyRank = 40;
 		a.BattleSafeCode = safeCode;
 		Player.Boot("Initialize");
+		if (culture != null) CultureInfo.CurrentCulture = new CultureInfo(culture);	// 端末の言語 (Boot はインバリアントにする)
 		Assert.True(g.RunUntil("Title"));
 		return g;
 	}
 
 	// World から対戦が動き出すまで (idle: COM の子は手を出さない)
-	internal static Game Battle(int rank = 0, bool idle = true)
+	internal static Game Battle(int rank = 0, bool idle = true, string culture = null)
 	{
-		Game g = Title(rank);
+		Game g = Title(rank, "NULL", culture);
 		g.Do("click BtnWorld");
 		Assert.True(g.RunUntil("devTestGame"));
 		Assert.True(Until(() => GlobalSpace.Instance.m_GameEngine.getGameState() == GameEngine.eGameState.kSTATE_START_GAME, 30));

@@ -15,7 +15,7 @@ public class EffectTests
 	static List<GirlObject> Enemies { get { return GlobalSpace.Instance.m_listEnemyGirl; } }
 
 	// タイトルの World から COM 戦を始め、ゲームが動き出すまで (COM の最初の一手は 20 秒ほど先)
-	static Game Battle() { return BattleTests.Battle(0, false); }
+	static Game Battle(string culture = null) { return BattleTests.Battle(0, false, culture); }
 
 	static CardParam Card(string name) { return CardDatabase.Instance.findCardParamJp(name); }
 
@@ -27,7 +27,7 @@ public class EffectTests
 	[Fact]
 	public void AttackAttackRateAndAttackFixHitThroughTheCutinAndTheBattleGoesOn()
 	{
-		using (Game g = Battle())
+		using (Game g = Battle("de-DE"))	// 小数点がカンマの端末でも、データの "1.2" は 1.2
 		{
 			Me.setMainRGB(new ColorRGB(200, 0, 0));
 			Play(Me, "純真");	// 攻撃倍率 +0.2 (ライフ 1000 の間)

@@ -2,6 +2,7 @@
 // then the game started by the player and driven by its input commands.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -83,6 +84,7 @@ public sealed class Game : IDisposable
 
 	public void Dispose()
 	{
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;	// テストが変えた端末の言語を戻す
 		EngineHost.Reset();
 		Server.Stop();
 		try { Directory.Delete(Save, true); } catch (IOException) { }

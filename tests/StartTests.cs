@@ -66,22 +66,17 @@ public class StartTests
 	[Fact]
 	public void DottedNumbersReadTheSameUnderACommaCulture()
 	{
-		CultureInfo culture = CultureInfo.CurrentCulture;
-		try
+		using (Game g = new Game())
 		{
-			using (Game g = new Game())
-			{
-				g.Server.ServerVersion = 1.5f;
-				g.Registered();
-				Player.Boot("Initialize");
-				CultureInfo.CurrentCulture = new CultureInfo("de-DE");	// 小数点がコンマ (Boot はインバリアントにする)
-				Assert.True(g.RunUntil("Title"));
-				Assert.DoesNotContain("ClearCache", g.Visited);	// サーバーの 1.5 + AppVersion は保存済みと同じ
-				Assert.Equal("ver:1", Text("TxtVersion"));	// Parameter.xml の 1.0
-				Assert.Equal(63.75f, ResourceManager.Instance.ResourceLoadParameterData.XmlReader.getSystemParameter().m_fAlphaCoefficient);
-			}
+			g.Server.ServerVersion = 1.5f;
+			g.Registered();
+			Player.Boot("Initialize");
+			CultureInfo.CurrentCulture = new CultureInfo("de-DE");	// 小数点がコンマ (Boot はインバリアントにする)
+			Assert.True(g.RunUntil("Title"));
+			Assert.DoesNotContain("ClearCache", g.Visited);	// サーバーの 1.5 + AppVersion は保存済みと同じ
+			Assert.Equal("ver:1", Text("TxtVersion"));	// Parameter.xml の 1.0
+			Assert.Equal(63.75f, ResourceManager.Instance.ResourceLoadParameterData.XmlReader.getSystemParameter().m_fAlphaCoefficient);
 		}
-		finally { CultureInfo.CurrentCulture = culture; }
 	}
 
 	[Fact]
