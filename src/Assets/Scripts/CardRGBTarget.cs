@@ -123,12 +123,10 @@ public class CardRGBTarget : CustomCardTarget
 
 		List<int> targetlist = new List<int>() {};
 		targetlist.Clear();
-		for ( int i = 0; targetlist.Count < m_nTargetNum && list.Count > 0; i++ ) {
-			if (list.Count > 0) {
-				int nPlayer = getFirstGirl (list);
-				if (nPlayer >= 0) {
-					targetlist.Add (nPlayer);
-				}
+		while ( targetlist.Count < m_nTargetNum && list.Count > 0 ) {
+			int nPlayer = getFirstGirl (list);
+			if (nPlayer >= 0) {
+				targetlist.Add (nPlayer);
 			}
 		}
 
