@@ -22,8 +22,7 @@ public class RankingBridge : MonoBehaviour
 		var prefab = SingletonMonoBehaviour<ResourceManager>.Instance.ResourceLoadSequenceData.ResourceOptionCredit.prefabRanking;
 		var go = Instantiate(prefab);
 		
-		var result = go.GetComponent<RankingBridge>();
-		return result;
+		return go.GetComponent<RankingBridge>();
 	}
 	
 	public void OnDestroy(){

@@ -41,8 +41,7 @@ public class seqResult : cSequence {
 	public void MinusDec()
 	{
 		m_bMinusDec = true;
-		int m_nMinusDec = SocialSv.UserData.MinusDec;
-		_MinusDec = m_nMinusDec;
+		_MinusDec = SocialSv.UserData.MinusDec;
 
 		SingletonMonoBehaviour<SoundManager>.Instance.CreateScoreCount(_MaxNextTime);
 
@@ -131,7 +130,7 @@ public class seqResult : cSequence {
 
 		// キャラクター
 		GameObject girlModelPrefab = Resources.Load<GameObject>("Prefab/Game/GirlModelPrefab");
-		GameObject gameObj = GameObject.Instantiate (girlModelPrefab) as GameObject;
+		GameObject gameObj = GameObject.Instantiate (girlModelPrefab);
 		m_GirlModel = gameObj.GetComponent<GirlModel>();
 
 		// 状態遷移Whileに変更を送る
@@ -221,7 +220,7 @@ public class seqResult : cSequence {
 				fWet = 1f;
 			}
 
-			_MinusDecBuf = (int)((float)_MinusDec * fWet);
+			_MinusDecBuf = (int)(_MinusDec * fWet);
 
 			if(fWet >= 1f)
 			{
@@ -280,8 +279,8 @@ public class seqResult : cSequence {
 				fWet = 1f;
 			}
 
-			_BufScore = (int)((float)_GetScore * fWet);	// 獲得スコアの割合
-			_BufGetScore = (int)((float)_GetScore * (1f - fWet));	// 現在のスコアの割合
+			_BufScore = (int)(_GetScore * fWet);	// 獲得スコアの割合
+			_BufGetScore = (int)(_GetScore * (1f - fWet));	// 現在のスコアの割合
 
 			if(_NextTime >= _MaxNextTime * 1.5f || _GetScore == 0)
 			{

@@ -9,9 +9,7 @@ public class SoundBasic : MonoBehaviour
     {
         GameObject go = Resources.Load<GameObject>(path);
 
-        GameObject tmp = GameObject.Instantiate(go) as GameObject;
-
-        return tmp;
+        return GameObject.Instantiate(go);
     }
 
     protected static SoundBasic Initialize(GameObject go, AudioClip clip, float start, bool loop, float volume)

@@ -97,9 +97,7 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
 
     public SoundBgm createBgm(AudioClip clip, float start, float volume, bool loop)
     {
-        SoundBgm result = (SoundBgm)SoundBgm.Instantiate(clip, start, loop, volume);
-
-        return result;
+        return (SoundBgm)SoundBgm.Instantiate(clip, start, loop, volume);
     }
 
     public void playBgmTitle()

@@ -8,8 +8,8 @@ public class ResourceDetail
 	//AssetBundle
 	public void load(AssetBundle bundle)
 	{
-		m_Detail = bundle.LoadAsset<Sprite>("Detail") as Sprite;
-		m_StackDetail = bundle.LoadAsset<Sprite>("StackDetail") as Sprite;
+		m_Detail = bundle.LoadAsset<Sprite>("Detail");
+		m_StackDetail = bundle.LoadAsset<Sprite>("StackDetail");
 	}
 
 	//詳細画像

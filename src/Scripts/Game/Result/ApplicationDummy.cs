@@ -27,9 +27,9 @@ namespace Result
 		private void Start()
 		{
 			_ResultBridge = ResultBridge.Instantiate();
-			_ResultBridge.SetNextButton(new UnityEngine.Events.UnityAction(Next));
-			_ResultBridge.SetTwitterButton(new UnityEngine.Events.UnityAction(Tweet));
-			_ResultBridge.SetScoreRecoverButton(new UnityEngine.Events.UnityAction(Recover));
+			_ResultBridge.SetNextButton(Next);
+			_ResultBridge.SetTwitterButton(Tweet);
+			_ResultBridge.SetScoreRecoverButton(Recover);
 		}
 
 		//-------------------------------

@@ -55,7 +55,7 @@ public class ResultBridge : MonoBehaviour
 			default:
 				break;
 		}
-		GameObject go = Instantiate(prefab) as GameObject;
+		GameObject go = Instantiate(prefab);
 		ResultBridge bridge = go.GetComponent<ResultBridge>();
 		bridge._RawImage.texture = Resources.Load<RenderTexture>("Texture/RenderTexture/ResultTexture");
 

@@ -30,8 +30,6 @@ public class seqLogo : cSequence
     // Update is called once per frame
     void Update()
     {
-        FadeSystem tmpFade = _Fade;
-
         if (Input.GetMouseButtonUp(0))
         {
             m_bInput = true;
@@ -45,7 +43,7 @@ public class seqLogo : cSequence
                 if (m_bInput || _timeNext > 0.8f)
                 {
                     _isFadeIn = false;
-                    tmpFade.FadeOut(1.0f, () =>
+                    _Fade.FadeOut(1.0f, () =>
                     {
                         _isFadeIn = true;
                     });
