@@ -47,17 +47,17 @@ public class XmlReader
 
 	private XmlDocument ReadXML()
 	{
-		string str = "/";
-		string str2;
+		string slash = "/";
+		string dirPart;
 		if (dirname != string.Empty)
 		{
-			str2 = str + dirname + str;
+			dirPart = slash + dirname + slash;
 		}
 		else
 		{
-			str2 = str;
+			dirPart = slash;
 		}
-		var path = ((!Application.isEditor) ? (Application.dataPath + str + ".." + str2 + fname) : (Application.dataPath + str2 + fname));
+		var path = ((!Application.isEditor) ? (Application.dataPath + slash + ".." + dirPart + fname) : (Application.dataPath + dirPart + fname));
 		XmlDocument xmlDocument = new XmlDocument();
 		xmlDocument.XmlResolver = null;
 		xmlDocument.Load(path);
@@ -68,92 +68,92 @@ public class XmlReader
 	{
 		XmlNode firstChild = xmlDoc.FirstChild;
 		ResourceSystemParameter resourceSystemParameter = new ResourceSystemParameter();
-		bool flag = false;
-		XmlNodeList elementsByTagName = xmlDoc.GetElementsByTagName("System");
-		foreach (XmlNode item in elementsByTagName)
+		bool bDefaultCutin = false;
+		XmlNodeList systemList = xmlDoc.GetElementsByTagName("System");
+		foreach (XmlNode systemNode in systemList)
 		{
-			XmlNodeList childNodes = item.ChildNodes;
-			foreach (XmlNode item2 in childNodes)
+			XmlNodeList childNodes = systemNode.ChildNodes;
+			foreach (XmlNode paramNode in childNodes)
 			{
-				switch (item2.Name)
+				switch (paramNode.Name)
 				{
 				case "AttackRankRate":
-					resourceSystemParameter.m_fAttackRankRate = (float)Convert.ToDouble(item2.InnerText, CultureInfo.InvariantCulture);
+					resourceSystemParameter.m_fAttackRankRate = (float)Convert.ToDouble(paramNode.InnerText, CultureInfo.InvariantCulture);
 					break;
 				case "SpeedRankRate":
-					resourceSystemParameter.m_fSpeedRankRate = (float)Convert.ToDouble(item2.InnerText, CultureInfo.InvariantCulture);
+					resourceSystemParameter.m_fSpeedRankRate = (float)Convert.ToDouble(paramNode.InnerText, CultureInfo.InvariantCulture);
 					break;
 				case "DefenseRankRate":
-					resourceSystemParameter.m_fDefenseRankRate = (float)Convert.ToDouble(item2.InnerText, CultureInfo.InvariantCulture);
+					resourceSystemParameter.m_fDefenseRankRate = (float)Convert.ToDouble(paramNode.InnerText, CultureInfo.InvariantCulture);
 					break;
 				case "FixValueAttackPlus":
-					resourceSystemParameter.m_fFixValueAttackPlus = (float)Convert.ToDouble(item2.InnerText, CultureInfo.InvariantCulture);
+					resourceSystemParameter.m_fFixValueAttackPlus = (float)Convert.ToDouble(paramNode.InnerText, CultureInfo.InvariantCulture);
 					break;
 				case "FixValueAttackDivide":
-					resourceSystemParameter.m_fFixValueAttackDivide = (float)Convert.ToDouble(item2.InnerText, CultureInfo.InvariantCulture);
+					resourceSystemParameter.m_fFixValueAttackDivide = (float)Convert.ToDouble(paramNode.InnerText, CultureInfo.InvariantCulture);
 					break;
 				case "FixValueDefensePlus":
-					resourceSystemParameter.m_fFixValueDefensePlus = (float)Convert.ToDouble(item2.InnerText, CultureInfo.InvariantCulture);
+					resourceSystemParameter.m_fFixValueDefensePlus = (float)Convert.ToDouble(paramNode.InnerText, CultureInfo.InvariantCulture);
 					break;
 				case "FixValueDefenseDivide":
-					resourceSystemParameter.m_fFixValueDefenseDivide = (float)Convert.ToDouble(item2.InnerText, CultureInfo.InvariantCulture);
+					resourceSystemParameter.m_fFixValueDefenseDivide = (float)Convert.ToDouble(paramNode.InnerText, CultureInfo.InvariantCulture);
 					break;
 				case "AttackBufRate":
-					resourceSystemParameter.m_fAttackBufRate = (float)Convert.ToDouble(item2.InnerText, CultureInfo.InvariantCulture);
+					resourceSystemParameter.m_fAttackBufRate = (float)Convert.ToDouble(paramNode.InnerText, CultureInfo.InvariantCulture);
 					break;
 				case "DefenseBufRate":
-					resourceSystemParameter.m_fDefenseBufRate = (float)Convert.ToDouble(item2.InnerText, CultureInfo.InvariantCulture);
+					resourceSystemParameter.m_fDefenseBufRate = (float)Convert.ToDouble(paramNode.InnerText, CultureInfo.InvariantCulture);
 					break;
 				case "AlphaCoefficient":
-					resourceSystemParameter.m_fAlphaCoefficient = (float)Convert.ToDouble(item2.InnerText, CultureInfo.InvariantCulture);
+					resourceSystemParameter.m_fAlphaCoefficient = (float)Convert.ToDouble(paramNode.InnerText, CultureInfo.InvariantCulture);
 					break;
 				case "TundereThreshold":
-					resourceSystemParameter.m_nTundereThreshold = Convert.ToInt32(item2.InnerText);
+					resourceSystemParameter.m_nTundereThreshold = Convert.ToInt32(paramNode.InnerText);
 					break;
 				case "MukuThreshold":
-					resourceSystemParameter.m_nMukuThreshold = Convert.ToInt32(item2.InnerText);
+					resourceSystemParameter.m_nMukuThreshold = Convert.ToInt32(paramNode.InnerText);
 					break;
 				case "OzyousamaThreshold":
-					resourceSystemParameter.m_nOzyousamaThreshold = Convert.ToInt32(item2.InnerText);
+					resourceSystemParameter.m_nOzyousamaThreshold = Convert.ToInt32(paramNode.InnerText);
 					break;
 				case "YandereThreshold":
-					resourceSystemParameter.m_nYandereThreshold = Convert.ToInt32(item2.InnerText);
+					resourceSystemParameter.m_nYandereThreshold = Convert.ToInt32(paramNode.InnerText);
 					break;
 				case "DefaultCutin":
-					flag = Convert.ToInt32(item2.InnerText) > 0;
+					bDefaultCutin = Convert.ToInt32(paramNode.InnerText) > 0;
 					break;
 				}
 			}
 		}
 		this.m_SystemParameter = resourceSystemParameter;
-		XmlNodeList elementsByTagName2 = xmlDoc.GetElementsByTagName("Card");
-		foreach (XmlNode item3 in elementsByTagName2)
+		XmlNodeList cardList = xmlDoc.GetElementsByTagName("Card");
+		foreach (XmlNode cardNode in cardList)
 		{
 			ResourceParameter resourceParameter = new ResourceParameter();
 			CustomCardEffect customCardEffect = null;
 			CustomCardTrigger customCardTrigger = null;
 			CustomCardTime customCardTime = null;
 			CustomCardTarget customCardTarget = null;
-			XmlNodeList childNodes = item3.ChildNodes;
-			foreach (XmlNode item4 in childNodes)
+			XmlNodeList childNodes = cardNode.ChildNodes;
+			foreach (XmlNode paramNode in childNodes)
 			{
-				switch (item4.Name)
+				switch (paramNode.Name)
 				{
 				case "Phase":
-					resourceParameter.m_nPhase = Convert.ToInt32(item4.InnerText);
+					resourceParameter.m_nPhase = Convert.ToInt32(paramNode.InnerText);
 					break;
 				case "Type":
-					if (item4.InnerText == "ACTION")
+					if (paramNode.InnerText == "ACTION")
 					{
 						resourceParameter.m_eCardType = CardParam.eCardType.kCARD_ACTION;
 					}
-					if (item4.InnerText == "PASSIV")
+					if (paramNode.InnerText == "PASSIV")
 					{
 						resourceParameter.m_eCardType = CardParam.eCardType.kCARD_PASSIV;
 					}
 					break;
 				case "Category":
-					switch (item4.InnerText)
+					switch (paramNode.InnerText)
 					{
 					case "STATUS_UP":
 						resourceParameter.m_eCategory = CardParam.eCardCategory.kCATEGORY_STATUS_UP;
@@ -173,181 +173,181 @@ public class XmlReader
 					}
 					break;
 				case "Image":
-					resourceParameter.m_strImage = item4.InnerText;
+					resourceParameter.m_strImage = paramNode.InnerText;
 					break;
 				case "Act":
-					if (item4.InnerText == "ATTACK")
+					if (paramNode.InnerText == "ATTACK")
 					{
 						resourceParameter.m_eActType = CardParam.eActType.kACT_ATTACK;
 					}
-					if (item4.InnerText == "ASSIST")
+					if (paramNode.InnerText == "ASSIST")
 					{
 						resourceParameter.m_eActType = CardParam.eActType.kACT_ASSIST;
 					}
-					if (item4.InnerText == "CANCEL")
+					if (paramNode.InnerText == "CANCEL")
 					{
 						resourceParameter.m_eActType = CardParam.eActType.kACT_CANCEL;
 					}
 					break;
 				case "Name":
-					resourceParameter.stringDataJp.nameCard = item4.InnerText;
+					resourceParameter.stringDataJp.nameCard = paramNode.InnerText;
 					break;
 				case "NameEn":
-					resourceParameter.stringDataEn.nameCard = item4.InnerText;
+					resourceParameter.stringDataEn.nameCard = paramNode.InnerText;
 					break;
 				case "NameKo":
-					resourceParameter.stringDataKo.nameCard = item4.InnerText;
+					resourceParameter.stringDataKo.nameCard = paramNode.InnerText;
 					break;
 				case "NameCh":
-					resourceParameter.stringDataCh.nameCard = item4.InnerText;
+					resourceParameter.stringDataCh.nameCard = paramNode.InnerText;
 					break;
 				case "Flavor":
-					resourceParameter.stringDataJp.txtFlavor = item4.InnerText;
+					resourceParameter.stringDataJp.txtFlavor = paramNode.InnerText;
 					break;
 				case "FlavorEn":
-					resourceParameter.stringDataEn.txtFlavor = item4.InnerText;
+					resourceParameter.stringDataEn.txtFlavor = paramNode.InnerText;
 					break;
 				case "FlavorKo":
-					resourceParameter.stringDataKo.txtFlavor = item4.InnerText;
+					resourceParameter.stringDataKo.txtFlavor = paramNode.InnerText;
 					break;
 				case "FlavorCh":
-					resourceParameter.stringDataCh.txtFlavor = item4.InnerText;
+					resourceParameter.stringDataCh.txtFlavor = paramNode.InnerText;
 					break;
 				case "Detail":
-					resourceParameter.stringDataJp.detail = item4.InnerText;
+					resourceParameter.stringDataJp.detail = paramNode.InnerText;
 					break;
 				case "DetailEn":
-					resourceParameter.stringDataEn.detail = item4.InnerText;
+					resourceParameter.stringDataEn.detail = paramNode.InnerText;
 					break;
 				case "DetailKo":
-					resourceParameter.stringDataKo.detail = item4.InnerText;
+					resourceParameter.stringDataKo.detail = paramNode.InnerText;
 					break;
 				case "DetailCh":
-					resourceParameter.stringDataCh.detail = item4.InnerText;
+					resourceParameter.stringDataCh.detail = paramNode.InnerText;
 					break;
 				case "CostTime":
-					resourceParameter.m_fCostTime = (float)Convert.ToDouble(item4.InnerText, CultureInfo.InvariantCulture);
+					resourceParameter.m_fCostTime = (float)Convert.ToDouble(paramNode.InnerText, CultureInfo.InvariantCulture);
 					break;
 				case "EffectColorR":
-					resourceParameter.m_EffectColor.setR((float)Convert.ToDouble(item4.InnerText, CultureInfo.InvariantCulture));
+					resourceParameter.m_EffectColor.setR((float)Convert.ToDouble(paramNode.InnerText, CultureInfo.InvariantCulture));
 					break;
 				case "EffectColorG":
-					resourceParameter.m_EffectColor.setG((float)Convert.ToDouble(item4.InnerText, CultureInfo.InvariantCulture));
+					resourceParameter.m_EffectColor.setG((float)Convert.ToDouble(paramNode.InnerText, CultureInfo.InvariantCulture));
 					break;
 				case "EffectColorB":
-					resourceParameter.m_EffectColor.setB((float)Convert.ToDouble(item4.InnerText, CultureInfo.InvariantCulture));
+					resourceParameter.m_EffectColor.setB((float)Convert.ToDouble(paramNode.InnerText, CultureInfo.InvariantCulture));
 					break;
 				case "AttackRateR":
-					resourceParameter.m_AttackRate.setR((float)Convert.ToDouble(item4.InnerText, CultureInfo.InvariantCulture));
+					resourceParameter.m_AttackRate.setR((float)Convert.ToDouble(paramNode.InnerText, CultureInfo.InvariantCulture));
 					break;
 				case "AttackRateG":
-					resourceParameter.m_AttackRate.setG((float)Convert.ToDouble(item4.InnerText, CultureInfo.InvariantCulture));
+					resourceParameter.m_AttackRate.setG((float)Convert.ToDouble(paramNode.InnerText, CultureInfo.InvariantCulture));
 					break;
 				case "AttackRateB":
-					resourceParameter.m_AttackRate.setB((float)Convert.ToDouble(item4.InnerText, CultureInfo.InvariantCulture));
+					resourceParameter.m_AttackRate.setB((float)Convert.ToDouble(paramNode.InnerText, CultureInfo.InvariantCulture));
 					break;
 				case "PassivColorR":
-					resourceParameter.m_PassivColor.setR((float)Convert.ToDouble(item4.InnerText, CultureInfo.InvariantCulture));
-					resourceParameter.m_DefenseColor.setG((float)Convert.ToDouble(item4.InnerText, CultureInfo.InvariantCulture));
+					resourceParameter.m_PassivColor.setR((float)Convert.ToDouble(paramNode.InnerText, CultureInfo.InvariantCulture));
+					resourceParameter.m_DefenseColor.setG((float)Convert.ToDouble(paramNode.InnerText, CultureInfo.InvariantCulture));
 					break;
 				case "PassivColorG":
-					resourceParameter.m_PassivColor.setG((float)Convert.ToDouble(item4.InnerText, CultureInfo.InvariantCulture));
-					resourceParameter.m_DefenseColor.setB((float)Convert.ToDouble(item4.InnerText, CultureInfo.InvariantCulture));
+					resourceParameter.m_PassivColor.setG((float)Convert.ToDouble(paramNode.InnerText, CultureInfo.InvariantCulture));
+					resourceParameter.m_DefenseColor.setB((float)Convert.ToDouble(paramNode.InnerText, CultureInfo.InvariantCulture));
 					break;
 				case "PassivColorB":
-					resourceParameter.m_PassivColor.setB((float)Convert.ToDouble(item4.InnerText, CultureInfo.InvariantCulture));
-					resourceParameter.m_DefenseColor.setR((float)Convert.ToDouble(item4.InnerText, CultureInfo.InvariantCulture));
+					resourceParameter.m_PassivColor.setB((float)Convert.ToDouble(paramNode.InnerText, CultureInfo.InvariantCulture));
+					resourceParameter.m_DefenseColor.setR((float)Convert.ToDouble(paramNode.InnerText, CultureInfo.InvariantCulture));
 					break;
 				case "CardCount":
-					resourceParameter.m_CardCount = Convert.ToInt32(item4.InnerText);
+					resourceParameter.m_CardCount = Convert.ToInt32(paramNode.InnerText);
 					break;
 				case "LimitColorR":
-					resourceParameter.m_LimitColor.setR((float)Convert.ToDouble(item4.InnerText, CultureInfo.InvariantCulture));
+					resourceParameter.m_LimitColor.setR((float)Convert.ToDouble(paramNode.InnerText, CultureInfo.InvariantCulture));
 					break;
 				case "LimitColorG":
-					resourceParameter.m_LimitColor.setG((float)Convert.ToDouble(item4.InnerText, CultureInfo.InvariantCulture));
+					resourceParameter.m_LimitColor.setG((float)Convert.ToDouble(paramNode.InnerText, CultureInfo.InvariantCulture));
 					break;
 				case "LimitColorB":
-					resourceParameter.m_LimitColor.setB((float)Convert.ToDouble(item4.InnerText, CultureInfo.InvariantCulture));
+					resourceParameter.m_LimitColor.setB((float)Convert.ToDouble(paramNode.InnerText, CultureInfo.InvariantCulture));
 					break;
 				case "SlipDamage":
-					resourceParameter.m_fSlipDamage = (float)Convert.ToDouble(item4.InnerText, CultureInfo.InvariantCulture);
+					resourceParameter.m_fSlipDamage = (float)Convert.ToDouble(paramNode.InnerText, CultureInfo.InvariantCulture);
 					break;
 				case "Tundere":
-					resourceParameter.m_nTtunderePoint = Convert.ToInt32(item4.InnerText);
+					resourceParameter.m_nTtunderePoint = Convert.ToInt32(paramNode.InnerText);
 					break;
 				case "Ozyousama":
-					resourceParameter.m_nOzyousamaPoint = Convert.ToInt32(item4.InnerText);
+					resourceParameter.m_nOzyousamaPoint = Convert.ToInt32(paramNode.InnerText);
 					break;
 				case "Yandere":
-					resourceParameter.m_nYanderePoint = Convert.ToInt32(item4.InnerText);
+					resourceParameter.m_nYanderePoint = Convert.ToInt32(paramNode.InnerText);
 					break;
 				case "Muku":
-					resourceParameter.m_nMukuPoint = Convert.ToInt32(item4.InnerText);
+					resourceParameter.m_nMukuPoint = Convert.ToInt32(paramNode.InnerText);
 					break;
 				case "LimitTundere":
-					resourceParameter.m_nLimitTunderePoint = Convert.ToInt32(item4.InnerText);
+					resourceParameter.m_nLimitTunderePoint = Convert.ToInt32(paramNode.InnerText);
 					break;
 				case "LimitOzyousama":
-					resourceParameter.m_nLimitOzyousamaPoint = Convert.ToInt32(item4.InnerText);
+					resourceParameter.m_nLimitOzyousamaPoint = Convert.ToInt32(paramNode.InnerText);
 					break;
 				case "LimitYandere":
-					resourceParameter.m_nLimitYanderePoint = Convert.ToInt32(item4.InnerText);
+					resourceParameter.m_nLimitYanderePoint = Convert.ToInt32(paramNode.InnerText);
 					break;
 				case "LimitMuku":
-					resourceParameter.m_nLimitMukuPoint = Convert.ToInt32(item4.InnerText);
+					resourceParameter.m_nLimitMukuPoint = Convert.ToInt32(paramNode.InnerText);
 					break;
 				case "CategoryTag":
-					resourceParameter.m_strCategoryTag = item4.InnerText;
+					resourceParameter.m_strCategoryTag = paramNode.InnerText;
 					break;
 				case "Skill":
 				{
-					XmlNodeList childNodes2 = item4.ChildNodes;
-					foreach (XmlNode item5 in childNodes2)
+					XmlNodeList skillNodes = paramNode.ChildNodes;
+					foreach (XmlNode skillNode in skillNodes)
 					{
-						switch (item5.Name)
+						switch (skillNode.Name)
 						{
 						case "Trigger":
 						{
-							XmlNodeList childNodes3 = item5.ChildNodes;
-							foreach (XmlNode item6 in childNodes3)
+							XmlNodeList triggerNodes = skillNode.ChildNodes;
+							foreach (XmlNode triggerNode in triggerNodes)
 							{
-								switch (item6.Name)
+								switch (triggerNode.Name)
 								{
 								case "Name":
-									switch (item6.InnerText)
+									switch (triggerNode.InnerText)
 									{
 									case "HPTrigger":
 										customCardTrigger = new CardHPTrigger();
-										customCardTrigger.load(childNodes3);
+										customCardTrigger.load(triggerNodes);
 										break;
 									case "ChantTrigger":
 										customCardTrigger = new CardChantTrigger();
-										customCardTrigger.load(childNodes3);
+										customCardTrigger.load(triggerNodes);
 										break;
 									case "DamageTrigger":
 										customCardTrigger = new CardDamageTrigger();
-										customCardTrigger.load(childNodes3);
+										customCardTrigger.load(triggerNodes);
 										break;
 									case "ChainDamageTrigger":
 										customCardTrigger = new CardChainDamageTrigger();
-										customCardTrigger.load(childNodes3);
+										customCardTrigger.load(triggerNodes);
 										break;
 									case "ActRateTrigger":
 										customCardTrigger = new CardActionRateTrigger();
-										customCardTrigger.load(childNodes3);
+										customCardTrigger.load(triggerNodes);
 										break;
 									case "NextChantTrigger":
 										customCardTrigger = new CardNextChantTrigger();
-										customCardTrigger.load(childNodes3);
+										customCardTrigger.load(triggerNodes);
 										break;
 									case "NextActionTrigger":
 										customCardTrigger = new CardNextActionTrigger();
-										customCardTrigger.load(childNodes3);
+										customCardTrigger.load(triggerNodes);
 										break;
 									case "InstantTrigger":
 										customCardTrigger = new CardInstantTrigger();
-										customCardTrigger.load(childNodes3);
+										customCardTrigger.load(triggerNodes);
 										break;
 									}
 									break;
@@ -357,41 +357,41 @@ public class XmlReader
 						}
 						case "Target":
 						{
-							XmlNodeList childNodes4 = item5.ChildNodes;
-							foreach (XmlNode item7 in childNodes4)
+							XmlNodeList targetNodes = skillNode.ChildNodes;
+							foreach (XmlNode targetNode in targetNodes)
 							{
-								switch (item7.Name)
+								switch (targetNode.Name)
 								{
 								case "Name":
-									switch (item7.InnerText)
+									switch (targetNode.InnerText)
 									{
 									case "Self":
 										customCardTarget = new CardSelfTarget();
-										customCardTarget.load(childNodes4);
+										customCardTarget.load(targetNodes);
 										break;
 									case "OtherAll":
 										customCardTarget = new CardOtherAllTarget();
-										customCardTarget.load(childNodes4);
+										customCardTarget.load(targetNodes);
 										break;
 									case "All":
 										customCardTarget = new CardAllTarget();
-										customCardTarget.load(childNodes4);
+										customCardTarget.load(targetNodes);
 										break;
 									case "RGB":
 										customCardTarget = new CardRGBTarget();
-										customCardTarget.load(childNodes4);
+										customCardTarget.load(targetNodes);
 										break;
 									case "HP":
 										customCardTarget = new CardHPTarget();
-										customCardTarget.load(childNodes4);
+										customCardTarget.load(targetNodes);
 										break;
 									case "Chant":
 										customCardTarget = new CardChantTarget();
-										customCardTarget.load(childNodes4);
+										customCardTarget.load(targetNodes);
 										break;
 									case "Attack":
 										customCardTarget = new CardAttackTarget();
-										customCardTarget.load(childNodes4);
+										customCardTarget.load(targetNodes);
 										break;
 									}
 									break;
@@ -401,41 +401,41 @@ public class XmlReader
 						}
 						case "Time":
 						{
-							XmlNodeList childNodes5 = item5.ChildNodes;
-							foreach (XmlNode item8 in childNodes5)
+							XmlNodeList timeNodes = skillNode.ChildNodes;
+							foreach (XmlNode timeNode in timeNodes)
 							{
-								switch (item8.Name)
+								switch (timeNode.Name)
 								{
 								case "Name":
-									switch (item8.InnerText)
+									switch (timeNode.InnerText)
 									{
 									case "Pers":
 										customCardTime = new CardFixTime();
-										customCardTime.load(childNodes5);
+										customCardTime.load(timeNodes);
 										break;
 									case "Fix":
 										customCardTime = new CardCertainFixTime();
-										customCardTime.load(childNodes5);
+										customCardTime.load(timeNodes);
 										break;
 									case "OneTime":
 										customCardTime = new CardOneTime();
-										customCardTime.load(childNodes5);
+										customCardTime.load(timeNodes);
 										break;
 									case "Multi":
 										customCardTime = new CardMultiTime();
-										customCardTime.load(childNodes5);
+										customCardTime.load(timeNodes);
 										break;
 									case "FixFloat":
 										customCardTime = new CardCertainFloatTime();
-										customCardTime.load(childNodes5);
+										customCardTime.load(timeNodes);
 										break;
 									case "Trigger":
 										customCardTime = new CardDeadTriggerTime();
-										customCardTime.load(childNodes5);
+										customCardTime.load(timeNodes);
 										break;
 									case "Damage":
 										customCardTime = new CardDamageTime();
-										customCardTime.load(childNodes5);
+										customCardTime.load(timeNodes);
 										break;
 									}
 									break;
@@ -445,65 +445,65 @@ public class XmlReader
 						}
 						case "Effect":
 						{
-							XmlNodeList childNodes6 = item5.ChildNodes;
-							foreach (XmlNode item9 in childNodes6)
+							XmlNodeList effectNodes = skillNode.ChildNodes;
+							foreach (XmlNode effectNode in effectNodes)
 							{
-								switch (item9.Name)
+								switch (effectNode.Name)
 								{
 								case "Name":
-									switch (item9.InnerText)
+									switch (effectNode.InnerText)
 									{
 									case "AttackRate":
 										customCardEffect = new CardEffectAttackRate();
-										customCardEffect.load(childNodes6);
+										customCardEffect.load(effectNodes);
 										break;
 									case "DefenseRate":
 										customCardEffect = new CardEffectDefenseRate();
-										customCardEffect.load(childNodes6);
+										customCardEffect.load(effectNodes);
 										break;
 									case "SpeedRate":
 										customCardEffect = new CardEffectChantSpeed();
-										customCardEffect.load(childNodes6);
+										customCardEffect.load(effectNodes);
 										break;
 									case "Attack":
 										customCardEffect = new CardEffectAttack();
-										customCardEffect.load(childNodes6);
+										customCardEffect.load(effectNodes);
 										break;
 									case "SwitchAttack":
 										customCardEffect = new CardEffectSwitchAttack();
-										customCardEffect.load(childNodes6);
+										customCardEffect.load(effectNodes);
 										break;
 									case "SelfSwitchAttack":
 										customCardEffect = new CardEffectSelfSwitchAttack();
-										customCardEffect.load(childNodes6);
+										customCardEffect.load(effectNodes);
 										break;
 									case "AttackFix":
 										customCardEffect = new CardEffectAttackFix();
-										customCardEffect.load(childNodes6);
+										customCardEffect.load(effectNodes);
 										break;
 									case "Recover":
 										customCardEffect = new CardEffectRecover2();
-										customCardEffect.load(childNodes6);
+										customCardEffect.load(effectNodes);
 										break;
 									case "RecoverFix":
 										customCardEffect = new CardEffectRecoverFix();
-										customCardEffect.load(childNodes6);
+										customCardEffect.load(effectNodes);
 										break;
 									case "ChantCancel":
 										customCardEffect = new CardEffectChantCancel();
-										customCardEffect.load(childNodes6);
+										customCardEffect.load(effectNodes);
 										break;
 									case "DefenseCutSelf":
 										customCardEffect = new CardEffectDefenseSelf();
-										customCardEffect.load(childNodes6);
+										customCardEffect.load(effectNodes);
 										break;
 									case "LookAt":
 										customCardEffect = new CardEffectLook();
-										customCardEffect.load(childNodes6);
+										customCardEffect.load(effectNodes);
 										break;
 									case "Strong":
 										customCardEffect = new CardEffectStrong();
-										customCardEffect.load(childNodes6);
+										customCardEffect.load(effectNodes);
 										break;
 									}
 									break;
@@ -512,7 +512,7 @@ public class XmlReader
 							break;
 						}
 						case "Name":
-							switch (item5.InnerText)
+							switch (skillNode.InnerText)
 							{
 							case "Tech":
 								customCardEffect = new CardEffectTech();
@@ -550,52 +550,52 @@ public class XmlReader
 							}
 							break;
 						case "ProtectRate":
-							((CardEffectRegist)customCardEffect).setProtectRate((float)Convert.ToDouble(item5.InnerText, CultureInfo.InvariantCulture));
+							((CardEffectRegist)customCardEffect).setProtectRate((float)Convert.ToDouble(skillNode.InnerText, CultureInfo.InvariantCulture));
 							break;
 						case "RiskRate":
-							((CardEffectRisk)customCardEffect).setRiskRate((float)Convert.ToDouble(item5.InnerText, CultureInfo.InvariantCulture));
+							((CardEffectRisk)customCardEffect).setRiskRate((float)Convert.ToDouble(skillNode.InnerText, CultureInfo.InvariantCulture));
 							break;
 						case "DamageRate":
-							((CardEffectSand)customCardEffect).setDamageRate((float)Convert.ToDouble(item5.InnerText, CultureInfo.InvariantCulture));
+							((CardEffectSand)customCardEffect).setDamageRate((float)Convert.ToDouble(skillNode.InnerText, CultureInfo.InvariantCulture));
 							break;
 						case "RecoverRate":
-							((CardEffectSand)customCardEffect).setRecoverRate((float)Convert.ToDouble(item5.InnerText, CultureInfo.InvariantCulture));
+							((CardEffectSand)customCardEffect).setRecoverRate((float)Convert.ToDouble(skillNode.InnerText, CultureInfo.InvariantCulture));
 							break;
 						case "SunRate":
-							((CardEffectSun)customCardEffect).setSunRate((float)Convert.ToDouble(item5.InnerText, CultureInfo.InvariantCulture));
+							((CardEffectSun)customCardEffect).setSunRate((float)Convert.ToDouble(skillNode.InnerText, CultureInfo.InvariantCulture));
 							break;
 						case "SunDamageRate":
-							((CardEffectSun)customCardEffect).setSunDamageRate((float)Convert.ToDouble(item5.InnerText, CultureInfo.InvariantCulture));
+							((CardEffectSun)customCardEffect).setSunDamageRate((float)Convert.ToDouble(skillNode.InnerText, CultureInfo.InvariantCulture));
 							break;
 						case "RecoverLife":
-							((CardEffectActionRecover)customCardEffect).setRecoverLife((float)Convert.ToDouble(item5.InnerText, CultureInfo.InvariantCulture));
+							((CardEffectActionRecover)customCardEffect).setRecoverLife((float)Convert.ToDouble(skillNode.InnerText, CultureInfo.InvariantCulture));
 							break;
 						case "TechRate":
-							((CardEffectTech)customCardEffect).setTechRate((float)Convert.ToDouble(item5.InnerText, CultureInfo.InvariantCulture));
+							((CardEffectTech)customCardEffect).setTechRate((float)Convert.ToDouble(skillNode.InnerText, CultureInfo.InvariantCulture));
 							break;
 						case "TechThreshold":
-							((CardEffectTech)customCardEffect).setThresholdPower((float)Convert.ToDouble(item5.InnerText, CultureInfo.InvariantCulture));
+							((CardEffectTech)customCardEffect).setThresholdPower((float)Convert.ToDouble(skillNode.InnerText, CultureInfo.InvariantCulture));
 							break;
 						case "ExecuteTime":
-							customCardEffect.setExecuteTime((float)Convert.ToDouble(item5.InnerText, CultureInfo.InvariantCulture));
+							customCardEffect.setExecuteTime((float)Convert.ToDouble(skillNode.InnerText, CultureInfo.InvariantCulture));
 							break;
 						case "DuringTime":
-							customCardEffect.setDuringTime((float)Convert.ToDouble(item5.InnerText, CultureInfo.InvariantCulture));
+							customCardEffect.setDuringTime((float)Convert.ToDouble(skillNode.InnerText, CultureInfo.InvariantCulture));
 							break;
 						case "ThresholdLife":
-							((CardEffectGeneral)customCardEffect).setThresholdLife((float)Convert.ToDouble(item5.InnerText, CultureInfo.InvariantCulture));
+							((CardEffectGeneral)customCardEffect).setThresholdLife((float)Convert.ToDouble(skillNode.InnerText, CultureInfo.InvariantCulture));
 							break;
 						case "RecoverRecoverRate":
-							((CardEffectGeneral)customCardEffect).setRecoverRate((float)Convert.ToDouble(item5.InnerText, CultureInfo.InvariantCulture));
+							((CardEffectGeneral)customCardEffect).setRecoverRate((float)Convert.ToDouble(skillNode.InnerText, CultureInfo.InvariantCulture));
 							break;
 						case "DamageCount":
-							((CardEffectGeneral)customCardEffect).setDamageCount(Convert.ToInt32(item5.InnerText));
+							((CardEffectGeneral)customCardEffect).setDamageCount(Convert.ToInt32(skillNode.InnerText));
 							break;
 						case "UpRank":
-							((CardEffectGeneral)customCardEffect).setUpRank(Convert.ToInt32(item5.InnerText));
+							((CardEffectGeneral)customCardEffect).setUpRank(Convert.ToInt32(skillNode.InnerText));
 							break;
 						case "TriggerType":
-							switch (item5.InnerText)
+							switch (skillNode.InnerText)
 							{
 							case "Always":
 								((CardEffectGeneral)customCardEffect).setTriggerType(CardEffectGeneral.eTriggerType.kTRIGGER_ALWAYS);
@@ -615,7 +615,7 @@ public class XmlReader
 							}
 							break;
 						case "DeadType":
-							switch (item5.InnerText)
+							switch (skillNode.InnerText)
 							{
 							case "One":
 								((CardEffectGeneral)customCardEffect).setDeadType(CardEffectGeneral.eDeadType.kDEAD_ONE);
@@ -629,7 +629,7 @@ public class XmlReader
 							}
 							break;
 						case "DamageColor":
-							switch (item5.InnerText)
+							switch (skillNode.InnerText)
 							{
 							case "Red":
 								((CardEffectGeneral)customCardEffect).setDamageColor(CardEffectGeneral.eColorType.kCOLOR_RED);
@@ -646,7 +646,7 @@ public class XmlReader
 							}
 							break;
 						case "EffectType":
-							switch (item5.InnerText)
+							switch (skillNode.InnerText)
 							{
 							case "IncAttack":
 								((CardEffectGeneral)customCardEffect).setEffectType(CardEffectGeneral.eEffectType.kEFFECT_INC_ATTACk);
@@ -666,7 +666,7 @@ public class XmlReader
 							}
 							break;
 						case "EffectColor":
-							switch (item5.InnerText)
+							switch (skillNode.InnerText)
 							{
 							case "Red":
 								((CardEffectGeneral)customCardEffect).setEffectColorType(CardEffectGeneral.eColorType.kCOLOR_RED);
@@ -703,7 +703,7 @@ public class XmlReader
 					customCardTrigger = new CardInstantTrigger();
 				}
 				CardEffectNull cardEffectNull = new CardEffectNull();
-				cardEffectNull.setCutin(flag);
+				cardEffectNull.setCutin(bDefaultCutin);
 				customCardEffect = cardEffectNull;
 			}
 			if (customCardEffect != null)
@@ -713,16 +713,16 @@ public class XmlReader
 			resourceParameter.m_CardEffect = customCardEffect;
 			m_listCardParam.Add(resourceParameter);
 		}
-		XmlNodeList elementsByTagName3 = xmlDoc.GetElementsByTagName("Version");
-		foreach (XmlNode item10 in elementsByTagName3)
+		XmlNodeList versionList = xmlDoc.GetElementsByTagName("Version");
+		foreach (XmlNode versionNode in versionList)
 		{
-			XmlNodeList childNodes7 = item10.ChildNodes;
-			foreach (XmlNode item11 in childNodes7)
+			XmlNodeList childNodes = versionNode.ChildNodes;
+			foreach (XmlNode paramNode in childNodes)
 			{
-				switch (item11.Name)
+				switch (paramNode.Name)
 				{
 				case "No":
-					m_nVersion = (float)Convert.ToDouble(item11.InnerText, CultureInfo.InvariantCulture);
+					m_nVersion = (float)Convert.ToDouble(paramNode.InnerText, CultureInfo.InvariantCulture);
 					break;
 				}
 			}
