@@ -125,13 +125,13 @@ public class LocalizeSystem :  SingletonMonoBehaviour<LocalizeSystem>
 
                 if (langData.Type == toStringValue)
                 {
-                    LocalizeData linelizeData = new LocalizeData();
-                    linelizeData.Key = (LocalizeKey)enumValue;
-                    linelizeData.Japanese = langData.Japanese;
-                    linelizeData.English = langData.English;
-                    linelizeData.Korean = langData.Korean;
-                    linelizeData.Chinese = langData.Chinese;
-                    _listLocalizeData.Add(linelizeData);
+                    LocalizeData localizeData = new LocalizeData();
+                    localizeData.Key = (LocalizeKey)enumValue;
+                    localizeData.Japanese = langData.Japanese;
+                    localizeData.English = langData.English;
+                    localizeData.Korean = langData.Korean;
+                    localizeData.Chinese = langData.Chinese;
+                    _listLocalizeData.Add(localizeData);
                 }
             }            
         }

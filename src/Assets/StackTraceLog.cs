@@ -109,7 +109,7 @@ public class StackTraceLog : MonoBehaviour
                         }
                     }
 
-                    int ie = 0;
+                    int count = 0;
                     int slide = 0;
 
                     for (int i = _listLog.Count - 1; i >= 0; --i)
@@ -125,8 +125,8 @@ public class StackTraceLog : MonoBehaviour
                         if (log.Type == LogType.Log)
                         {
                             writePastLog += log.convertStringWithoutStackTrace() + "\n";
-                            ++ie;
-                            if (ie > 20) break;
+                            ++count;
+                            if (count > 20) break;
                         }
                     }
 

@@ -22,7 +22,7 @@ public class XmlReader
 
 	public float getVersion()
 	{
-		return m_nVersion;
+		return m_fVersion;
 	}
 
 	public void Start()
@@ -722,7 +722,7 @@ public class XmlReader
 				switch (paramNode.Name)
 				{
 				case "No":
-					m_nVersion = (float)Convert.ToDouble(paramNode.InnerText, CultureInfo.InvariantCulture);
+					m_fVersion = (float)Convert.ToDouble(paramNode.InnerText, CultureInfo.InvariantCulture);
 					break;
 				}
 			}
@@ -741,5 +741,5 @@ public class XmlReader
 
 	private ResourceSystemParameter m_SystemParameter;
 
-	private float m_nVersion;
+	private float m_fVersion;
 }

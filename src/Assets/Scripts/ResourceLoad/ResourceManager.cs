@@ -111,8 +111,8 @@ public class ResourceManager : SingletonMonoBehaviour<ResourceManager> {
 		get {
 			int st = (int)((float)(_ResourceDownload.LoadCount ) / (float)_ResourceDownload.MaxLoadCount * 100f);
 			int ed = (int)((float)(_ResourceDownload.LoadCount + 1) / (float)_ResourceDownload.MaxLoadCount * 100f);
-			int rage = ed - st;
-			int value = (int)(st + rage * _ResourceDownload.Progress);
+			int range = ed - st;
+			int value = (int)(st + range * _ResourceDownload.Progress);
 			if (value >= 100) {
 				value = 100;
 			}

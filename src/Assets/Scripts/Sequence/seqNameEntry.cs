@@ -8,7 +8,7 @@ public class seqNameEntry : cSequence {
     private OptionBridge _optionBridge;
 
     private string m_strName;
-    private bool _btnSave = true;	// 登録の確認が返るまでは保存しない
+    private bool _lockSave = true;	// 登録の確認が返るまでは保存しない
     private bool _firstPlay = true;
 
     public seqNameEntry()
@@ -55,7 +55,7 @@ public class seqNameEntry : cSequence {
 
         SingletonMonoBehaviour<SocialSv>.Instance.IsAvailableUniqueCode(SaveDataSystem.getUniqueCode(), delegate ()
         {
-            _btnSave = false;
+            _lockSave = false;
             if(SocialSv.isAvailableUniqueCode == 1)
             {
                 _firstPlay = true;
@@ -144,7 +144,7 @@ public class seqNameEntry : cSequence {
             }
         }
 
-        _btnSave = true;
+        _lockSave = true;
     }
 
     public void BtnBack()
@@ -185,12 +185,12 @@ public class seqNameEntry : cSequence {
 
     public void BtnSave()
     {
-        if (_btnSave)
+        if (_lockSave)
         {
             return;
         }
 
-        _btnSave = true;
+        _lockSave = true;
 
         SingletonMonoBehaviour<SoundManager>.Instance.createDecide();
 

@@ -54,18 +54,18 @@ public class seqResult : cSequence {
         
         // ユーザーシートに女の子の設定情報を保存
 
-        string nGirlType = "Muku";
+        string strGirlType = "Muku";
 
         switch (m_GirlModel.GirlData.ModelType)
         {
             case ModelData.eModelType.kMODEL_TUNDERE:
-                nGirlType = "Tundere";
+                strGirlType = "Tundere";
                 break;
             case ModelData.eModelType.kMODEL_OZYOUSAMA:
-                nGirlType = "Ozyousama";
+                strGirlType = "Ozyousama";
                 break;
             case ModelData.eModelType.kMODEL_YANDERE:
-                nGirlType = "Yandere";
+                strGirlType = "Yandere";
                 break;
         }
 
@@ -73,7 +73,7 @@ public class seqResult : cSequence {
         int nMainColorG = m_GirlModel.GirlData.GetMainColor.getGint();
         int nMainColorB = m_GirlModel.GirlData.GetMainColor.getBint();
 
-        SingletonMonoBehaviour<SocialSv>.Instance.SetResultLogData(SaveDataSystem.getUniqueCode(), nGirlType, nMainColorR, nMainColorG, nMainColorB);
+        SingletonMonoBehaviour<SocialSv>.Instance.SetResultLogData(SaveDataSystem.getUniqueCode(), strGirlType, nMainColorR, nMainColorG, nMainColorB);
 		
 		if(SequenceSystem.SeqBattleType == SequenceSystem.eSeqBattleType.kSEQ_NORMAL_BATTLE)
 		{
@@ -346,26 +346,26 @@ public class seqResult : cSequence {
 			isWin = "true";
 		}
 
-		string nGirlType = "Muku";
+		string strGirlType = "Muku";
 
 		switch(m_GirlModel.GirlData.ModelType)
 		{
 		case ModelData.eModelType.kMODEL_BASIC:
-			nGirlType = "Muku";
+			strGirlType = "Muku";
 			break;
 		case ModelData.eModelType.kMODEL_OZYOUSAMA:
-			nGirlType = "Ozyousama";
+			strGirlType = "Ozyousama";
 			break;
 		case ModelData.eModelType.kMODEL_TUNDERE:
-			nGirlType = "Tundere";
+			strGirlType = "Tundere";
 			break;
 		case ModelData.eModelType.kMODEL_YANDERE:
-			nGirlType = "Yandere";
+			strGirlType = "Yandere";
 			break;
 		}
 
 		// ユーザーデータのKPIを更新しする
-		SingletonMonoBehaviour<SocialSv>.Instance.SetUserDataKPI(SaveDataSystem.getUniqueCode(), isWin, nGirlType, delegate ()
+		SingletonMonoBehaviour<SocialSv>.Instance.SetUserDataKPI(SaveDataSystem.getUniqueCode(), isWin, strGirlType, delegate ()
  		                                                         
  		 {
  			if(SocialSv.setUserDataKPI)
