@@ -120,7 +120,6 @@ public class LocalizeSystem :  SingletonMonoBehaviour<LocalizeSystem>
             Json2Lang.LangData langData = _json2Lang.Language[i];
             foreach (var enumValue in Enum.GetValues(typeof(LocalizeKey)))
             {
-                int intEnum = (int)enumValue;
                 var toStringValue = enumValue.ToString();
 
                 if (langData.Type == toStringValue)

@@ -66,7 +66,6 @@ public class XmlReader
 
 	private void ParseXML(XmlDocument xmlDoc)
 	{
-		XmlNode firstChild = xmlDoc.FirstChild;
 		ResourceSystemParameter resourceSystemParameter = new ResourceSystemParameter();
 		bool bDefaultCutin = false;
 		XmlNodeList systemList = xmlDoc.GetElementsByTagName("System");
