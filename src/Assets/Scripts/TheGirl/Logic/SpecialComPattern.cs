@@ -787,12 +787,12 @@ public class SpecialComPattern : CustomComPattern
     // 評価値を行う口
 	public override ComPatternSwitch.ComExec execute(DeckSystem deckSystem)
     {
-        ComPatternSwitch.ComExec execal = new ComPatternSwitch.ComExec();
-        execal._card = -1;
+        ComPatternSwitch.ComExec exec = new ComPatternSwitch.ComExec();
+        exec._card = -1;
 
         if (IsExec() == false)
         {
-            return execal;
+            return exec;
         }
 
 
@@ -806,12 +806,12 @@ public class SpecialComPattern : CustomComPattern
 		CalcRecoverEval(listCards, deckSystem);
 		CalcActionEval(listCards, deckSystem);
 		CalcDamageEval(listCards, deckSystem);
-		execal._card = CalcHighPointCard(listCards);
+		exec._card = CalcHighPointCard(listCards);
 
-		if (execal._card >= 0)
+		if (exec._card >= 0)
         {
-            deckSystem.comDragCard(execal._card);
+            deckSystem.comDragCard(exec._card);
         }
-        return execal;
+        return exec;
     }
 }

@@ -145,12 +145,12 @@ public class WhiteGirlComPattern : SpecialComPattern
 	// 評価値を行う口
 	public override ComPatternSwitch.ComExec execute(DeckSystem deckSystem)
     {
-        ComPatternSwitch.ComExec execal = new ComPatternSwitch.ComExec();
-        execal._card = -1;
+        ComPatternSwitch.ComExec exec = new ComPatternSwitch.ComExec();
+        exec._card = -1;
 
 		if (IsExec() == false)
 		{
-			return execal;
+			return exec;
 		}
 
 		List<CardData> listCards = AnalysisCard(deckSystem);
@@ -160,11 +160,11 @@ public class WhiteGirlComPattern : SpecialComPattern
 		CalcUpPointEval(listCards, deckSystem);
 		CalcStatusPassivWhiteGirlEval(listCards, deckSystem);
 		CalcWhiteGirlEval(listCards, deckSystem);
-		execal._card = CalcHighPointCard(listCards);
-		if (execal._card >= 0)
+		exec._card = CalcHighPointCard(listCards);
+		if (exec._card >= 0)
         {
-            deckSystem.comDragCard(execal._card);
+            deckSystem.comDragCard(exec._card);
         }
-        return execal;
+        return exec;
     }
 }

@@ -13,8 +13,8 @@ public class YandereComPattern : CustomComPattern
 
 	public override ComPatternSwitch.ComExec execute(DeckSystem deckSystem)
 	{
-		ComPatternSwitch.ComExec execal = new ComPatternSwitch.ComExec();
+		ComPatternSwitch.ComExec exec = new ComPatternSwitch.ComExec();
 
-		return execal;
+		return exec;
 	}
 }
