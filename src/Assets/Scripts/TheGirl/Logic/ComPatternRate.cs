@@ -34,7 +34,6 @@ public class ComPatternRate
 
     public ComPatternSwitch.ComExec executeCom(DeckSystem deckSystem)
     {
-        ComPatternSwitch.ComExec execal = _ComPatternLogic.execute(deckSystem);
-        return execal;
+        return _ComPatternLogic.execute(deckSystem);
     }
 }

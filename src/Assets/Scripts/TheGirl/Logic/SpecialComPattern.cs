@@ -173,29 +173,25 @@ public class SpecialComPattern : CustomComPattern
 			CardEffectAttack ae1 = cardEffect as CardEffectAttack;
 			if (ae1 != null)
 			{
-				var damage = CalcDamageInner(ae1.GetAttackRate(), target, self);
-				return damage;
+				return CalcDamageInner(ae1.GetAttackRate(), target, self);
 			}
 
             CardEffectAttackFix ae2 = cardEffect as CardEffectAttackFix;
 			if (ae2 != null)
 			{
-				var damage = ae2.GetFixDamage();
-				return damage;
+				return ae2.GetFixDamage();
 			}
 
 			CardEffectSwitchAttack ae3 = cardEffect as CardEffectSwitchAttack;
 			if (ae3 != null)
 			{
-				var damage = CalcDamageInner(ae3.GetAttackRate(target), target, self);
-				return damage;
+				return CalcDamageInner(ae3.GetAttackRate(target), target, self);
 			}
 
             CardEffectSelfSwitchAttack ae4 = cardEffect as CardEffectSelfSwitchAttack;
             if (ae4 != null)
             {
-				var damage = CalcDamageInner(ae4.GetAttackRate(self), target, self);
-				return damage;
+				return CalcDamageInner(ae4.GetAttackRate(self), target, self);
 			}
 			return 0;
 		}

@@ -88,8 +88,7 @@ public class CardEffectSelfSwitchAttack : CardEffect
 	{
 		foreach (XmlNode xmlNode in node)
 		{
-			string name;
-			switch (name = xmlNode.Name)
+			switch (xmlNode.Name)
 			{
 			case "SmallR":
 				this.m_SmallAttackR = (float)global::System.Convert.ToDouble(xmlNode.InnerText, CultureInfo.InvariantCulture);

@@ -33,8 +33,7 @@ public class CardEffectStrong : CardEffect
 	{
 		foreach (XmlNode xmlNode in node)
 		{
-			string name;
-			switch (name = xmlNode.Name)
+			switch (xmlNode.Name)
 			{
 			case "Cutin":
 				this.m_Cutin = (global::System.Convert.ToInt32(xmlNode.InnerText) > 0);

@@ -59,8 +59,7 @@ public class CardEffectSwitchAttack : CardEffect
 	{
 		foreach (XmlNode xmlNode in node)
 		{
-			string name;
-			switch (name = xmlNode.Name)
+			switch (xmlNode.Name)
 			{
 			case "SmallR":
 				this.m_AttackSmallR = (float)global::System.Convert.ToDouble(xmlNode.InnerText, CultureInfo.InvariantCulture);

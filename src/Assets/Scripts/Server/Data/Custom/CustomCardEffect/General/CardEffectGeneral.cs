@@ -176,12 +176,11 @@ public class CardEffectGeneral : CustomCardEffect
 		{
 			for (int i = 0; i < this.m_nUpRank; i++)
 			{
-				CardEffectGeneral.eColorType eColorType = this.m_eEffectColorType;
-				if (eColorType != CardEffectGeneral.eColorType.kCOLOR_RED)
+				if (this.m_eEffectColorType != CardEffectGeneral.eColorType.kCOLOR_RED)
 				{
-					if (eColorType != CardEffectGeneral.eColorType.kCOLOR_GREEN)
+					if (this.m_eEffectColorType != CardEffectGeneral.eColorType.kCOLOR_GREEN)
 					{
-						if (eColorType != CardEffectGeneral.eColorType.kCOLOR_BLUE)
+						if (this.m_eEffectColorType != CardEffectGeneral.eColorType.kCOLOR_BLUE)
 						{
 							girlObject.getGirlParam().incAttackRank();
 						}
@@ -206,12 +205,11 @@ public class CardEffectGeneral : CustomCardEffect
 		{
 			for (int j = 0; j < this.m_nUpRank; j++)
 			{
-				CardEffectGeneral.eColorType eColorType2 = this.m_eEffectColorType;
-				if (eColorType2 != CardEffectGeneral.eColorType.kCOLOR_RED)
+				if (this.m_eEffectColorType != CardEffectGeneral.eColorType.kCOLOR_RED)
 				{
-					if (eColorType2 != CardEffectGeneral.eColorType.kCOLOR_GREEN)
+					if (this.m_eEffectColorType != CardEffectGeneral.eColorType.kCOLOR_GREEN)
 					{
-						if (eColorType2 != CardEffectGeneral.eColorType.kCOLOR_BLUE)
+						if (this.m_eEffectColorType != CardEffectGeneral.eColorType.kCOLOR_BLUE)
 						{
 							girlObject.getGirlParam().incDefenseRank();
 						}
@@ -255,12 +253,11 @@ public class CardEffectGeneral : CustomCardEffect
 		}
 		case CardEffectGeneral.eEffectType.kEFFECT_PROTECT:
 		{
-			CardEffectGeneral.eColorType eColorType3 = this.m_eEffectColorType;
-			if (eColorType3 != CardEffectGeneral.eColorType.kCOLOR_RED)
+			if (this.m_eEffectColorType != CardEffectGeneral.eColorType.kCOLOR_RED)
 			{
-				if (eColorType3 != CardEffectGeneral.eColorType.kCOLOR_GREEN)
+				if (this.m_eEffectColorType != CardEffectGeneral.eColorType.kCOLOR_GREEN)
 				{
-					if (eColorType3 != CardEffectGeneral.eColorType.kCOLOR_BLUE)
+					if (this.m_eEffectColorType != CardEffectGeneral.eColorType.kCOLOR_BLUE)
 					{
 						girlObject.getGirlParam().setProtectRed(true);
 						girlObject.getGirlParam().setProtectGreen(true);
