@@ -28,21 +28,21 @@ public class ComPatternSwitch
 
     ComAI.eComPattern calcComPattern()
     {
-        List<ComAI.eComPattern> _a = new List<ComAI.eComPattern>();
-        _a.Clear();
+        List<ComAI.eComPattern> _patterns = new List<ComAI.eComPattern>();
+        _patterns.Clear();
 
-        while( _a.Count == 0 )
+        while( _patterns.Count == 0 )
         {
             foreach( ComPatternRate com in _ComPatternRate )
             {
                 if( UnityEngine.Random.Range(0,100) <= com.RatePattern)
                 {
-                    _a.Add( com.ComPattern );
+                    _patterns.Add( com.ComPattern );
                 }
             }
         }
 
-        return _a[ UnityEngine.Random.Range(0,_a.Count) ];
+        return _patterns[ UnityEngine.Random.Range(0,_patterns.Count) ];
     }
 
     ComPatternRate[] _ComPatternRate = new ComPatternRate[4];

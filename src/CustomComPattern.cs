@@ -188,9 +188,9 @@ public class CustomComPattern
 		else
 		{
 			//ランダムにC
-			int pickedCardType = pickStocks[UnityEngine.Random.Range(0, pickStocks.Count)]._index;
+			int pickedCardIndex = pickStocks[UnityEngine.Random.Range(0, pickStocks.Count)]._index;
 			
-			exec._card = pickedCardType;
+			exec._card = pickedCardIndex;
 
 			deckSystem.comDragCard( exec._card );
 		}

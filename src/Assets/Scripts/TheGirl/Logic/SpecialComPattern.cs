@@ -170,28 +170,28 @@ public class SpecialComPattern : CustomComPattern
 
 		public float CalcDamage(GirlObject target, GirlObject self)
         {
-			CardEffectAttack ae1 = cardEffect as CardEffectAttack;
-			if (ae1 != null)
+			CardEffectAttack attack = cardEffect as CardEffectAttack;
+			if (attack != null)
 			{
-				return CalcDamageInner(ae1.GetAttackRate(), target, self);
+				return CalcDamageInner(attack.GetAttackRate(), target, self);
 			}
 
-            CardEffectAttackFix ae2 = cardEffect as CardEffectAttackFix;
-			if (ae2 != null)
+            CardEffectAttackFix attackFix = cardEffect as CardEffectAttackFix;
+			if (attackFix != null)
 			{
-				return ae2.GetFixDamage();
+				return attackFix.GetFixDamage();
 			}
 
-			CardEffectSwitchAttack ae3 = cardEffect as CardEffectSwitchAttack;
-			if (ae3 != null)
+			CardEffectSwitchAttack switchAttack = cardEffect as CardEffectSwitchAttack;
+			if (switchAttack != null)
 			{
-				return CalcDamageInner(ae3.GetAttackRate(target), target, self);
+				return CalcDamageInner(switchAttack.GetAttackRate(target), target, self);
 			}
 
-            CardEffectSelfSwitchAttack ae4 = cardEffect as CardEffectSelfSwitchAttack;
-            if (ae4 != null)
+            CardEffectSelfSwitchAttack selfSwitchAttack = cardEffect as CardEffectSelfSwitchAttack;
+            if (selfSwitchAttack != null)
             {
-				return CalcDamageInner(ae4.GetAttackRate(self), target, self);
+				return CalcDamageInner(selfSwitchAttack.GetAttackRate(self), target, self);
 			}
 			return 0;
 		}
@@ -289,32 +289,32 @@ public class SpecialComPattern : CustomComPattern
 
         cd.cardEffect = param.getCardEffect();
 
-		CardEffectAttackRate rate1 = cd.cardEffect as CardEffectAttackRate;
-		if (rate1 != null)
+		CardEffectAttackRate attackRate = cd.cardEffect as CardEffectAttackRate;
+		if (attackRate != null)
 		{
-			cd.atk = rate1.GetAttackRate();
+			cd.atk = attackRate.GetAttackRate();
 		}
 
-		CardEffectDefenseRate rate2 = cd.cardEffect as CardEffectDefenseRate;
-		if (rate2 != null)
+		CardEffectDefenseRate defenseRate = cd.cardEffect as CardEffectDefenseRate;
+		if (defenseRate != null)
 		{
-			cd.def = rate2.GetDefenseRate();
+			cd.def = defenseRate.GetDefenseRate();
 		}
 
-		CardEffectChantSpeed rate3 = cd.cardEffect as CardEffectChantSpeed;
-		if (rate3 != null)
+		CardEffectChantSpeed chantSpeed = cd.cardEffect as CardEffectChantSpeed;
+		if (chantSpeed != null)
 		{
-			cd.spd = rate3.GetSpeedRate();
+			cd.spd = chantSpeed.GetSpeedRate();
 		}
 
-		CardEffectStrong rate4 = cd.cardEffect as CardEffectStrong;
-		if (rate4 != null)
+		CardEffectStrong strong = cd.cardEffect as CardEffectStrong;
+		if (strong != null)
 		{
 			cd.strong = true;
 		}
 
-		CardEffectRecoverFix rate5 = cd.cardEffect as CardEffectRecoverFix;
-		if (rate5 != null)
+		CardEffectRecoverFix recoverFix = cd.cardEffect as CardEffectRecoverFix;
+		if (recoverFix != null)
 		{
 			cd.recover = true;
 		}

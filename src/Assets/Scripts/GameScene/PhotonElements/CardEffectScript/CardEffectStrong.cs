@@ -21,9 +21,9 @@ public class CardEffectStrong : CardEffect
 			SingletonMonoBehaviour<GlobalSpace>.Instance.createCutin(base.getCardParam(), girlObject.getPlayerIndex(), targetPlayerIndexList, CutinRequest.eCutinType.kTYPE_PASSIV, addClass, this.m_Cutin, true);
 			this.m_Init = true;
 		}
-		foreach (int num in targetPlayerIndexList)
+		foreach (int player in targetPlayerIndexList)
 		{
-			GirlPort sendPort = girlObject.getSendSystem().getSendPort(num);
+			GirlPort sendPort = girlObject.getSendSystem().getSendPort(player);
 			sendPort.m_NetworkParamRequest.m_Strong = true;
 			sendPort.m_NetworkParamRequest.m_nCardId = base.getCardParam().getId();
 		}

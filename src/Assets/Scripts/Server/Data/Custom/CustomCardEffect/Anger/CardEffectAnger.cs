@@ -18,7 +18,7 @@ public class CardEffectAnger : CustomCardEffect
 	public override void OnExecute(GirlObject girlObject)
 	{
 		base.OnExecute(girlObject);
-		for (int num = 0; num < this.m_nUpRank; num++)
+		for (int i = 0; i < this.m_nUpRank; i++)
 		{
 			girlObject.getGirlParam().incAttackRank();
 		}
