@@ -9,7 +9,7 @@ public class ComPatternSwitch
 
     public ComPatternSwitch(ComTemplate template)
     {
-        for( int _pattern = 0; _pattern < 4; _pattern++ )
+        for( int _pattern = 0; _pattern < (int)ComAI.eComPattern.Max; _pattern++ )
         {
             ComAI.eComPattern ePattern = (ComAI.eComPattern)_pattern;
             _ComPatternRate[ _pattern ] = new ComPatternRate( ePattern ,template );
@@ -45,7 +45,7 @@ public class ComPatternSwitch
         return _patterns[ UnityEngine.Random.Range(0,_patterns.Count) ];
     }
 
-    ComPatternRate[] _ComPatternRate = new ComPatternRate[4];
+    ComPatternRate[] _ComPatternRate = new ComPatternRate[(int)ComAI.eComPattern.Max];
     
     SpecialComPattern _specialComPattern = new SpecialComPattern();
     WhiteGirlComPattern _whiteGirlComPattern = new WhiteGirlComPattern();
