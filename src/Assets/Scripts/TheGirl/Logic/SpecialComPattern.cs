@@ -640,7 +640,7 @@ public class SpecialComPattern : CustomComPattern
             {
                 return;
             }
-            float avrDamage = higherDamage / (float)enemyAlive;
+            float avrDamage = higherDamage / enemyAlive;
             Debug.Log("Damage:" + higherDamage + "  avg:" + avrDamage);
 
 			if (avrDamage >= 100.0f)
