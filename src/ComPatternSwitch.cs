@@ -9,7 +9,7 @@ public class ComPatternSwitch
 
     public ComPatternSwitch(ComTemplate template)
     {
-        for( int _pattern = 0; _pattern < 4; _pattern++ )
+        for( int _pattern = 0; _pattern < (int)ComAI.eComPattern.Max; _pattern++ )
         {
             ComAI.eComPattern ePattern = (ComAI.eComPattern)_pattern;
             _ComPatternRate[ _pattern ] = new ComPatternRate( ePattern ,template );
@@ -28,24 +28,24 @@ public class ComPatternSwitch
 
     ComAI.eComPattern calcComPattern()
     {
-        List<ComAI.eComPattern> _a = new List<ComAI.eComPattern>();
-        _a.Clear();
+        List<ComAI.eComPattern> _patterns = new List<ComAI.eComPattern>();
+        _patterns.Clear();
 
-        while( _a.Count == 0 )
+        while( _patterns.Count == 0 )
         {
             foreach( ComPatternRate com in _ComPatternRate )
             {
                 if( UnityEngine.Random.Range(0,100) <= com.RatePattern)
                 {
-                    _a.Add( com.ComPattern );
+                    _patterns.Add( com.ComPattern );
                 }
             }
         }
 
-        return _a[ UnityEngine.Random.Range(0,_a.Count) ];
+        return _patterns[ UnityEngine.Random.Range(0,_patterns.Count) ];
     }
 
-    ComPatternRate[] _ComPatternRate = new ComPatternRate[4];
+    ComPatternRate[] _ComPatternRate = new ComPatternRate[(int)ComAI.eComPattern.Max];
     
     SpecialComPattern _specialComPattern = new SpecialComPattern();
     WhiteGirlComPattern _whiteGirlComPattern = new WhiteGirlComPattern();

@@ -170,32 +170,28 @@ public class SpecialComPattern : CustomComPattern
 
 		public float CalcDamage(GirlObject target, GirlObject self)
         {
-			CardEffectAttack ae1 = cardEffect as CardEffectAttack;
-			if (ae1 != null)
+			CardEffectAttack attack = cardEffect as CardEffectAttack;
+			if (attack != null)
 			{
-				var damage = CalcDamageInner(ae1.GetAttackRate(), target, self);
-				return damage;
+				return CalcDamageInner(attack.GetAttackRate(), target, self);
 			}
 
-            CardEffectAttackFix ae2 = cardEffect as CardEffectAttackFix;
-			if (ae2 != null)
+            CardEffectAttackFix attackFix = cardEffect as CardEffectAttackFix;
+			if (attackFix != null)
 			{
-				var damage = ae2.GetFixDamage();
-				return damage;
+				return attackFix.GetFixDamage();
 			}
 
-			CardEffectSwitchAttack ae3 = cardEffect as CardEffectSwitchAttack;
-			if (ae3 != null)
+			CardEffectSwitchAttack switchAttack = cardEffect as CardEffectSwitchAttack;
+			if (switchAttack != null)
 			{
-				var damage = CalcDamageInner(ae3.GetAttackRate(target), target, self);
-				return damage;
+				return CalcDamageInner(switchAttack.GetAttackRate(target), target, self);
 			}
 
-            CardEffectSelfSwitchAttack ae4 = cardEffect as CardEffectSelfSwitchAttack;
-            if (ae4 != null)
+            CardEffectSelfSwitchAttack selfSwitchAttack = cardEffect as CardEffectSelfSwitchAttack;
+            if (selfSwitchAttack != null)
             {
-				var damage = CalcDamageInner(ae4.GetAttackRate(self), target, self);
-				return damage;
+				return CalcDamageInner(selfSwitchAttack.GetAttackRate(self), target, self);
 			}
 			return 0;
 		}
@@ -293,32 +289,32 @@ public class SpecialComPattern : CustomComPattern
 
         cd.cardEffect = param.getCardEffect();
 
-		CardEffectAttackRate rate1 = cd.cardEffect as CardEffectAttackRate;
-		if (rate1 != null)
+		CardEffectAttackRate attackRate = cd.cardEffect as CardEffectAttackRate;
+		if (attackRate != null)
 		{
-			cd.atk = rate1.GetAttackRate();
+			cd.atk = attackRate.GetAttackRate();
 		}
 
-		CardEffectDefenseRate rate2 = cd.cardEffect as CardEffectDefenseRate;
-		if (rate2 != null)
+		CardEffectDefenseRate defenseRate = cd.cardEffect as CardEffectDefenseRate;
+		if (defenseRate != null)
 		{
-			cd.def = rate2.GetDefenseRate();
+			cd.def = defenseRate.GetDefenseRate();
 		}
 
-		CardEffectChantSpeed rate3 = cd.cardEffect as CardEffectChantSpeed;
-		if (rate3 != null)
+		CardEffectChantSpeed chantSpeed = cd.cardEffect as CardEffectChantSpeed;
+		if (chantSpeed != null)
 		{
-			cd.spd = rate3.GetSpeedRate();
+			cd.spd = chantSpeed.GetSpeedRate();
 		}
 
-		CardEffectStrong rate4 = cd.cardEffect as CardEffectStrong;
-		if (rate4 != null)
+		CardEffectStrong strong = cd.cardEffect as CardEffectStrong;
+		if (strong != null)
 		{
 			cd.strong = true;
 		}
 
-		CardEffectRecoverFix rate5 = cd.cardEffect as CardEffectRecoverFix;
-		if (rate5 != null)
+		CardEffectRecoverFix recoverFix = cd.cardEffect as CardEffectRecoverFix;
+		if (recoverFix != null)
 		{
 			cd.recover = true;
 		}
@@ -644,7 +640,7 @@ public class SpecialComPattern : CustomComPattern
             {
                 return;
             }
-            float avrDamage = higherDamage / (float)enemyAlive;
+            float avrDamage = higherDamage / enemyAlive;
             Debug.Log("Damage:" + higherDamage + "  avg:" + avrDamage);
 
 			if (avrDamage >= 100.0f)
@@ -787,12 +783,12 @@ public class SpecialComPattern : CustomComPattern
     // 評価値を行う口
 	public override ComPatternSwitch.ComExec execute(DeckSystem deckSystem)
     {
-        ComPatternSwitch.ComExec execal = new ComPatternSwitch.ComExec();
-        execal._card = -1;
+        ComPatternSwitch.ComExec exec = new ComPatternSwitch.ComExec();
+        exec._card = -1;
 
         if (IsExec() == false)
         {
-            return execal;
+            return exec;
         }
 
 
@@ -806,12 +802,12 @@ public class SpecialComPattern : CustomComPattern
 		CalcRecoverEval(listCards, deckSystem);
 		CalcActionEval(listCards, deckSystem);
 		CalcDamageEval(listCards, deckSystem);
-		execal._card = CalcHighPointCard(listCards);
+		exec._card = CalcHighPointCard(listCards);
 
-		if (execal._card >= 0)
+		if (exec._card >= 0)
         {
-            deckSystem.comDragCard(execal._card);
+            deckSystem.comDragCard(exec._card);
         }
-        return execal;
+        return exec;
     }
 }
