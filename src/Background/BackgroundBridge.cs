@@ -45,7 +45,7 @@ public class BackgroundBridge : MonoBehaviour
 				prefab				= SingletonMonoBehaviour<ResourceManager>.Instance.ResourceLoadGameData.ResourceBattleUI.prefabBackground;
 				break;
 		}
-		GameObject copy_object 				= ( GameObject )GameObject.Instantiate( prefab );
+		GameObject copy_object 				= GameObject.Instantiate( prefab );
 		BackgroundBridge self				= copy_object.GetComponent<BackgroundBridge>();
 		self._Canvas.worldCamera			= camera;
 		self._EnemyCharacter.texture		= texEnemy;

@@ -29,7 +29,7 @@ public class DetailViewBridge : MonoBehaviour
 				prefab				= SingletonMonoBehaviour<ResourceManager>.Instance.ResourceLoadGameData.ResourceBattleUI.prefabDetailView;
 				break;
 		}
-		GameObject copy_object 			= ( GameObject )GameObject.Instantiate( prefab );
+		GameObject copy_object 			= GameObject.Instantiate( prefab );
 		return copy_object.GetComponent<DetailViewBridge>();
 	}
 

@@ -27,7 +27,7 @@ public class FrontgroundBridge : MonoBehaviour
 				prefab				= SingletonMonoBehaviour<ResourceManager>.Instance.ResourceLoadGameData.ResourceBattleUI.prefabFrontground;
 				break;
 		}
-		GameObject copy_object 			= ( GameObject )GameObject.Instantiate( prefab );
+		GameObject copy_object 			= GameObject.Instantiate( prefab );
 		FrontgroundBridge self			= copy_object.GetComponent<FrontgroundBridge>();
 		self.CreateLife();
 		self._PlayerCharacter.texture	= texPlayer;

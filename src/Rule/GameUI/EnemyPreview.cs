@@ -13,7 +13,7 @@ public class EnemyPreview : MonoBehaviour
 	Instantiate()
 	{
 		GameObject prefab				= SingletonMonoBehaviour<ResourceManager>.Instance.ResourceLoadGameData.ResourceBattleUI.prefabEnemyPreview;
-		GameObject copy_object			= ( GameObject )GameObject.Instantiate( prefab );
+		GameObject copy_object			= GameObject.Instantiate( prefab );
 		return copy_object.GetComponent<EnemyPreview>();
 	}
 

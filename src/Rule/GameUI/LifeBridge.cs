@@ -25,7 +25,7 @@ public class LifeBridge : MonoBehaviour
 				prefab				= SingletonMonoBehaviour<ResourceManager>.Instance.ResourceLoadGameData.ResourceBattleUI.prefabLife;
 				break;
 		}
-		GameObject copy_object 			= ( GameObject )GameObject.Instantiate( prefab );
+		GameObject copy_object 			= GameObject.Instantiate( prefab );
 		LifeBridge bridge				= copy_object.GetComponent<LifeBridge>();
 
 		bridge.setColor( new Color( 0.0f, 0.0f, 0.0f ) );

@@ -75,7 +75,7 @@ public class CutinBackgroundBridge : MonoBehaviour
 	public static CutinBackgroundBridge Instantiate()
 	{
 		var obj = Resources.Load<GameObject>("Prefab/CutinBackGround");
-		GameObject b = GameObject.Instantiate(obj) as GameObject;
+		GameObject b = GameObject.Instantiate(obj);
 		return b.GetComponent<CutinBackgroundBridge>();
 	}
 

@@ -11,7 +11,7 @@ public class CutinWinLoseBridge : MonoBehaviour
 	public static CutinWinLoseBridge Instantiate()
 	{
 		var obj = Resources.Load<GameObject>("Prefab/CutinWinLose");
-		GameObject b = GameObject.Instantiate(obj) as GameObject;
+		GameObject b = GameObject.Instantiate(obj);
 		return b.GetComponent<CutinWinLoseBridge>();
 	}
 

@@ -51,7 +51,7 @@ public class DamageBridge : Utility.Behaviour
 	public static DamageBridge Instantiate()
 	{
 		var obj = Resources.Load<GameObject>("Prefab/EffectDamage");
-		GameObject b = GameObject.Instantiate(obj) as GameObject;
+		GameObject b = GameObject.Instantiate(obj);
 		return b.GetComponent<DamageBridge>();
 	}
 

@@ -26,13 +26,13 @@ public class GameEngine : MonoBehaviour
 
         // バトル
         GameObject goBattlePrefab = (GameObject)Resources.Load("Prefab/System/GlobalSpacePrefab");
-        GameObject goBattle = (GameObject)Instantiate(goBattlePrefab);
+        GameObject goBattle = Instantiate(goBattlePrefab);
         {
             _globalSpace = goBattle;
         }
 
         GameObject goEventSystemPrefab = (GameObject)Resources.Load("Prefab/System/EventSystemPrefab");
-        GameObject goEventSystem = (GameObject)Instantiate(goEventSystemPrefab);
+        GameObject goEventSystem = Instantiate(goEventSystemPrefab);
         {
             _eventSystem = goEventSystem;
         }
@@ -40,7 +40,7 @@ public class GameEngine : MonoBehaviour
         // カメラプレハブ読み込み
         GameObject goCamerasPrefab = (GameObject)Resources.Load("Prefab/Game/CamerasPrefab");
 
-        GameObject goCameras = (GameObject)Instantiate(goCamerasPrefab);
+        GameObject goCameras = Instantiate(goCamerasPrefab);
         {
             _camerars = goCameras;
         }
@@ -633,7 +633,7 @@ CutinWinLoseBridge bridge = CutinWinLoseBridge.Instantiate();
 		// プレイヤーのUIの作成
         GameObject goStackPrefab = (GameObject)Resources.Load("Prefab/DeckUI/CanvasDeckPrefab");
 
-        GameObject goStack = (GameObject)(Object.Instantiate(goStackPrefab));
+        GameObject goStack = Object.Instantiate(goStackPrefab);
         DeckSystem deckSystem = goStack.GetComponent<DeckSystem>();
         deckSystem.m_PlayerGirl = SingletonMonoBehaviour<GlobalSpace>.Instance.m_PlayerGirl;
 
@@ -646,7 +646,7 @@ CutinWinLoseBridge bridge = CutinWinLoseBridge.Instantiate();
         {
             int cnt = 0;
             foreach( var enemy in SingletonMonoBehaviour<GlobalSpace>.Instance.m_listEnemyGirl ){
-                GameObject goStackEnemy = (GameObject)(Object.Instantiate(goStackPrefab));
+                GameObject goStackEnemy = Object.Instantiate(goStackPrefab);
                 DeckSystem deckEnemy = goStackEnemy.GetComponent<DeckSystem>();
                 // 捨て札を横スライドする座標を敵ごとに変える
                 float mx = 100;
