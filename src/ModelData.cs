@@ -526,8 +526,7 @@ public class ModelData
         ModelData.eMotionType type
     )
     {
-        bool flag = this.motions != null;
-        if (flag)
+        if (this.motions != null)
         {
             this.motionManager.startMotion(this.motions[(int)type], false);
         }

@@ -710,9 +710,7 @@ public class GirlObject : Utility.Behaviour
 			work = 1;
 		}
 
-		float result = atk / work;
-
-		return result;
+		return atk / work;
 	}
 
 	public void damagePrimitive( float damage, CutinEffectData cutinData, bool bCutin, int cutinNo )

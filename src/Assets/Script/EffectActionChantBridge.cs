@@ -22,24 +22,15 @@ public class EffectActionChantBridge : EffectParticleBridge
 
     public override void setLayer(int layer)
     {
-        var _step1PowerWave_obj = _step1PowerWave.gameObject;
-        var _step1Dust_obj = _step1Dust.gameObject;
-        var _step2Square_obj = _step2Square.gameObject;
-        var _step3Dust_obj = _step3Dust.gameObject;
-        var _step3PowerWave_obj = _step3PowerWave.gameObject;
-        var _step3Grow_obj = _step3Grow.gameObject;
-        var _step2Flash_obj = _step2Flash.gameObject;
-        var _step3Ring_obj = _step3Ring.gameObject;
-        var _step3ZeroOne_obj = _step3ZeroOne.gameObject;
-        _step1PowerWave_obj.layer = layer;
-        _step1Dust_obj.layer = layer;
-        _step3ZeroOne_obj.layer = layer;
-        _step2Square_obj.layer = layer;
-        _step3Dust_obj.layer = layer;
-        _step3PowerWave_obj.layer = layer;
-        _step3Grow_obj.layer = layer;
-        _step2Flash_obj.layer = layer;
-        _step3Ring_obj.layer = layer;
+        _step1PowerWave.gameObject.layer = layer;
+        _step1Dust.gameObject.layer = layer;
+        _step3ZeroOne.gameObject.layer = layer;
+        _step2Square.gameObject.layer = layer;
+        _step3Dust.gameObject.layer = layer;
+        _step3PowerWave.gameObject.layer = layer;
+        _step3Grow.gameObject.layer = layer;
+        _step2Flash.gameObject.layer = layer;
+        _step3Ring.gameObject.layer = layer;
     }
 
     override public void initialize()

@@ -18,16 +18,11 @@ public class EffectStatusChangeBridge : EffectParticleBridge
 
     public override void setLayer(int layer)
     {
-        var _Loop_obj = _Loop.gameObject;
-        var _LineEffect_obj = _LineEffect.gameObject;
-        var _DustParticle_obj = _DustParticle.gameObject;
-        var _ZeroOneParticle_obj = _ZeroOneParticle.gameObject;
-        var _SquareParticle_obj = _SquareParticle.gameObject;
-        _Loop_obj.layer = layer;
-        _LineEffect_obj.layer = layer;
-        _DustParticle_obj.layer = layer;
-        _ZeroOneParticle_obj.layer = layer;
-        _SquareParticle_obj.layer = layer;
+        _Loop.gameObject.layer = layer;
+        _LineEffect.gameObject.layer = layer;
+        _DustParticle.gameObject.layer = layer;
+        _ZeroOneParticle.gameObject.layer = layer;
+        _SquareParticle.gameObject.layer = layer;
     }
 
     override public void initialize()

@@ -33,20 +33,13 @@ public class PassivGetBridge : MonoBehaviour
 
     public void setLayer(int layer)
     {
-        var _ShockWave_obj = _ShockWave.gameObject;
-        var _LightParticle_obj = _LightParticle.gameObject;
-        var _RainbowRing_obj = _RainbowRing.gameObject;
-        var _ShockwaveRainbow_obj = _ShockwaveRainbow.gameObject;
-        var _SquareParticleBox_obj = _SquareParticleBox.gameObject;
-        var _SquareParticleRadialVec_obj = _SquareParticleRadialVec.gameObject;
-        var _Ring_obj = _Ring.gameObject;
-        _ShockWave_obj.layer = layer;
-        _LightParticle_obj.layer = layer;
-        _RainbowRing_obj.layer = layer;
-        _ShockwaveRainbow_obj.layer = layer;
-        _SquareParticleBox_obj.layer = layer;
-        _SquareParticleRadialVec_obj.layer = layer;
-        _Ring_obj.layer = layer;
+        _ShockWave.gameObject.layer = layer;
+        _LightParticle.gameObject.layer = layer;
+        _RainbowRing.gameObject.layer = layer;
+        _ShockwaveRainbow.gameObject.layer = layer;
+        _SquareParticleBox.gameObject.layer = layer;
+        _SquareParticleRadialVec.gameObject.layer = layer;
+        _Ring.gameObject.layer = layer;
     }
 
 

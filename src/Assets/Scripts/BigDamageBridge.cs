@@ -16,8 +16,7 @@ public class BigDamageBridge : MonoBehaviour
         GameObject prefab = Resources.Load<GameObject>("Prefab/BigDamage");
 
         GameObject go = Instantiate(prefab);
-        BigDamageBridge b = go.GetComponent<BigDamageBridge>();
-        return b;
+        return go.GetComponent<BigDamageBridge>();
     }
 
     public void SetLayer(int layer)

@@ -56,9 +56,7 @@ public class TimergroundBridge : MonoBehaviour
         
 
         GameObject go = Instantiate(prefab);
-        TimergroundBridge timergRoundBridge = go.GetComponent<TimergroundBridge>();
-        
-        return timergRoundBridge;
+        return go.GetComponent<TimergroundBridge>();
     }
 
     private void CreateGauge()

@@ -327,9 +327,7 @@ public class BackgroundObject : MonoBehaviour {
 	}
 
 	public Camera getCamera() {
-		Camera camera = _Background.WorldCamera;
-
-		return camera;
+		return _Background.WorldCamera;
 	}
 
 	// 引数で与えたパッシブに適切にObjectを設置しなおしていく

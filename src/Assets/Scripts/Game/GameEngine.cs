@@ -10,8 +10,7 @@ public class GameEngine : MonoBehaviour
     public bool NetworkGameStart{ get{ return _networkGameStart; } }
     public void Awake()
     {
-        string playerName = SocialSv.UserData.Name;
-        m_strPlayerName = playerName;
+        m_strPlayerName = SocialSv.UserData.Name;
         Live2D.init();
 
         _successBattleSafeCode = false;

@@ -109,8 +109,7 @@ public class CutinRequest : Utility.Behaviour
 		cutinData.setRecoverB (addClass.m_fRecoverB);
 		cutinData.setRecoverRate (addClass.m_fRecoverRate);
 
-		data = cutinData.addObjectData (data);
-		return data;
+		return cutinData.addObjectData (data);
 	}
 
 	[PunRPC]
@@ -235,22 +234,22 @@ public class CutinRequest : Utility.Behaviour
 					switch( m_eCutinType )
 					{
 					case eCutinType.kTYPE_ATTACK:
-						GameObject notAtkModel = Utility.Instantiate.Create( "Prefab/Game/CutinEffectAttackPrefab", subData);
+						Utility.Instantiate.Create( "Prefab/Game/CutinEffectAttackPrefab", subData);
 						break;
 					case eCutinType.kTYPE_ATTACK_FIX:
-						GameObject atkFixModel = Utility.Instantiate.Create( "Prefab/Game/CutinEffectAttackFixPrefab", subData);
+						Utility.Instantiate.Create( "Prefab/Game/CutinEffectAttackFixPrefab", subData);
 						break;
 					case eCutinType.kTYPE_RECOVER:
-						GameObject recoverModel = Utility.Instantiate.Create( "Prefab/Game/CutinEffectRecoverPrefab", subData);
+						Utility.Instantiate.Create( "Prefab/Game/CutinEffectRecoverPrefab", subData);
 						break;
 					case eCutinType.kTYPE_RECOVER_FIX:
-						GameObject recoverFixModel = Utility.Instantiate.Create( "Prefab/Game/CutinEffectRecoverFixPrefab", subData);
+						Utility.Instantiate.Create( "Prefab/Game/CutinEffectRecoverFixPrefab", subData);
 						break;
 					case eCutinType.kTYPE_CHANT_CANCEL:
-						GameObject chantCancelModel = Utility.Instantiate.Create( "Prefab/Game/CutinEffectChantCancelPrefab", subData);
+						Utility.Instantiate.Create( "Prefab/Game/CutinEffectChantCancelPrefab", subData);
 						break;
 					case eCutinType.kTYPE_PASSIV:
-						GameObject passivModel = Utility.Instantiate.Create( "Prefab/Game/CutinEffectPassivPrefab", subData);
+						Utility.Instantiate.Create( "Prefab/Game/CutinEffectPassivPrefab", subData);
 						break;
 					}
 					Debug.Log( "rpc deadCall2" );
