@@ -478,20 +478,20 @@ public class ModelData
 
     public void setHairColor(float r, float g, float b)
     {
-        float num = 230f;
-        float num2 = 255f;
-        this.m_HairRed = r / num2 * num / num2 + 25f / num2;
-        this.m_HairGreen = g / num2 * num / num2 + 25f / num2;
-        this.m_HairBlue = b / num2 * num / num2 + 25f / num2;
+        float range = 230f;
+        float max = 255f;
+        this.m_HairRed = r / max * range / max + 25f / max;
+        this.m_HairGreen = g / max * range / max + 25f / max;
+        this.m_HairBlue = b / max * range / max + 25f / max;
     }
 
     public void setClothColor(float r, float g, float b)
     {
-        float num = 230f;
-        float num2 = 255f;
-        this.m_ClothRed = r / num2 * num / num2 + 25f / num2;
-        this.m_ClothGreen = g / num2 * num / num2 + 25f / num2;
-        this.m_ClothBlue = b / num2 * num / num2 + 25f / num2;
+        float range = 230f;
+        float max = 255f;
+        this.m_ClothRed = r / max * range / max + 25f / max;
+        this.m_ClothGreen = g / max * range / max + 25f / max;
+        this.m_ClothBlue = b / max * range / max + 25f / max;
     }
 
     public int getAcce0()
@@ -516,9 +516,9 @@ public class ModelData
 
     public void setMotion()
     {
-        int num = this.motions.Length;
-        int num2 = UnityEngine.Random.Range(0, num);
-        this.motionManager.startMotion(this.motions[num2], false);
+        int count = this.motions.Length;
+        int index = UnityEngine.Random.Range(0, count);
+        this.motionManager.startMotion(this.motions[index], false);
     }
 
     public void SetMotion
@@ -534,9 +534,9 @@ public class ModelData
 
     public void randomAcce()
     {
-        int num = UnityEngine.Random.Range(0, 2);
-        this._acce0 = (ModelData.eAcce0)num;
-        num = UnityEngine.Random.Range(0, 2);
-        this._acce1 = (ModelData.eAcce1)num;
+        int acce = UnityEngine.Random.Range(0, 2);
+        this._acce0 = (ModelData.eAcce0)acce;
+        acce = UnityEngine.Random.Range(0, 2);
+        this._acce1 = (ModelData.eAcce1)acce;
     }
 }

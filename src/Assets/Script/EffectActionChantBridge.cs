@@ -109,13 +109,13 @@ public class EffectActionChantBridge : EffectParticleBridge
             color.b = 1f;
         }
 
-        float num = 0.33333f;
-        if (score > num)
+        float stepScore = 0.33333f;
+        if (score > stepScore)
         {
             _step2Square.gameObject.SetActive(true);
             _step2Flash.gameObject.SetActive(true);
         }
-        if (score > num * 2)
+        if (score > stepScore * 2)
         {
             color.r = 1f;
             color.g = 0f;

@@ -132,16 +132,16 @@ public class DamageBridge : Utility.Behaviour
 		color.b = (float)photonView.instantiationData[ 2 ];
 		color.a = 1.0f;
 
-		string playerName = (string)photonView.instantiationData[ 3 ];
-		int girl = (int)photonView.instantiationData[ 4 ];
+		string damageText = (string)photonView.instantiationData[ 3 ];
+		int playerIndex = (int)photonView.instantiationData[ 4 ];
 
 		eSoundType type = (eSoundType)photonView.instantiationData[ 5 ];
 		_damage = (float)photonView.instantiationData[ 6 ];
 		int cutinNo = (int)photonView.instantiationData[ 7 ];
 
-		GirlObject girlObject = SingletonMonoBehaviour<GlobalSpace>.Instance.findGirl( girl );
+		GirlObject girlObject = SingletonMonoBehaviour<GlobalSpace>.Instance.findGirl( playerIndex );
 
-		InitializeColor( color, playerName, girlObject, type, cutinNo );
+		InitializeColor( color, damageText, girlObject, type, cutinNo );
 		SingletonMonoBehaviour<GlobalSpace>.Instance.getGameServer().pauseSubCutin( true, SingletonMonoBehaviour<GlobalSpace>.Instance.m_PlayerGirl.getPlayerIndex() );
 	}
 
@@ -180,19 +180,19 @@ public class DamageBridge : Utility.Behaviour
 		{
 			_soundCycle -= Time.deltaTime;
 
-			int cou = 0;
+			int maxCount = 0;
 			switch( _soundType )
 			{
 				case eSoundType.kSmall:
-					cou = 3;
+					maxCount = 3;
 					break;
 
 				case eSoundType.kBig:
-					cou = 5;
+					maxCount = 5;
 					break;
 			}
 
-			if( _soundCycle < 0 && _soundCount < cou )
+			if( _soundCycle < 0 && _soundCount < maxCount )
 			{
 				_soundCount++;
 				_soundCycle = 0.15f; // 150ms

@@ -184,7 +184,7 @@ public class GameEngine : MonoBehaviour
         // 結果
         if (m_eGameState == eGameState.kSTATE_END_GAME) {
                 int deathCount = 0;
-                int enemyCount = SingletonMonoBehaviour<GlobalSpace>.Instance.m_listEnemyGirl.Count + 1;
+                int girlCount = SingletonMonoBehaviour<GlobalSpace>.Instance.m_listEnemyGirl.Count + 1;
                 if (SingletonMonoBehaviour<GlobalSpace>.Instance.m_PlayerGirl.getLife() <= 0) {
                     deathCount++;
                 }
@@ -194,7 +194,7 @@ public class GameEngine : MonoBehaviour
                     }
                 }
 
-                if (deathCount >= enemyCount - 1 || m_bComDrive) {
+                if (deathCount >= girlCount - 1 || m_bComDrive) {
                 // 結果を表示
                 termination();
             }
@@ -420,9 +420,9 @@ Debug.Log ( " GameEngine Utility.Instantiate.Destroy Objects");
 
 		if (listLife.Count > 0) {
 			GirlObject wingirl = listLife[0];
-			foreach (var abc in listLife) {
-				if (wingirl.getLife() < abc.getLife()) {
-					wingirl = abc;
+			foreach (var lifeGirl in listLife) {
+				if (wingirl.getLife() < lifeGirl.getLife()) {
+					wingirl = lifeGirl;
 				}
 			}
 			m_nWinPlayerIndex = wingirl.getPlayerIndex ();
