@@ -113,7 +113,7 @@ public class ModelData
                 SingletonMonoBehaviour<ResourceManager>.Instance.ResourceLoadGameData.ResourceCharaWelt.Texture03
                 };
                 this.physics = L2DPhysics.load(SingletonMonoBehaviour<ResourceManager>.Instance.ResourceLoadGameData.ResourceCharaWelt.Physics.bytes);
-                this.motions = new Live2DMotion[13];
+                this.motions = new Live2DMotion[(int)ModelData.eMotionType.kMOT_MAX];
                 {
                     TextAsset motionAttack = SingletonMonoBehaviour<ResourceManager>.Instance.ResourceLoadGameData.ResourceCharaWelt.MotionAttack;
                     this.motions[0] = Live2DMotion.loadMotion(motionAttack.bytes);
@@ -162,7 +162,7 @@ public class ModelData
                 SingletonMonoBehaviour<ResourceManager>.Instance.ResourceLoadGameData.ResourceCharaRisa.Texture03
                 };
                 this.physics = L2DPhysics.load(SingletonMonoBehaviour<ResourceManager>.Instance.ResourceLoadGameData.ResourceCharaRisa.Physics.bytes);
-                this.motions = new Live2DMotion[13];
+                this.motions = new Live2DMotion[(int)ModelData.eMotionType.kMOT_MAX];
                 {
                     TextAsset motionAttack = SingletonMonoBehaviour<ResourceManager>.Instance.ResourceLoadGameData.ResourceCharaRisa.MotionAttack;
                     this.motions[0] = Live2DMotion.loadMotion(motionAttack.bytes);
@@ -211,7 +211,7 @@ public class ModelData
                 SingletonMonoBehaviour<ResourceManager>.Instance.ResourceLoadGameData.ResourceCharaReina.Texture03
                 };
                 this.physics = L2DPhysics.load(SingletonMonoBehaviour<ResourceManager>.Instance.ResourceLoadGameData.ResourceCharaReina.Physics.bytes);
-                this.motions = new Live2DMotion[13];
+                this.motions = new Live2DMotion[(int)ModelData.eMotionType.kMOT_MAX];
                 {
                     TextAsset motionAttack = SingletonMonoBehaviour<ResourceManager>.Instance.ResourceLoadGameData.ResourceCharaReina.MotionAttack;
                     this.motions[0] = Live2DMotion.loadMotion(motionAttack.bytes);
@@ -260,7 +260,7 @@ public class ModelData
                 SingletonMonoBehaviour<ResourceManager>.Instance.ResourceLoadGameData.ResourceCharaNagisa.Texture03
                 };
                 this.physics = L2DPhysics.load(SingletonMonoBehaviour<ResourceManager>.Instance.ResourceLoadGameData.ResourceCharaNagisa.Physics.bytes);
-                this.motions = new Live2DMotion[13];
+                this.motions = new Live2DMotion[(int)ModelData.eMotionType.kMOT_MAX];
                 {
                     TextAsset motionAttack = SingletonMonoBehaviour<ResourceManager>.Instance.ResourceLoadGameData.ResourceCharaNagisa.MotionAttack;
                     this.motions[0] = Live2DMotion.loadMotion(motionAttack.bytes);

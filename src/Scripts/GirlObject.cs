@@ -750,12 +750,12 @@ public class GirlObject : Utility.Behaviour
 				objParams[4] = getPlayerIndex();
 				if( damage > 399.9f )
 				{
-					objParams[5] = 1;	// 置きっ放しでもOK
+					objParams[5] = (int)DamageBridge.eSoundType.kBig;	// 置きっ放しでもOK
 					m_bDamageBig = true;
 				}
 				else
 				{
-					objParams[5] = 0;	// 瞬間消滅
+					objParams[5] = (int)DamageBridge.eSoundType.kSmall;	// 瞬間消滅
 					m_bDamageBig = false;
 				}
 				objParams[6] = damage;
@@ -772,7 +772,7 @@ public class GirlObject : Utility.Behaviour
 				objParams[2] = 1f;
 				objParams[3] = Convert.ToString(damage);
 				objParams[4] = getPlayerIndex();
-				objParams[5] = 2;	// 何もしない
+				objParams[5] = (int)DamageBridge.eSoundType.kProtect;	// 何もしない
 				objParams[6] = 0f;
 				objParams[7] = cutinNo;	// カットイン番号
 				DamageBridge.Instantiate(objParams);
