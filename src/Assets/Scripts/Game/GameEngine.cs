@@ -10,8 +10,7 @@ public class GameEngine : MonoBehaviour
     public bool NetworkGameStart{ get{ return _networkGameStart; } }
     public void Awake()
     {
-        string playerName = SocialSv.UserData.Name;
-        m_strPlayerName = playerName;
+        m_strPlayerName = SocialSv.UserData.Name;
         Live2D.init();
 
         _successBattleSafeCode = false;
@@ -26,13 +25,13 @@ public class GameEngine : MonoBehaviour
 
         // バトル
         GameObject goBattlePrefab = (GameObject)Resources.Load("Prefab/System/GlobalSpacePrefab");
-        GameObject goBattle = (GameObject)Instantiate(goBattlePrefab);
+        GameObject goBattle = Instantiate(goBattlePrefab);
         {
             _globalSpace = goBattle;
         }
 
         GameObject goEventSystemPrefab = (GameObject)Resources.Load("Prefab/System/EventSystemPrefab");
-        GameObject goEventSystem = (GameObject)Instantiate(goEventSystemPrefab);
+        GameObject goEventSystem = Instantiate(goEventSystemPrefab);
         {
             _eventSystem = goEventSystem;
         }
@@ -40,7 +39,7 @@ public class GameEngine : MonoBehaviour
         // カメラプレハブ読み込み
         GameObject goCamerasPrefab = (GameObject)Resources.Load("Prefab/Game/CamerasPrefab");
 
-        GameObject goCameras = (GameObject)Instantiate(goCamerasPrefab);
+        GameObject goCameras = Instantiate(goCamerasPrefab);
         {
             _camerars = goCameras;
         }
@@ -185,7 +184,7 @@ public class GameEngine : MonoBehaviour
         // 結果
         if (m_eGameState == eGameState.kSTATE_END_GAME) {
                 int deathCount = 0;
-                int enemyCount = SingletonMonoBehaviour<GlobalSpace>.Instance.m_listEnemyGirl.Count + 1;
+                int girlCount = SingletonMonoBehaviour<GlobalSpace>.Instance.m_listEnemyGirl.Count + 1;
                 if (SingletonMonoBehaviour<GlobalSpace>.Instance.m_PlayerGirl.getLife() <= 0) {
                     deathCount++;
                 }
@@ -195,7 +194,7 @@ public class GameEngine : MonoBehaviour
                     }
                 }
 
-                if (deathCount >= enemyCount - 1 || m_bComDrive) {
+                if (deathCount >= girlCount - 1 || m_bComDrive) {
                 // 結果を表示
                 termination();
             }
@@ -421,9 +420,9 @@ Debug.Log ( " GameEngine Utility.Instantiate.Destroy Objects");
 
 		if (listLife.Count > 0) {
 			GirlObject wingirl = listLife[0];
-			foreach (var abc in listLife) {
-				if (wingirl.getLife() < abc.getLife()) {
-					wingirl = abc;
+			foreach (var lifeGirl in listLife) {
+				if (wingirl.getLife() < lifeGirl.getLife()) {
+					wingirl = lifeGirl;
 				}
 			}
 			m_nWinPlayerIndex = wingirl.getPlayerIndex ();
@@ -633,7 +632,7 @@ CutinWinLoseBridge bridge = CutinWinLoseBridge.Instantiate();
 		// プレイヤーのUIの作成
         GameObject goStackPrefab = (GameObject)Resources.Load("Prefab/DeckUI/CanvasDeckPrefab");
 
-        GameObject goStack = (GameObject)(Object.Instantiate(goStackPrefab));
+        GameObject goStack = Object.Instantiate(goStackPrefab);
         DeckSystem deckSystem = goStack.GetComponent<DeckSystem>();
         deckSystem.m_PlayerGirl = SingletonMonoBehaviour<GlobalSpace>.Instance.m_PlayerGirl;
 
@@ -646,7 +645,7 @@ CutinWinLoseBridge bridge = CutinWinLoseBridge.Instantiate();
         {
             int cnt = 0;
             foreach( var enemy in SingletonMonoBehaviour<GlobalSpace>.Instance.m_listEnemyGirl ){
-                GameObject goStackEnemy = (GameObject)(Object.Instantiate(goStackPrefab));
+                GameObject goStackEnemy = Object.Instantiate(goStackPrefab);
                 DeckSystem deckEnemy = goStackEnemy.GetComponent<DeckSystem>();
                 // 捨て札を横スライドする座標を敵ごとに変える
                 float mx = 100;
