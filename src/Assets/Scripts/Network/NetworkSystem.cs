@@ -56,10 +56,10 @@ public class NetworkSystem : PunBehaviour
 	{
 		Debug.Log("OnFailedToConnectToPhoton. StatusCode: " + cause + " ServerAddress: " + PhotonNetwork.networkingPeer.ServerAddress);
 		NetworkLogSystem.ConnectFailPhoton((int)cause);
-		SingletonMonoBehaviour<SocialSv>.Instance.SetBattleSafeCode( SaveDataSystem.getUniqueCode(), "NULL", getBattleSafeCodeComplete);
+		SingletonMonoBehaviour<SocialSv>.Instance.SetBattleSafeCode( SaveDataSystem.getUniqueCode(), "NULL", setBattleSafeCodeComplete);
 
 	}
-	void getBattleSafeCodeComplete()
+	void setBattleSafeCodeComplete()
 	{
 		if( SocialSv.setBattleSafeCode == true )
 			SingletonMonoBehaviour<SceneSystem>.Instance.errorScene( SceneSystem.ERROR_PHOTON_CONNECT );
