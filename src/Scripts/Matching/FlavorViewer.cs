@@ -149,10 +149,10 @@ public class FlavorViewer : MonoBehaviour
 		}
 
 		var org = loopableIndex.current;
-		int next;
-		if (loopableIndex.back(out next))
+		int prev;
+		if (loopableIndex.back(out prev))
 		{
-			SetNewCard(cards[next]);
+			SetNewCard(cards[prev]);
 			animator.SetTrigger(triggerLeft);
 			animatorIsPlaying = true;
 		}
@@ -166,10 +166,10 @@ public class FlavorViewer : MonoBehaviour
 		}
 
 		var org = loopableIndex.current;
-		int prev;
-		if (loopableIndex.next(out prev))
+		int next;
+		if (loopableIndex.next(out next))
 		{
-			SetNewCard(cards[prev]);
+			SetNewCard(cards[next]);
 			animator.SetTrigger(triggerRight);
 			animatorIsPlaying = true;
 		}
