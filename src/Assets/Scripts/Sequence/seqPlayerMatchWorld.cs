@@ -11,9 +11,9 @@ public class seqPlayerMatchWorld : cSequence {
 	*/
 	void Start () {
 		m_strSeqName = "PlayerMatchWorld";
-        LobbyTestGame m_pLobbyTestGame = GameObject.Find("LobbyTestObject").GetComponent<LobbyTestGame>();
+        LobbyTestGame lobbyTestGame = GameObject.Find("LobbyTestObject").GetComponent<LobbyTestGame>();
 
-        m_pLobbyTestGame.SetupPlayerMatchWorld();
+        lobbyTestGame.SetupPlayerMatchWorld();
 
 	}
 	

@@ -16,9 +16,9 @@ public class seqRoomGame : cSequence {
 	void Start () {
 		m_strSeqName = "RoomGame";
 
-		LobbyRoomGame m_pLobbyRoomGame = GameObject.Find("LobbyRoom(Clone)").GetComponent<LobbyRoomGame>();
+		LobbyRoomGame lobbyRoomGame = GameObject.Find("LobbyRoom(Clone)").GetComponent<LobbyRoomGame>();
 
-		m_pLobbyRoomGame.setGameLobby();
+		lobbyRoomGame.setGameLobby();
 
 		// 戦闘時に利用するリソースを削除
 		SingletonMonoBehaviour<ResourceManager>.Instance.ResourceLoadSequenceData.Unload();
@@ -39,7 +39,7 @@ public class seqRoomGame : cSequence {
 			room.IsVisible = false;
 		}
 
-        m_pGameEngine.initializeGame(m_pLobbyRoomGame, PhotonNetwork.room.PlayerCount,false);
+        m_pGameEngine.initializeGame(lobbyRoomGame, PhotonNetwork.room.PlayerCount,false);
 	}
 	
 	/*
@@ -58,10 +58,10 @@ public class seqRoomGame : cSequence {
 			Destroy(m_pGameEngine);
 			m_pGameEngine = null;
 			
-			LobbyRoomGame m_pLobbyRoomGame = GameObject.Find("LobbyRoom(Clone)").GetComponent<LobbyRoomGame>();
-			m_pLobbyRoomGame.resetLobby();
+			LobbyRoomGame lobbyRoomGame = GameObject.Find("LobbyRoom(Clone)").GetComponent<LobbyRoomGame>();
+			lobbyRoomGame.resetLobby();
 
-			m_pLobbyRoomGame.setGameLobby();
+			lobbyRoomGame.setGameLobby();
 
 			SingletonMonoBehaviour<ResourceManager>.Instance.ResourceState = ResourceManager.eResourceState.kSTATE_RESULT;
 			SingletonMonoBehaviour<SystemSetting>.Instance.bComDrive = bComDrive;
