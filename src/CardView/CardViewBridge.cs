@@ -234,10 +234,9 @@ public class CardViewBridge : MonoBehaviour
 
         if (dic.TryGetValue(cardCategory, out spr))
         {
-            var s = spr;
-            if (s)
+            if (spr)
             {
-                this.categoryIcon.sprite = s;
+                this.categoryIcon.sprite = spr;
             }
         }
     }

@@ -81,8 +81,7 @@ public class MatchingWaitBridge : MonoBehaviour
 
 	public void SetMember(int no)
 	{
-		float fl = no / 4.0f;
-		_barTargetWidth = fl;
+		_barTargetWidth = no / 4.0f;
 		_matchNo.text = no + "/4";
 	}
 

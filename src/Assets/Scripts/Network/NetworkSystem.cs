@@ -133,8 +133,7 @@ public class NetworkSystem : PunBehaviour
 	public int getRoomRank()
 	{
 		ExitGames.Client.Photon.Hashtable props = PhotonNetwork.room.CustomProperties;
-		int rank = (int)props["C0"];
-		return rank;
+		return (int)props["C0"];
 	}
 	public void joinRandomMatchRoom( int nMinRank, int nMaxRank )
 	{

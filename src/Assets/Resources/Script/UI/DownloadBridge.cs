@@ -172,8 +172,7 @@ public class DownloadBridge : MonoBehaviour
 			_btnLeft.interactable = true;
 		}
 
-		int max = 6;
-		var maxPage = max;
+		var maxPage = 6;
 		if (_currentPage + 1 >= maxPage)
 		{
 			_currentPage = maxPage - 1;
