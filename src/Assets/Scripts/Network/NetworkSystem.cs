@@ -56,10 +56,10 @@ public class NetworkSystem : PunBehaviour
 	{
 		Debug.Log("OnFailedToConnectToPhoton. StatusCode: " + cause + " ServerAddress: " + PhotonNetwork.networkingPeer.ServerAddress);
 		NetworkLogSystem.ConnectFailPhoton((int)cause);
-		SingletonMonoBehaviour<SocialSv>.Instance.SetBattleSafeCode( SaveDataSystem.getUniqueCode(), "NULL", getBattleSafeCodeComplete);
+		SingletonMonoBehaviour<SocialSv>.Instance.SetBattleSafeCode( SaveDataSystem.getUniqueCode(), "NULL", setBattleSafeCodeComplete);
 
 	}
-	void getBattleSafeCodeComplete()
+	void setBattleSafeCodeComplete()
 	{
 		if( SocialSv.setBattleSafeCode == true )
 			SingletonMonoBehaviour<SceneSystem>.Instance.errorScene( SceneSystem.ERROR_PHOTON_CONNECT );
@@ -133,8 +133,7 @@ public class NetworkSystem : PunBehaviour
 	public int getRoomRank()
 	{
 		ExitGames.Client.Photon.Hashtable props = PhotonNetwork.room.CustomProperties;
-		int rank = (int)props["C0"];
-		return rank;
+		return (int)props["C0"];
 	}
 	public void joinRandomMatchRoom( int nMinRank, int nMaxRank )
 	{
